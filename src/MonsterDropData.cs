@@ -1,0 +1,60 @@
+#define JP_VERSION
+
+using UnityEngine;
+
+
+/**
+ * モンスターが落とすアイテム確率情報
+ **/
+public class MonsterDropData : MasterData<MonsterDropElement>
+{
+	// モンスター情報アクセス
+	private	MonsterData m_monster_data;
+	/// <summary>
+	/// Must be set before Find is called, because Find dereferences it without a check.
+	/// </summary>
+	public MonsterData monster_data { set { this.m_monster_data = value; } }
+
+	// 初期処理
+	public MonsterDropData() : base()
+	{
+	}
+
+	// モンスター番号でドロップ情報を取得する
+	public MonsterDropElement Find( int monster_no)
+	{
+		// モンスター情報を取得する
+		Monster	monster = this.m_monster_data.find(monster_no);
+
+		MonsterDropElement[] ets	= this.elements;
+		if (ets == null) {
+			return null;
+		}
+
+		// モンスターメッシュ名が一致するドロップ情報を検索する
+		string	msh_name = monster.msh_name;
+
+		foreach (MonsterDropElement et in ets) {
+			if (et == null) {
+				continue;
+			}
+
+			if (et.monster_mesh_name == msh_name) {
+				return et;
+			}
+		}
+
+		return null;
+	}
+}
+
+public class MonsterDropElement
+{
+	public string	monster_mesh_name;
+	public int		item_kind_num;
+
+	// 初期処理
+	public MonsterDropElement ()
+	{
+	}
+}

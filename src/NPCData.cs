@@ -1,0 +1,248 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class NPCData
+{
+	public int element_count;
+
+	public NPCElement[] elements;
+
+	public NPCData()
+	{
+		element_count = 0;
+		elements = null;
+	}
+
+	/// <summary>
+	/// Wraps the first size bytes of the buffer and parses them as a stream.
+	/// </summary>
+	public bool create(byte[] bytes, int size)
+	{
+		ByteArrayInputStream byteArrayInputStream = new ByteArrayInputStream(bytes, size);
+		if (byteArrayInputStream == null)
+		{
+			return false;
+		}
+		bool result = create(byteArrayInputStream);
+		byteArrayInputStream = null;
+		return result;
+	}
+
+	/// <summary>
+	/// The list collects shop numbers for one row and is cleared at the end of every row.
+	/// </summary>
+	public bool create(InputStream ist)
+	{
+		List<int> list = new List<int>();
+		string[] separator = new string[1] { "," };
+		dispose();
+		FileDataInputStream fileDataInputStream = new FileDataInputStream(ist);
+		fileDataInputStream.readHeader(out var version);
+		element_count = fileDataInputStream.readInt();
+		if (0 < element_count)
+		{
+			elements = new NPCElement[element_count];
+		}
+		for (int i = 0; i < element_count; i++)
+		{
+			fileDataInputStream.seekElementAt(i);
+			NPCElement nPCElement = (elements[i] = new NPCElement());
+			nPCElement.npcNo = fileDataInputStream.readInt();
+			nPCElement.npcType = fileDataInputStream.readByte();
+			nPCElement.name = fileDataInputStream.readUtf8Len1();
+			nPCElement.fieldNo = fileDataInputStream.readInt();
+			nPCElement.position = new Vector3(fileDataInputStream.readFloat(), fileDataInputStream.readFloat(), fileDataInputStream.readFloat());
+			nPCElement.directionY = fileDataInputStream.readFloat();
+			// The fixed shop column always becomes shopNos[0], so shopNo stays valid.
+			list.Add(fileDataInputStream.readInt());
+			nPCElement.eventNo = fileDataInputStream.readInt();
+			nPCElement.helpNo = fileDataInputStream.readInt();
+			nPCElement.tall = fileDataInputStream.readFloat();
+			nPCElement.message1 = fileDataInputStream.readUtf8Len2();
+			nPCElement.message2 = fileDataInputStream.readUtf8Len2();
+			nPCElement.message3 = fileDataInputStream.readUtf8Len2();
+			nPCElement.modelPath = fileDataInputStream.readUtf8Len1();
+			nPCElement.objType = fileDataInputStream.readByte();
+			if (2 <= version)
+			{
+				nPCElement.tap_start_motion_name = fileDataInputStream.readUtf8Len1();
+				nPCElement.event_end_motion_name = fileDataInputStream.readUtf8Len1();
+				nPCElement.resident_effect_id = fileDataInputStream.readUtf8Len1();
+			}
+			if (3 <= version)
+			{
+				nPCElement.iconName = fileDataInputStream.readUtf8Len1();
+			}
+			if (4 <= version)
+			{
+				nPCElement.iconAdjust.x = fileDataInputStream.readFloat();
+				nPCElement.iconAdjust.y = fileDataInputStream.readFloat();
+			}
+			// Files before version 5 default to Normal text.
+			if (5 <= version)
+			{
+				nPCElement.textType = (NpcTextType)fileDataInputStream.readByte();
+			}
+			else
+			{
+				nPCElement.textType = NpcTextType.Normal;
+			}
+			if (6 <= version)
+			{
+				nPCElement.permitLangCSV = fileDataInputStream.readUtf8Len1();
+			}
+			if (7 <= version)
+			{
+				// Only byte value 1 counts as true.
+				nPCElement.receive_damage = fileDataInputStream.readByte() == 1;
+			}
+			// Older rows with one quest id and a show/hide flag are mapped onto the version 10
+			// fields.
+			bool is_quest_show = true;
+			int quest_id = 0;
+			if (8 <= version)
+			{
+				is_quest_show = fileDataInputStream.readBool();
+				quest_id = fileDataInputStream.readInt();
+			}
+			if (9 <= version)
+			{
+				nPCElement.custom_id = fileDataInputStream.readInt();
+			}
+			if (10 <= version)
+			{
+				nPCElement.showQuestID = fileDataInputStream.readInt();
+				nPCElement.hideQuestID = fileDataInputStream.readInt();
+				nPCElement.showLevel = fileDataInputStream.readShort();
+				nPCElement.hideLevel = fileDataInputStream.readShort();
+				// A positive quest id from the version 8 fields overrides the version 10 show or
+				// hide id.
+				if (0 < quest_id)
+				{
+					if (is_quest_show)
+					{
+						nPCElement.showQuestID = quest_id;
+					}
+					else
+					{
+						nPCElement.hideQuestID = quest_id;
+					}
+				}
+				// The date is read as "y/m/d" with empty parts defaulting to 1. The date is
+				// applied only when the time string that follows is non-empty; otherwise the date
+				// stays at year 1, meaning no limit. "2020/4/" with time "9:" gives 2020-04-01
+				// 09:00. Non-numeric parts throw.
+				string text = fileDataInputStream.readUtf8Len1();
+				string[] array = text.Split('/');
+				int year = ((array.Length != 0 && string.Empty != array[0]) ? int.Parse(array[0]) : 1);
+				int month = ((array.Length > 1 && string.Empty != array[1]) ? int.Parse(array[1]) : 1);
+				int day = ((array.Length > 2 && string.Empty != array[2]) ? int.Parse(array[2]) : 1);
+				text = fileDataInputStream.readUtf8Len1();
+				int hour = 0;
+				int minute = 0;
+				if (text != string.Empty)
+				{
+					array = text.Split(':');
+					hour = ((array.Length != 0 && string.Empty != array[0]) ? int.Parse(array[0]) : 0);
+					minute = ((array.Length > 1 && string.Empty != array[1]) ? int.Parse(array[1]) : 0);
+					nPCElement.dispStartDate = new DateTime(year, month, day, hour, minute, 0);
+				}
+				text = fileDataInputStream.readUtf8Len1();
+				array = text.Split('/');
+				year = ((array.Length != 0 && string.Empty != array[0]) ? int.Parse(array[0]) : 1);
+				month = ((array.Length > 1 && string.Empty != array[1]) ? int.Parse(array[1]) : 1);
+				day = ((array.Length > 2 && string.Empty != array[2]) ? int.Parse(array[2]) : 1);
+				text = fileDataInputStream.readUtf8Len1();
+				hour = 0;
+				minute = 0;
+				if (text != string.Empty)
+				{
+					array = text.Split(':');
+					hour = ((array.Length != 0 && string.Empty != array[0]) ? int.Parse(array[0]) : 0);
+					minute = ((array.Length > 1 && string.Empty != array[1]) ? int.Parse(array[1]) : 0);
+					nPCElement.dispEndDate = new DateTime(year, month, day, hour, minute, 0);
+				}
+			}
+			// An optional trailing CSV adds extra shop numbers after the fixed one. Empty entries
+			// are dropped, and "3,,5" adds 3 and 5.
+			if (0 < fileDataInputStream.available())
+			{
+				string value = fileDataInputStream.readUtf8Len1();
+				string[] collection = value.Split(separator, StringSplitOptions.RemoveEmptyEntries);
+				list.AddRange(Array.ConvertAll(collection, (string item) => Convert.ToInt32(item)));
+			}
+			nPCElement.shopNos = list.ToArray();
+			// For languages other than 0, name and messages are replaced per npcNo when a key
+			// exists; otherwise the file text stays.
+			if (StringTable.languageType != 0)
+			{
+				if (StringTable.XlsDataDictionary.TryGetValue("NPCs" + nPCElement.npcNo + "_1", out var value2))
+				{
+					nPCElement.name = value2;
+				}
+				if (StringTable.XlsDataDictionary.TryGetValue("NPCs" + nPCElement.npcNo + "_2", out value2))
+				{
+					nPCElement.message1 = value2;
+				}
+				if (StringTable.XlsDataDictionary.TryGetValue("NPCs" + nPCElement.npcNo + "_3", out value2))
+				{
+					nPCElement.message2 = value2;
+				}
+				if (StringTable.XlsDataDictionary.TryGetValue("NPCs" + nPCElement.npcNo + "_4", out value2))
+				{
+					nPCElement.message3 = value2;
+				}
+			}
+			list.Clear();
+		}
+		list = null;
+		separator = null;
+		return true;
+	}
+
+	public void dispose()
+	{
+		if (elements != null)
+		{
+			for (int i = 0; i < element_count; i++)
+			{
+				if (elements[i] != null)
+				{
+					elements[i] = null;
+				}
+			}
+			elements = null;
+			element_count = 0;
+		}
+	}
+
+	public NPCElement find(int npcNo)
+	{
+		for (int i = 0; i < element_count; i++)
+		{
+			if (elements[i].npcNo == npcNo)
+			{
+				return elements[i];
+			}
+		}
+		return null;
+	}
+
+	/// <summary>
+	/// Returns every NPC that lists the shop anywhere in shopNos and has the given type; the list
+	/// is empty when none match.
+	/// </summary>
+	public List<NPCElement> find(int shopNo, NPCType npcType)
+	{
+		List<NPCElement> list = new List<NPCElement>();
+		for (int i = 0; i < element_count; i++)
+		{
+			if (Array.Exists(elements[i].shopNos, (int item) => item == shopNo) && elements[i].npcType == (byte)npcType)
+			{
+				list.Add(elements[i]);
+			}
+		}
+		return list;
+	}
+}

@@ -1,0 +1,50 @@
+using System;
+
+public class NPCFilterData : MasterData<NPCFilterElement>
+{
+	/// <summary>
+	/// Each row holds three inclusive ranges for one NPC id; an NPC may have several rows.
+	/// </summary>
+	protected override void Create(FileDataInputStream dis, short version, int element_count)
+	{
+		NPCFilterElement[] elems;
+		NPCFilterElement[] array = (elems = new NPCFilterElement[element_count]);
+		elements = array;
+		for (int i = 0; i < element_count; i++)
+		{
+			dis.seekElementAt(i);
+			NPCFilterElement nPCFilterElement = (elems[i] = new NPCFilterElement());
+			nPCFilterElement.npc_id = dis.readInt();
+			nPCFilterElement.wvw_rank.lower_limit = dis.readInt();
+			nPCFilterElement.wvw_rank.upper_limit = dis.readInt();
+			nPCFilterElement.reincarnation.lower_limit = dis.readInt();
+			nPCFilterElement.reincarnation.upper_limit = dis.readInt();
+			nPCFilterElement.level.lower_limit = dis.readInt();
+			nPCFilterElement.level.upper_limit = dis.readInt();
+		}
+	}
+
+	/// <summary>
+	/// An NPC with no filter rows is always shown; otherwise one matching row is enough.
+	/// </summary>
+	public bool IsDisplay(int npc_id, int wvw_rank, int reincarnation, int level)
+	{
+		NPCFilterElement[] array = elements;
+		if (array == null)
+		{
+			return true;
+		}
+		array = Array.FindAll(array, (NPCFilterElement element) => element.npc_id == npc_id);
+		if (array.Length == 0)
+		{
+			return true;
+		}
+		bool flag = false;
+		NPCFilterElement[] array2 = array;
+		foreach (NPCFilterElement nPCFilterElement in array2)
+		{
+			flag |= nPCFilterElement.IsDisplay(wvw_rank, reincarnation, level);
+		}
+		return flag;
+	}
+}

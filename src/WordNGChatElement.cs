@@ -1,0 +1,4 @@
+public class WordNGChatElement
+{
+	public string NGWord;
+}
