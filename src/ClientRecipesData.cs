@@ -155,7 +155,7 @@ public class ClientRecipesData : MasterData<ClientRecipesElement>
 			}
 
             //言語によっては多言語テーブルを使う
-            if (StringTable.languageType != StringTable.LANGUAGE_TYPE.JAPANESE)
+            if (StringTable.languageType != StringTable.LanguageType.JAPANESE)
             {
                 string xlsDataStr;
                 if (StringTable.XlsDataDictionary.TryGetValue("Recipes" + _elems[i].recipe_no.ToString() + "_1", out xlsDataStr))

@@ -65,7 +65,7 @@ public class DefenseData : MasterData<DefenseElement>
 
             // Outside Japanese, translations keyed "Defense{id}_1" (name) and "Defense{id}_2"
             // (description) replace the table text when present; e.g. id 12 uses "Defense12_1".
-            if (StringTable.languageType != StringTable.Langage.JP)
+            if (StringTable.languageType != StringTable.LanguageType.JAPANESE)
             {
                 if (StringTable.XlsDataDictionary.TryGetValue(DEFENSE_EXPECTED_NAME_PREFIX + s.id + "_1", out str))
                 {

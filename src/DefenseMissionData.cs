@@ -37,7 +37,7 @@ public class DefenseMissionData : MasterData<DefenseMissionElement>
 
             // Outside Japanese, the name is replaced by "DefenseMission{id}_1" when that key
             // exists.
-            if (StringTable.languageType != StringTable.Langage.JP)
+            if (StringTable.languageType != StringTable.LanguageType.JAPANESE)
             {
                 if (StringTable.XlsDataDictionary.TryGetValue(DEFENSEMISSION_EXPECTED_NAME_PREFIX + s.id + "_1", out str))
                 {

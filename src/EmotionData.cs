@@ -98,7 +98,7 @@ public class EmotionData
                                                 s.emotion_no_two = fdis.readInt();
                                             }
 
-                                            if (StringTable.languageType != StringTable.Langage.JP)
+                                            if (StringTable.languageType != StringTable.LanguageType.JAPANESE)
                                             {
                                                 string str = string.Empty;
                                                 // Translation keys follow the key actually used,

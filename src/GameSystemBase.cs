@@ -2,8 +2,6 @@ using System;
 using System.IO;
 using UnityEngine;
 using System.Xml.Serialization;
-using GameSync;
-using SCRIPTSLanguage;
 
 public class GameSystemBase : MonoBehaviour
 {

@@ -99,7 +99,7 @@ public class GuildGuardianFacilityData : MasterData<GuildGuardianFacilityElement
                 element.exp_long = dis.readLongLong();
             }
 
-            if (StringTable.languageType != StringTable.LanguageType.kJapanese)
+            if (StringTable.languageType != StringTable.LanguageType.JAPANESE)
             {
                 // Lookup keys are "GuildGuardianFacility" + no + "_1" for name and "_2" for text,
                 // e.g. no 12 gives "GuildGuardianFacility12_1". Missing keys keep the binary

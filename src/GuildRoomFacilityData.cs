@@ -72,7 +72,7 @@ public class GuildRoomFacilityData
 				// string replaces it.
 				add_element.description			= dis.readUtf8Len2();
 			}
-			if (StringTable.languageType != StringTable.LanguageType.kJapanese)
+			if (StringTable.languageType != StringTable.LanguageType.JAPANESE)
 			{
 				string localize_str;
 				// Tries a nine-digit zero-padded key first, e.g. id 42 gives

@@ -101,7 +101,7 @@ public class MissionData
 			}
 			
 			// 言語ごとにデータを変更する
-			if ( StringTable.languageType != StringTable.Language.JA )
+			if ( StringTable.languageType != StringTable.LanguageType.JAPANESE )
 			{
 				string message;
 				if (StringTable.XlsDataDictionary.TryGetValue( "Missions" + string.Format("{0:000000}", element.mission_no) + "_1", out message)

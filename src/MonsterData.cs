@@ -181,7 +181,7 @@ public class MonsterData : Avabel.DataDicAbstract<int, Monster>
 
 #if !ASMO_GA_PLATFORM
 		// 英語版対応
-		if (StringTable.languageType != StringTable.LANGUAGE_JP) {
+		if (StringTable.languageType != StringTable.LanguageType.JAPANESE) {
 			// モンスター英語名を取得
 			string temp;
 			if (StringTable.XlsDataDictionary.TryGetValue("Monsters" + string.Format("{0:000000}", impl.monster_no) + "_1", out temp)) {

@@ -62,7 +62,7 @@ public class MonsterRaceData
 
 #if !ASMO_GA_PLATFORM
 			// 英語版対応
-			if (StringTable.languageType != StringTable.LANGUAGE_JP) {
+			if (StringTable.languageType != StringTable.LanguageType.JAPANESE) {
 				// モンスター英語名を取得
 				string temp;
 				if (StringTable.XlsDataDictionary.TryGetValue("MonsterRaces" + string.Format("{0:000000}", elem.id) + "_1", out temp) ||

@@ -67,7 +67,7 @@ public class MyRoomRecipeCategoryData : MasterData<MyRoomRecipeCategoryElement>
 
 #if !ASMO_GA_PLATFORM
 		// 英語版対応
-		if (StringTable.languageType != StringTable.LANGUAGE_JP)
+		if (StringTable.languageType != StringTable.LanguageType.JAPANESE)
 		{
 			int	i;
 			MyRoomRecipeCategoryElement element;

@@ -54,7 +54,7 @@ public class MyRoomShopItemCategoryData : MasterData<MyRoomShopItemCategoryEleme
 
 #if !ASMO_GA_PLATFORM
 		// 英語版対応
-		if (StringTable.languageType != StringTable.LANGUAGE_JP)
+		if (StringTable.languageType != StringTable.LanguageType.JAPANESE)
 		{
 			int	i;
 			MyRoomShopItemCategoryElement element;

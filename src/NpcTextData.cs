@@ -101,7 +101,7 @@ public class NpcTextData {
             // For non-Japanese languages the text is replaced by the string table entry keyed
             // "NpcTexts" + text_no + "_1", e.g. "NpcTexts12_1"; without an entry the binary text
             // stays.
-            if ( StringTable.languageType != StringTable.LanguageType.Japanese ) {
+            if ( StringTable.languageType != StringTable.LanguageType.JAPANESE ) {
                 // 表示文字列
                 string text;
                 if ( StringTable.XlsDataDictionary.TryGetValue ( "NpcTexts" + ele.text_no + "_1", out text ) ) {

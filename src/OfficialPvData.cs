@@ -261,7 +261,7 @@ public class OfficialPvData
 
 			// Localized keys are "OfficialPv" + tournament_no + "_1" to "_4", for name, entry,
 			// qualifying and final descriptions.
-			if ( StringTable.languageType != StringTable.LanguageType.Japanese ) {
+			if ( StringTable.languageType != StringTable.LanguageType.JAPANESE ) {
 				string text;
 				//大会名
 				if ( StringTable.XlsDataDictionary.TryGetValue ( "OfficialPv" + ele.tournament_no + "_1", out text ) ) {

@@ -75,7 +75,7 @@ public class OfficialPvRulesData : MasterData<OfficialPvRulesElement>
 				ele.portal2_pop_pos			= new Vector3 ( dis.readFloat (), dis.readFloat (), dis.readFloat () );
 			}
 
-			if ( StringTable.languageType != StringTable.LanguageType.Japanese ) {
+			if ( StringTable.languageType != StringTable.LanguageType.JAPANESE ) {
 				string text;
 				//テキスト
 				if ( StringTable.XlsDataDictionary.TryGetValue ( "OfficialPvRules" + ele.rule_no + "_1", out text ) ) {

@@ -1110,7 +1110,7 @@ public class JobData : MasterData<JobElement>
             // For any language other than Japanese, localized text keyed "Features" + id +
             // "_1/_2/_3" replaces name, description and short name. Missing keys keep the file
             // text.
-            if ((StringTable.languageType != StringTable.LanguageType.JPN))
+            if ((StringTable.languageType != StringTable.LanguageType.JAPANESE))
             {
                 string text;
                 if (StringTable.XlsDataDictionary.TryGetValue("Features" + jobElement.id + "_1", out text))

@@ -85,7 +85,7 @@ public class PetsData
 				ele.preview_setting					= dis.readInt ();
 			}
 
-			if ( StringTable.languageType != StringTable.LanguageType.Japanese ) {
+			if ( StringTable.languageType != StringTable.LanguageType.JAPANESE ) {
 				string text;
 				//名称
 				if ( StringTable.XlsDataDictionary.TryGetValue ( "Pets" + ele.pet_no + "_1", out text ) ) {

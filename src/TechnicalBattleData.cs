@@ -129,7 +129,7 @@ public class TechnicalBattleData {
 
 			// Outside Japanese, name and description are replaced by keys "TechnicalBattle{id}_1"
 			// and "_2" when present, otherwise the binary text stays.
-			if( StringTable.languageType != StringTable.LangID.eLangID_JP ) {
+			if( StringTable.languageType != StringTable.LanguageType.JAPANESE ) {
 				string name;
 				if( StringTable.XlsDataDictionary.TryGetValue( "TechnicalBattle" + element.id + "_1", out name ) ) {
 					element.name = name;

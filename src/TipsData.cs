@@ -43,7 +43,7 @@ public class TipsData {
 			if (version >= 2) {
 				element.image_resource_path = ds.readUtf8Len1();
 			}
-			if( StringTable.languageType != StringTable.LangID.eLangID_JP ) {
+			if( StringTable.languageType != StringTable.LanguageType.JAPANESE ) {
 				string dataLanguage;
 				if( StringTable.XlsDataDictionary.TryGetValue( "Tips" + element.id + "_1", out dataLanguage ) ) {
 					element.text = dataLanguage;

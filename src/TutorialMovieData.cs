@@ -39,7 +39,7 @@ public class TutorialMovieData {
 			element.PlayTime  = ds.readInt();
 			element.ControlMode = ds.readInt();
 			element.PlayStyle = ds.readInt();
-			if( StringTable.languageType != StringTable.LangID.eLangID_JP ) {
+			if( StringTable.languageType != StringTable.LanguageType.JAPANESE ) {
 				string dataLanguage;
 				// The zero-padded key is tried first, for example id 42 gives
 				// "TutorialMovie000042_1", then the unpadded "TutorialMovie42_1".

@@ -34,7 +34,7 @@ public class TutorialTextData {
 			element.id	 	= ds.readInt();
 			element.msgName	= ds.readUtf8Len1();
 			element.text 	= ds.readUtf8Len2();
-			if( StringTable.languageType != StringTable.LangID.eLangID_JP ) {
+			if( StringTable.languageType != StringTable.LanguageType.JAPANESE ) {
 				string name;
 				if( StringTable.XlsDataDictionary.TryGetValue( "TutorialText" + element.id + "_1", out name ) ) {
 					element.msgName = name;

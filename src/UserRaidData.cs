@@ -121,7 +121,7 @@ public class UserRaidData {
 				element.use_chr_reward.num		= ds.readInt();
 			}
 
-			if( StringTable.languageType != StringTable.LangID.eLangID_JP ) {
+			if( StringTable.languageType != StringTable.LanguageType.JAPANESE ) {
 				string raid_name;
 				if( StringTable.XlsDataDictionary.TryGetValue( "UserRaids" + element.raid_id + "_1", out raid_name ) ) {
 						element.raid_name = raid_name;

@@ -136,7 +136,7 @@ public class WvWControlObjectMenuData
 			}
 
 			// 言語対応 ////////////////////////////////////////////////////////////////////////////
-			if (StringTable.languageType != StringTable.LANGUAGE_TYPE.ja)
+			if (StringTable.languageType != StringTable.LanguageType.JAPANESE)
 			{
 				string val;
 				if (StringTable.XlsDataDictionary.TryGetValue("WvWControlObjectMenu" + ele.id + "_1", out val))

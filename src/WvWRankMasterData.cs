@@ -78,7 +78,7 @@ public class WvWRankData
 			if (3 <= ver) { ele.RankCondition = dis.readInt(); }
 			// 言語対応 ////////////////////////////////////////////////////////////////////////////
 			string val;
-			if(StringTable.languageType != StringTable.LANGUAGE_TYPE.ja && StringTable.XlsDataDictionary.TryGetValue("WvWRank" + ele.RankId + "_1", out val))
+			if(StringTable.languageType != StringTable.LanguageType.JAPANESE && StringTable.XlsDataDictionary.TryGetValue("WvWRank" + ele.RankId + "_1", out val))
 			{
 				ele.Name = val;
 			}

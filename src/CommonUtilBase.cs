@@ -1,0 +1,42 @@
+using UnityEngine;
+
+/// <summary>
+/// Static helpers shared by the client: locale checks.
+/// </summary>
+public class CommonUtilBase
+{
+    /// <summary>
+    /// An empty list permits every locale; otherwise one of the comma-separated entries, lower-cased
+    /// and trimmed, must be the current locale code.
+    /// </summary>
+    public static bool CheckPermitLocale(string csv)
+    {
+        if (string.IsNullOrEmpty(csv))
+        {
+            return true;
+        }
+        string localeCode = GetLocaleCode(StringTable.languageType);
+        foreach (string entry in csv.ToLower().Split(','))
+        {
+            if (entry.Trim() == localeCode)
+            {
+                return true;
+            }
+        }
+        return false;
+    }
+
+    /// <summary>
+    /// The lower-case locale code of a language.
+    /// </summary>
+    public static string GetLocaleCode(StringTable.LanguageType language)
+    {
+        switch (language)
+        {
+            case StringTable.LanguageType.ENGLISH: return "en";
+            case StringTable.LanguageType.CHINESE: return "zh";
+            case StringTable.LanguageType.KOREAN: return "ko";
+            default: return "ja";
+        }
+    }
+}
