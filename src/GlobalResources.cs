@@ -33,6 +33,14 @@ public class GlobalResources
     // Monsters and combat
 
     // Quests and NPCs
+    public QuestGroupData questGroupData = new QuestGroupData();
+    public QuestTransportRequestEquipData questTransportRequestEquipData = new QuestTransportRequestEquipData();
+    public GuideLineData guideLineData = new GuideLineData();
+    public MissionData missionData = new MissionData();
+    public ReachLevelMessageData reachLevelMessageData = new ReachLevelMessageData();
+    public NPCFilterData npcFilterData = new NPCFilterData();
+    public NPCUrlData npcUrlData = new NPCUrlData();
+    public NpcTextData npcTextData = new NpcTextData();
 
     // Fields and travel
 
@@ -88,6 +96,14 @@ public class GlobalResources
             // Monsters and combat
 
             // Quests and NPCs
+            LoadEntry("questGroupData", bytes => questGroupData.bytes = bytes);
+            LoadEntry("questTransportRequestEquipData", bytes => questTransportRequestEquipData.bytes = bytes);
+            LoadEntry("guideLineData", bytes => guideLineData.bytes = bytes);
+            LoadEntry("missionData", bytes => missionData.create(bytes, bytes.Length));
+            LoadEntry("reachLevelMessageData", bytes => reachLevelMessageData.bytes = bytes);
+            LoadEntry("npcFilterData", bytes => npcFilterData.bytes = bytes);
+            LoadEntry("npcUrlData", bytes => npcUrlData.create(bytes, bytes.Length));
+            LoadEntry("npcTextData", bytes => npcTextData.create(bytes, bytes.Length));
 
             // Fields and travel
 
