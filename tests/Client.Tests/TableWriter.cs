@@ -57,7 +57,7 @@ public class TableWriter
 
 /// <summary>
 /// Writes a master-data archive: one zip entry per table, named after its GlobalResources field
-/// plus ".bytes".
+/// plus ".bytes"; a name with an extension (a text entry such as "xls_en.txt") is kept as it is.
 /// </summary>
 public static class Archive
 {
@@ -75,7 +75,7 @@ public static class Archive
         {
             foreach (KeyValuePair<string, byte[]> table in tables)
             {
-                using (Stream s = zip.CreateEntry(table.Key + ".bytes").Open()) s.Write(table.Value, 0, table.Value.Length);
+                using (Stream s = zip.CreateEntry(table.Key.Contains(".") ? table.Key : table.Key + ".bytes").Open()) s.Write(table.Value, 0, table.Value.Length);
             }
         }
         return folder;
