@@ -82,11 +82,13 @@ public static class Archive
     }
 
     /// <summary>
-    /// Writes the archive into a new folder and runs the start on it, as the host does.
+    /// Writes the archive into a new folder and runs the start on it, as the host does, on a
+    /// machine set to Japanese.
     /// </summary>
     public static GameSystem Start(IDictionary<string, byte[]> tables, int frames = 5)
     {
         UnityEngine.EngineLoop.Reset();
+        UnityEngine.Application.systemLanguage = UnityEngine.SystemLanguage.Japanese;
         return Host.Start(Write(NewFolder(), tables), frames);
     }
 }
