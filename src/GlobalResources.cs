@@ -35,6 +35,15 @@ public class GlobalResources
     // Quests and NPCs
 
     // Fields and travel
+    public FieldPortalData fieldPortalData = new FieldPortalData();
+    public System.Collections.Generic.List<FieldSpecialInfo> fieldSpecials = new System.Collections.Generic.List<FieldSpecialInfo>();
+    public FieldStatusData fieldStatusData = new FieldStatusData();
+    public FixedCameraSettingsData fixedCameraSettingsData = new FixedCameraSettingsData();
+    public FieldData fieldData = new FieldData();
+    public MainTowerTransportData mainTowerTransportData = new MainTowerTransportData();
+    public MyMapFields myMapFields = new MyMapFields();
+    public RecoveryInvalidFieldData recoveryInvalidFieldData = new RecoveryInvalidFieldData();
+    public EffectData effectData = new EffectData();
 
     // Guild
 
@@ -90,6 +99,16 @@ public class GlobalResources
             // Quests and NPCs
 
             // Fields and travel
+            LoadEntry("fieldPortalData", bytes => fieldPortalData.create(bytes, bytes.Length));
+            LoadEntry("fieldSpecials", bytes => fieldSpecials = FieldSpecials.Create(bytes));
+            LoadEntry("fieldStatusData", bytes => fieldStatusData.create(bytes, bytes.Length));
+            LoadEntry("fixedCameraSettingsData", bytes => fixedCameraSettingsData.create(bytes, bytes.Length));
+            LoadEntry("fieldData", bytes => fieldData.create(bytes, bytes.Length));
+            // After fieldData: each transport row takes its map name from the field table.
+            LoadEntry("mainTowerTransportData", bytes => mainTowerTransportData.create(bytes, bytes.Length, fieldData));
+            LoadEntry("myMapFields", bytes => myMapFields.create(bytes, bytes.Length));
+            LoadEntry("recoveryInvalidFieldData", bytes => recoveryInvalidFieldData.bytes = bytes);
+            LoadEntry("effectData", bytes => effectData.create(bytes, bytes.Length));
 
             // Guild
 
