@@ -52,6 +52,15 @@ public class GlobalResources
     // Events and PvP
 
     // WvW
+    public WvWFieldData wvwFieldData = new WvWFieldData();
+    public WvWObjectData wvwObjectData = new WvWObjectData();
+    public WvWForceObjectData wvwForceObjectData = new WvWForceObjectData();
+    public WvWControlObjectMenuData wvwControlObjectMenuData = new WvWControlObjectMenuData();
+    public WvWRankData wvwRankData = new WvWRankData();
+    public WvWTimeTableData wvwTimeTableData = new WvWTimeTableData();
+    public WvWTransportData wvwTransportData = new WvWTransportData();
+    public WvWWeaponData wvwWeaponData = new WvWWeaponData();
+    public WvWWeaponSkillTableData wvwWeaponSkillTableData = new WvWWeaponSkillTableData();
 
     /// <summary>
     /// Number of tables found in the archive by the last Load.
@@ -117,6 +126,15 @@ public class GlobalResources
             // Events and PvP
 
             // WvW
+            LoadEntry("wvwFieldData", bytes => wvwFieldData.create(bytes, bytes.Length));
+            LoadEntry("wvwObjectData", bytes => wvwObjectData.create(bytes, bytes.Length));
+            LoadEntry("wvwForceObjectData", bytes => wvwForceObjectData.bytes = bytes);
+            LoadEntry("wvwControlObjectMenuData", bytes => wvwControlObjectMenuData.create(bytes, bytes.Length));
+            LoadEntry("wvwRankData", bytes => wvwRankData.create(bytes, bytes.Length));
+            LoadEntry("wvwTimeTableData", bytes => wvwTimeTableData.create(bytes, bytes.Length));
+            LoadEntry("wvwTransportData", bytes => wvwTransportData.create(bytes, bytes.Length));
+            LoadEntry("wvwWeaponData", bytes => wvwWeaponData.bytes = bytes);
+            LoadEntry("wvwWeaponSkillTableData", bytes => wvwWeaponSkillTableData.bytes = bytes);
         }
         m_zip = null;
         Debug.Log("master data loaded: " + loadedCount + " tables");
