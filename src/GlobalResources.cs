@@ -35,6 +35,15 @@ public class GlobalResources
     // Quests and NPCs
 
     // Fields and travel
+    public FieldPortalData fieldPortalData = new FieldPortalData();
+    public System.Collections.Generic.List<FieldSpecialInfo> fieldSpecials = new System.Collections.Generic.List<FieldSpecialInfo>();
+    public FieldStatusData fieldStatusData = new FieldStatusData();
+    public FixedCameraSettingsData fixedCameraSettingsData = new FixedCameraSettingsData();
+    public FieldData fieldData = new FieldData();
+    public MainTowerTransportData mainTowerTransportData = new MainTowerTransportData();
+    public MyMapFields myMapFields = new MyMapFields();
+    public RecoveryInvalidFieldData recoveryInvalidFieldData = new RecoveryInvalidFieldData();
+    public EffectData effectData = new EffectData();
 
     // Guild
 
@@ -43,6 +52,15 @@ public class GlobalResources
     // Events and PvP
 
     // WvW
+    public WvWFieldData wvwFieldData = new WvWFieldData();
+    public WvWObjectData wvwObjectData = new WvWObjectData();
+    public WvWForceObjectData wvwForceObjectData = new WvWForceObjectData();
+    public WvWControlObjectMenuData wvwControlObjectMenuData = new WvWControlObjectMenuData();
+    public WvWRankData wvwRankData = new WvWRankData();
+    public WvWTimeTableData wvwTimeTableData = new WvWTimeTableData();
+    public WvWTransportData wvwTransportData = new WvWTransportData();
+    public WvWWeaponData wvwWeaponData = new WvWWeaponData();
+    public WvWWeaponSkillTableData wvwWeaponSkillTableData = new WvWWeaponSkillTableData();
 
     /// <summary>
     /// Number of tables found in the archive by the last Load.
@@ -90,6 +108,16 @@ public class GlobalResources
             // Quests and NPCs
 
             // Fields and travel
+            LoadEntry("fieldPortalData", bytes => fieldPortalData.create(bytes, bytes.Length));
+            LoadEntry("fieldSpecials", bytes => fieldSpecials = FieldSpecials.Create(bytes));
+            LoadEntry("fieldStatusData", bytes => fieldStatusData.create(bytes, bytes.Length));
+            LoadEntry("fixedCameraSettingsData", bytes => fixedCameraSettingsData.create(bytes, bytes.Length));
+            LoadEntry("fieldData", bytes => fieldData.create(bytes, bytes.Length));
+            // After fieldData: each transport row takes its map name from the field table.
+            LoadEntry("mainTowerTransportData", bytes => mainTowerTransportData.create(bytes, bytes.Length, fieldData));
+            LoadEntry("myMapFields", bytes => myMapFields.create(bytes, bytes.Length));
+            LoadEntry("recoveryInvalidFieldData", bytes => recoveryInvalidFieldData.bytes = bytes);
+            LoadEntry("effectData", bytes => effectData.create(bytes, bytes.Length));
 
             // Guild
 
@@ -98,6 +126,15 @@ public class GlobalResources
             // Events and PvP
 
             // WvW
+            LoadEntry("wvwFieldData", bytes => wvwFieldData.create(bytes, bytes.Length));
+            LoadEntry("wvwObjectData", bytes => wvwObjectData.create(bytes, bytes.Length));
+            LoadEntry("wvwForceObjectData", bytes => wvwForceObjectData.bytes = bytes);
+            LoadEntry("wvwControlObjectMenuData", bytes => wvwControlObjectMenuData.create(bytes, bytes.Length));
+            LoadEntry("wvwRankData", bytes => wvwRankData.create(bytes, bytes.Length));
+            LoadEntry("wvwTimeTableData", bytes => wvwTimeTableData.create(bytes, bytes.Length));
+            LoadEntry("wvwTransportData", bytes => wvwTransportData.create(bytes, bytes.Length));
+            LoadEntry("wvwWeaponData", bytes => wvwWeaponData.bytes = bytes);
+            LoadEntry("wvwWeaponSkillTableData", bytes => wvwWeaponSkillTableData.bytes = bytes);
         }
         m_zip = null;
         Debug.Log("master data loaded: " + loadedCount + " tables");
