@@ -6,6 +6,23 @@ using UnityEngine;
 public class CommonUtilBase
 {
     /// <summary>
+    /// Runs a coroutine on the game's start object (GameSystemBase.base_inst).
+    /// </summary>
+    public static Coroutine StartCoroutine(System.Collections.IEnumerator routine)
+    {
+        return GameSystemBase.base_inst.StartCoroutine(routine);
+    }
+
+    /// <summary>
+    /// The object of the first active component T in the scene, or null when there is none.
+    /// </summary>
+    public static GameObject FindUnityGameObject<T>() where T : Component
+    {
+        T component = UnityEngine.Object.FindObjectOfType<T>();
+        return component != null ? component.gameObject : null;
+    }
+
+    /// <summary>
     /// An empty list permits every locale; otherwise one of the comma-separated entries, lower-cased
     /// and trimmed, must be the current locale code.
     /// </summary>

@@ -11,6 +11,11 @@ public class GameSystem : GameSystemBase
     public const string UI_ROOT_NAME = "UI Root (2D)";
     public const string SETTING_FILE_NAME = "AvabelSetting.xml";
 
+    /// <summary>
+    /// The loading-screen images of the platform's settings block, fetched by the start.
+    /// </summary>
+    public LoadingImageData loadingImageData = new LoadingImageData();
+
     void Awake()
     {
         base_inst = this;
@@ -41,6 +46,8 @@ public class GameSystem : GameSystemBase
         ServerInfo server = ServerInfo.currentServerInfo ?? new ServerInfo();
         GlobalResources.GLOBAL_RESOURCES = new GlobalResources();
         GlobalResources.GLOBAL_RESOURCES.Load(Path.Combine(Application.persistentDataPath, server.datFileName));
+        AvabelSetting.Data platform = AvabelSetting.Instance.GetDataOnPlatform();
+        CommonUtilBase.StartCoroutine(loadingImageData.Create(platform != null ? platform.LoadingBackImageList : null));
     }
 
     void Update()

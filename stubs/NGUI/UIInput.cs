@@ -15,4 +15,13 @@ public class UIInput : MonoBehaviour
         NamePhonePad,
         EmailAddress
     }
+
+    // The text in the field.
+    public string text = string.Empty;
+
+    // The longest text the field takes; 0 for no limit.
+    public int maxChars;
+
+    // The keyboard shown for the field.
+    public KeyboardType type = KeyboardType.Default;
 }

@@ -255,6 +255,7 @@ namespace UnityEngine
             m_shader = source.m_shader;
             m_color = source.m_color;
             name = source.name;
+            mainTexture = source.mainTexture;
         }
 
         public Shader shader
@@ -280,6 +281,9 @@ namespace UnityEngine
                 m_color = value;
             }
         }
+
+        // The texture the material shows.
+        public Texture2D mainTexture { get; set; }
     }
 
     public sealed class AnimationClip : Object
