@@ -78,6 +78,7 @@ public class GlobalResources
         if (!File.Exists(path))
         {
             Debug.Log("master data not found: " + Path.GetFileName(path));
+            StringTable.SetTexts(null, null);
             return;
         }
 

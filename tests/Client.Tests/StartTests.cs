@@ -46,6 +46,7 @@ public class StartTests
 
         Assert.Equal(0, GlobalResources.GLOBAL_RESOURCES.loadedCount);
         Assert.Null(GlobalResources.GLOBAL_RESOURCES.constData.elements);
+        Assert.Empty(StringTable.XlsDataDictionary);
         Assert.Equal(string.Empty, AvabelSetting.Instance.Infomation);
         Assert.True(GameSystemBase.isInitFinished);
     }
