@@ -41,6 +41,24 @@ public class GlobalResources
     // My room and pets
 
     // Events and PvP
+    public DefenseData defenseData = new DefenseData();
+    public DefenseMissionData defenseMissionData = new DefenseMissionData();
+    public DefenseRankingRewardData defenseRankingRewardData = new DefenseRankingRewardData();
+    public DefenseRewardData defenseRewardData = new DefenseRewardData();
+    public ChallengeDungeonData challengeDungeonData = new ChallengeDungeonData();
+    public ChallengeDungeonFloorData challengeDungeonFloorData = new ChallengeDungeonFloorData();
+    public TechnicalBattleData technicalBattleData = new TechnicalBattleData();
+    public TechnicalBattleRankingRewardData technicalBattleRankingRewardData = new TechnicalBattleRankingRewardData();
+    public TechnicalBattleRewardData technicalBattleRewardData = new TechnicalBattleRewardData();
+    public UserRaidData userRaidData = new UserRaidData();
+    public OfficialPvData officialPvData = new OfficialPvData();
+    public OfficialPvRulesData officialPvRulesData = new OfficialPvRulesData();
+    public OfficialPvTournamentData officialPvTournamentData = new OfficialPvTournamentData();
+    public LeaguePointRewardData leaguePointRewardData = new LeaguePointRewardData();
+    public LeaguePvRankingRewardData leaguePvRankingRewardData = new LeaguePvRankingRewardData();
+    public LeagueRankingRewardData leagueRankingRewardData = new LeagueRankingRewardData();
+    public GameGachasData gameGachasData = new GameGachasData();
+    public LoginBonussData loginBonussData = new LoginBonussData();
 
     // WvW
 
@@ -96,6 +114,24 @@ public class GlobalResources
             // My room and pets
 
             // Events and PvP
+            LoadEntry("defenseData", bytes => defenseData.bytes = bytes);
+            LoadEntry("defenseMissionData", bytes => defenseMissionData.bytes = bytes);
+            LoadEntry("defenseRankingRewardData", bytes => defenseRankingRewardData.bytes = bytes);
+            LoadEntry("defenseRewardData", bytes => defenseRewardData.bytes = bytes);
+            LoadEntry("challengeDungeonData", bytes => challengeDungeonData.bytes = bytes);
+            LoadEntry("challengeDungeonFloorData", bytes => challengeDungeonFloorData.bytes = bytes);
+            LoadEntry("technicalBattleData", bytes => technicalBattleData.create(bytes, bytes.Length));
+            LoadEntry("technicalBattleRankingRewardData", bytes => technicalBattleRankingRewardData.create(bytes, bytes.Length));
+            LoadEntry("technicalBattleRewardData", bytes => technicalBattleRewardData.create(bytes, bytes.Length));
+            LoadEntry("userRaidData", bytes => userRaidData.create(bytes, bytes.Length));
+            LoadEntry("officialPvData", bytes => officialPvData.create(bytes, bytes.Length));
+            LoadEntry("officialPvRulesData", bytes => officialPvRulesData.bytes = bytes);
+            LoadEntry("officialPvTournamentData", bytes => officialPvTournamentData.bytes = bytes);
+            LoadEntry("leaguePointRewardData", bytes => leaguePointRewardData.bytes = bytes);
+            LoadEntry("leaguePvRankingRewardData", bytes => leaguePvRankingRewardData.bytes = bytes);
+            LoadEntry("leagueRankingRewardData", bytes => leagueRankingRewardData.bytes = bytes);
+            LoadEntry("gameGachasData", bytes => gameGachasData.create(bytes, bytes.Length));
+            LoadEntry("loginBonussData", bytes => loginBonussData.create(bytes, bytes.Length));
 
             // WvW
         }
