@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
@@ -33,6 +34,23 @@ public class StartTests
         Assert.Equal("1", GlobalResources.GLOBAL_RESOURCES.constData.Find("IsEnabledPushNotifications").value[0]);
         Assert.Equal(1, GlobalResources.GLOBAL_RESOURCES.loadedCount);
         Assert.Equal("hello", AvabelSetting.Instance.Infomation);
+        Assert.True(GameSystemBase.isInitFinished);
+    }
+
+    [Fact]
+    public void ShippedSampleStarts()
+    {
+        string sample = AppContext.BaseDirectory;
+        while (!Directory.Exists(Path.Combine(sample, "sample"))) sample = Path.GetDirectoryName(sample);
+        string folder = Archive.NewFolder();
+        foreach (string file in Directory.GetFiles(Path.Combine(sample, "sample"))) File.Copy(file, Path.Combine(folder, Path.GetFileName(file)));
+        EngineLoop.Reset();
+
+        Host.Start(folder, 10);
+
+        Assert.Equal(1, AvabelSetting.Instance.ServerInfoList[0].serverGroupNo);
+        Assert.True(GlobalResources.GLOBAL_RESOURCES.loadedCount > 0);
+        Assert.Equal(100, GlobalResources.GLOBAL_RESOURCES.constData.GetEverydayLoginBonus(1));
         Assert.True(GameSystemBase.isInitFinished);
     }
 
