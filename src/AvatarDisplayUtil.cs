@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using clientModel.serviceUtil.character;
 using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
 /// アバター表示用共通ユーティリティ

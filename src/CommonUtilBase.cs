@@ -39,4 +39,26 @@ public class CommonUtilBase
             default: return "ja";
         }
     }
+
+    /// <summary>
+    /// Writes obj to the file at path in XmlSerializer form, replacing the file.
+    /// </summary>
+    public static void Seialize<T>(string path, T obj)
+    {
+        using (System.IO.FileStream stream = System.IO.File.Create(path))
+        {
+            new System.Xml.Serialization.XmlSerializer(typeof(T)).Serialize(stream, obj);
+        }
+    }
+
+    /// <summary>
+    /// Reads back what Seialize wrote to the file at path.
+    /// </summary>
+    public static T Deserialize<T>(string path)
+    {
+        using (System.IO.FileStream stream = System.IO.File.OpenRead(path))
+        {
+            return (T)new System.Xml.Serialization.XmlSerializer(typeof(T)).Deserialize(stream);
+        }
+    }
 }

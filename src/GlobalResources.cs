@@ -27,6 +27,23 @@ public class GlobalResources
     public CampaignData campaignData = new CampaignData();
 
     // Characters, emotions and shortcuts
+    public AvatarSymbolData avatarSymbolData = new AvatarSymbolData();
+    public AvatarRecycle2Data avatarRecycle2Data = new AvatarRecycle2Data();
+    public System.Collections.Generic.List<CharactorPartsInfo> charaHairTypeList = new System.Collections.Generic.List<CharactorPartsInfo>();
+    public System.Collections.Generic.List<CharactorPartsInfo> charaFaceTypeList = new System.Collections.Generic.List<CharactorPartsInfo>();
+    public System.Collections.Generic.List<CharactorColorInfo> charaSkinColorList = new System.Collections.Generic.List<CharactorColorInfo>();
+    public System.Collections.Generic.List<CharactorColorInfo> charaHairColorList = new System.Collections.Generic.List<CharactorColorInfo>();
+    public HairSalonTypeListData hairSalonTypeListData = new HairSalonTypeListData();
+    public HairSalonFaceListData hairSalonFaceListData = new HairSalonFaceListData();
+    public HairSalonColorListData hairSalonColorListData = new HairSalonColorListData();
+    public HairSalonSkinColorListData hairSalonSkinColorListData = new HairSalonSkinColorListData();
+    public EmotionData emotionData = new EmotionData();
+    public EmotionEffectData emotionEffectData = new EmotionEffectData();
+    public SysmotionData sysMotionData = new SysmotionData();
+    public PreviewSettingData previewSettingData = new PreviewSettingData();
+    public DefaultShortcutData defaultShortcutData = new DefaultShortcutData();
+    public FixedShortcutData fixedShortcutData = new FixedShortcutData();
+    public FixedShortcutSettingsData fixedShortcutSettingsData = new FixedShortcutSettingsData();
 
     // Items and jobs
 
@@ -82,6 +99,25 @@ public class GlobalResources
             LoadEntry("constData", bytes => constData.create(bytes, bytes.Length));
 
             // Characters, emotions and shortcuts
+            // The part-id symbols are handed to AvatarDisplayUtil as soon as they load, since
+            // tables that name avatar parts read them.
+            LoadEntry("avatarSymbolData", bytes => { avatarSymbolData.create(bytes, bytes.Length); AvatarDisplayUtil.SetSymbolData(avatarSymbolData); });
+            LoadEntry("avatarRecycle2Data", bytes => avatarRecycle2Data.bytes = bytes);
+            LoadEntry("charaHairTypeList", bytes => charaHairTypeList = CharactorPartsInfo.CreateList(bytes));
+            LoadEntry("charaFaceTypeList", bytes => charaFaceTypeList = CharactorPartsInfo.CreateList(bytes));
+            LoadEntry("charaSkinColorList", bytes => charaSkinColorList = CharactorColorInfo.CreateList(bytes));
+            LoadEntry("charaHairColorList", bytes => charaHairColorList = CharactorColorInfo.CreateList(bytes));
+            LoadEntry("hairSalonTypeListData", bytes => hairSalonTypeListData.bytes = bytes);
+            LoadEntry("hairSalonFaceListData", bytes => hairSalonFaceListData.bytes = bytes);
+            LoadEntry("hairSalonColorListData", bytes => hairSalonColorListData.bytes = bytes);
+            LoadEntry("hairSalonSkinColorListData", bytes => hairSalonSkinColorListData.bytes = bytes);
+            LoadEntry("emotionData", bytes => emotionData.create(bytes, bytes.Length));
+            LoadEntry("emotionEffectData", bytes => emotionEffectData.create(bytes, bytes.Length));
+            LoadEntry("sysMotionData", bytes => sysMotionData.bytes = bytes);
+            LoadEntry("previewSettingData", bytes => previewSettingData.create(bytes, bytes.Length));
+            LoadEntry("defaultShortcutData", bytes => defaultShortcutData.create(bytes, bytes.Length));
+            LoadEntry("fixedShortcutData", bytes => fixedShortcutData.create(bytes, bytes.Length));
+            LoadEntry("fixedShortcutSettingsData", bytes => fixedShortcutSettingsData.create(bytes, bytes.Length));
 
             // Items and jobs
 

@@ -6,7 +6,7 @@ public class HairSalonColorListData : MasterData<HairSalonColorListElement>
 	{
 	}
 
-	public override HairSalonColorListElement[] elements
+	public new HairSalonColorListElement[] elements
 	{
 		get
 		{

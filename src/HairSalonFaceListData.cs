@@ -6,7 +6,7 @@ public class HairSalonFaceListData : MasterData<HairSalonFaceListElement>
 	{
 	}
 
-	public override HairSalonFaceListElement[] elements
+	public new HairSalonFaceListElement[] elements
 	{
 		get
 		{

@@ -6,7 +6,7 @@ public class HairSalonSkinColorListData : MasterData<HairSalonSkinColorListEleme
 	{
 	}
 
-	public override HairSalonSkinColorListElement[] elements
+	public new HairSalonSkinColorListElement[] elements
 	{
 		get
 		{

@@ -6,7 +6,7 @@ public class HairSalonTypeListData : MasterData<HairSalonTypeListElement>
 	{
 	}
 
-	public override HairSalonTypeListElement[] elements
+	public new HairSalonTypeListElement[] elements
 	{
 		get
 		{
