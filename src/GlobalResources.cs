@@ -46,6 +46,25 @@ public class GlobalResources
     public FixedShortcutSettingsData fixedShortcutSettingsData = new FixedShortcutSettingsData();
 
     // Items and jobs
+    public ItemData itemData = new ItemData();
+    public SlotBuffData slotBuffData = new SlotBuffData();
+    public WeaponCategoryData weaponCategoryData = new WeaponCategoryData();
+    public ItemArousalsData itemArousalsData = new ItemArousalsData();
+    public ItemAvatarSetsData itemAvatarSetsData = new ItemAvatarSetsData();
+    public ItemBuildupData itemBuildupData = new ItemBuildupData();
+    public ItemElementFixEquipData itemElementFixEquipData = new ItemElementFixEquipData();
+    public ItemExchangeCategoryData itemExchangeCategoryData = new ItemExchangeCategoryData();
+    public BuffExData buffExData = new BuffExData();
+    public BuffIconData buffIconData = new BuffIconData();
+    public ElementData elementData = new ElementData();
+    public CollectBookItemData collectBookItemData = new CollectBookItemData();
+    public ClientRecipesData clientRecipesData = new ClientRecipesData();
+    public CustomNPCData customNPCData = new CustomNPCData();
+    public JobData jobData = new JobData();
+    public JobDefaultShortcutData jobDefaultShortcutData = new JobDefaultShortcutData();
+    public JobDefaultSkillData jobDefaultSkillData = new JobDefaultSkillData();
+    public JobExampleAvatarData jobExampleAvatarData = new JobExampleAvatarData();
+    public LeagueGvRankingRewardData leagueGvRankingRewardData = new LeagueGvRankingRewardData();
 
     // Monsters and combat
 
@@ -120,6 +139,27 @@ public class GlobalResources
             LoadEntry("fixedShortcutSettingsData", bytes => fixedShortcutSettingsData.create(bytes, bytes.Length));
 
             // Items and jobs
+            LoadEntry("itemData", bytes => itemData.bytes = bytes);
+            LoadEntry("slotBuffData", bytes => slotBuffData.bytes = bytes);
+            LoadEntry("weaponCategoryData", bytes => weaponCategoryData.bytes = bytes);
+            LoadEntry("itemArousalsData", bytes => itemArousalsData.create(bytes, bytes.Length));
+            LoadEntry("itemAvatarSetsData", bytes => itemAvatarSetsData.create(bytes, bytes.Length));
+            LoadEntry("itemBuildupData", bytes => itemBuildupData.create(bytes, bytes.Length));
+            LoadEntry("itemElementFixEquipData", bytes => itemElementFixEquipData.bytes = bytes);
+            LoadEntry("itemExchangeCategoryData", bytes => itemExchangeCategoryData.bytes = bytes);
+            LoadEntry("buffExData", bytes => buffExData.create(bytes, bytes.Length));
+            LoadEntry("buffIconData", bytes => buffIconData.create(bytes, bytes.Length));
+            LoadEntry("elementData", bytes => elementData.Create(bytes));
+            LoadEntry("collectBookItemData", bytes => collectBookItemData.bytes = bytes);
+            LoadEntry("clientRecipesData", bytes => clientRecipesData.bytes = bytes);
+            LoadEntry("customNPCData", bytes => customNPCData.Create(bytes, bytes.Length));
+            LoadEntry("jobData", bytes => jobData.bytes = bytes);
+            // The default avatar parts of each job, read into the job table just loaded.
+            LoadEntry("jobAvatarData", bytes => jobData.SetJobAvatarDatBin(bytes));
+            LoadEntry("jobDefaultShortcutData", bytes => jobDefaultShortcutData.bytes = bytes);
+            LoadEntry("jobDefaultSkillData", bytes => jobDefaultSkillData.bytes = bytes);
+            LoadEntry("jobExampleAvatarData", bytes => jobExampleAvatarData.bytes = bytes);
+            LoadEntry("leagueGvRankingRewardData", bytes => leagueGvRankingRewardData.bytes = bytes);
 
             // Monsters and combat
 

@@ -1143,9 +1143,9 @@ public class JobData : MasterData<JobElement>
             // The second byte selects the sex: 0 means male, and any other value means female.
             int jobId = (int)fdis.readByte();
             int num2 = (int)fdis.readByte();
-            long partIdFromFileName = AvatarDisplay.PartIdFromName(fdis.readUtf8Len1());
-            long partIdFromFileName2 = AvatarDisplay.PartIdFromName(fdis.readUtf8Len1());
-            long partIdFromFileName3 = AvatarDisplay.PartIdFromName(fdis.readUtf8Len1());
+            long partIdFromFileName = AvatarDisplayUtil.PartIdFromName(fdis.readUtf8Len1());
+            long partIdFromFileName2 = AvatarDisplayUtil.PartIdFromName(fdis.readUtf8Len1());
+            long partIdFromFileName3 = AvatarDisplayUtil.PartIdFromName(fdis.readUtf8Len1());
             JobElement jobElement = FindByJobID(jobId);
             if (jobElement == null)
             {
