@@ -37,12 +37,35 @@ public class AvatarDisplay
 
     /// <summary>
     /// Turns the original ids into part ids: face and hair through the resource id of their
-    /// character parts list.
+    /// character parts list, equipment through the item's model name for the avatar's sex.
     /// </summary>
     public void SetFromIds()
     {
         face_id = PartsResourceId(GlobalResources.GLOBAL_RESOURCES.charaFaceTypeList, face_id_org);
         hair_id = PartsResourceId(GlobalResources.GLOBAL_RESOURCES.charaHairTypeList, hair_id_org);
+        head_id = EquipPartId(head_id_org);
+        tops_id = EquipPartId(tops_id_org);
+        bottoms_id = EquipPartId(bottoms_id_org);
+        rightweapon_id = EquipPartId(rightweapon_id_org);
+        leftweapon_id = EquipPartId(leftweapon_id_org);
+        acce1_id = EquipPartId(acce1_id_org);
+        acce2_id = EquipPartId(acce2_id_org);
+        acce3_id = EquipPartId(acce3_id_org);
+        acce4_id = EquipPartId(acce4_id_org);
+    }
+
+    /// <summary>
+    /// The part id of the item's model for this sex (0 male, otherwise female), or 0 when the item
+    /// is not in the item table.
+    /// </summary>
+    long EquipPartId(int itemNo)
+    {
+        ItemElement item = GlobalResources.GLOBAL_RESOURCES.itemData.find(itemNo);
+        if (item == null)
+        {
+            return 0;
+        }
+        return AvatarDisplayUtil.PartIdFromName(sex_no == 0 ? item.modelPathMan : item.modelPathWoman);
     }
 
     /// <summary>

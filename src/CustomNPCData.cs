@@ -53,12 +53,13 @@ public class CustomNPCData
 			customNPCElement.left_weapon_item = fileDataInputStream.readUtf8Len1AsInt(m_elements[0].left_weapon_item);
 			customNPCElement.accessory1_item = fileDataInputStream.readUtf8Len1AsInt(m_elements[0].accessory1_item);
 			customNPCElement.accessory2_item = fileDataInputStream.readUtf8Len1AsInt(m_elements[0].accessory2_item);
-			customNPCElement.base_animation = fileDataInputStream.readUtf8Len1();
+			string base_animation = fileDataInputStream.readUtf8Len1();
 			// An empty base animation takes row 0's, and row 0 takes the "cm_standby" default.
-			if (string.IsNullOrEmpty(customNPCElement.base_animation))
+			if (string.IsNullOrEmpty(base_animation))
 			{
-				customNPCElement.base_animation = m_elements[0].base_animation;
+				base_animation = m_elements[0].base_animation;
 			}
+			customNPCElement.base_animation = base_animation;
 			for (int j = 0; j < 4; j++)
 			{
 				customNPCElement.add_animations[j] = fileDataInputStream.readUtf8Len1();

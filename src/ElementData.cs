@@ -23,7 +23,7 @@ public class ElementData : DataListAbstract<int, ElementDataElement>
 
     private int ReadKey(BinaryStreamReader reader)
     {
-        return reader.ReadInt();
+        return reader.ReadByte();
     }
 
     private ElementDataElement ReadElement(BinaryStreamReader reader)

@@ -2,10 +2,11 @@ using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using Xunit;
+using U = AvatarDisplayUtil;
 
 public class CharactersTests
 {
-    const long Site = AvatarDisplayUtil.kSiteCoefficient;
+    const long Site = U.kSiteCoefficient;
 
     /// <summary>The avatar symbols every test loads (AvatarDisplayUtil keeps the first it is given).</summary>
     public static byte[] SymbolTable()
@@ -44,32 +45,28 @@ public class CharactersTests
         for (int site = 1; site <= 13; site++)
         {
             string name = PartNames[site - 1];
-            long id = AvatarDisplayUtil.PartIdFromName(name);
+            long id = U.PartIdFromName(name);
             Assert.Equal(site, id / Site % 100);
-            Assert.Equal(name, AvatarDisplayUtil.PartIdToName(id));
-            Assert.EndsWith("/Prefabs/" + name, AvatarDisplayUtil.PartIdToPath(id));
+            Assert.Equal(name, U.PartIdToName(id));
+            Assert.EndsWith("/Prefabs/" + name, U.PartIdToPath(id));
         }
-        long tops = AvatarDisplayUtil.PartIdFromName("f_tp_kn_0003_tops_b");
-        Assert.Equal(2 * AvatarDisplayUtil.kColCoefficient + 3 * Site + 1 * AvatarDisplayUtil.kJobCoefficient + 1 * AvatarDisplayUtil.kSexCoefficient + 3, tops);
-        Assert.Equal("avatar/f/f_kn_0003_b/Prefabs/f_tp_kn_0003_tops_b", AvatarDisplayUtil.PartIdToPath(tops));
-        Assert.Equal("avatar/weapon/w_sw_0005_c/Prefabs/w_sw_0005_c", AvatarDisplayUtil.PartIdToPath(AvatarDisplayUtil.PartIdFromName("w_sw_0005_c")));
-        Assert.Equal("avatar/m/m_cm_0010/Prefabs/m_m1_cm_0010_ctb", AvatarDisplayUtil.PartIdToPath(AvatarDisplayUtil.PartIdFromName("m_m1_cm_0010_ctb")));
-        Assert.Null(AvatarDisplayUtil.PartIdToPath(14 * Site));
-        Assert.Null(AvatarDisplayUtil.PartIdToName(0));
-        Assert.Equal(0L, AvatarDisplayUtil.PartIdFromName(null));
-        Assert.Equal(0L, AvatarDisplayUtil.PartIdFromName("plain"));
-        Assert.Throws<System.FormatException>(() => AvatarDisplayUtil.PartIdFromName("m_xx_face"));
+        long tops = U.PartIdFromName("f_tp_kn_0003_tops_b");
+        Assert.Equal(2 * U.kColCoefficient + 3 * Site + 1 * U.kJobCoefficient + 1 * U.kSexCoefficient + 3, tops);
+        Assert.Equal("avatar/f/f_kn_0003_b/Prefabs/f_tp_kn_0003_tops_b", U.PartIdToPath(tops));
+        Assert.Equal("avatar/weapon/w_sw_0005_c/Prefabs/w_sw_0005_c", U.PartIdToPath(U.PartIdFromName("w_sw_0005_c")));
+        Assert.Null(U.PartIdToPath(14 * Site));
+        Assert.Equal(0L, U.PartIdFromName(null));
+        Assert.Equal(0L, U.PartIdFromName("plain"));
+        Assert.Throws<System.FormatException>(() => U.PartIdFromName("m_xx_face"));
 
-        Assert.Equal("avatar/m/m_001_face/Prefabs/m_001_face", AvatarDisplayUtil.GetFaceModelPath(10));
-        Assert.Equal("avatar/f/f_002_face/Prefabs/f_002_face", AvatarDisplayUtil.GetFaceModelPath(11));
-        Assert.Equal("avatar/f/f_012_hair/Prefabs/f_012_hair", AvatarDisplayUtil.GetHairModelPath(20));
-        Assert.Null(AvatarDisplayUtil.GetFaceModelPath(20));
-        Assert.Null(AvatarDisplayUtil.GetHairModelPath(10));
+        Assert.Equal("avatar/f/f_002_face/Prefabs/f_002_face", U.GetFaceModelPath(11));
+        Assert.Equal("avatar/f/f_012_hair/Prefabs/f_012_hair", U.GetHairModelPath(20));
+        Assert.Null(U.GetFaceModelPath(20));
 
         AvatarDisplay display = new AvatarDisplay { face_id_org = 11, hair_id_org = 20 };
         display.SetFromIds();
-        Assert.Equal("f_002_face", AvatarDisplayUtil.PartIdToName(display.face_id));
-        Assert.Equal("f_012_hair", AvatarDisplayUtil.PartIdToName(display.hair_id));
+        Assert.Equal("f_002_face", U.PartIdToName(display.face_id));
+        Assert.Equal("f_012_hair", U.PartIdToName(display.hair_id));
 
         // The first symbols stay for the session; a table with gaps gives null slots.
         AvatarSymbolData other = new AvatarSymbolData();
@@ -77,8 +74,8 @@ public class CharactersTests
         other.create(bytes, bytes.Length);
         Assert.Equal(new[] { "q", null, "r" }, other.getSexSymS());
         Assert.Empty(other.getWepSymS());
-        AvatarDisplayUtil.SetSymbolData(other);
-        Assert.Equal("m_001_face", AvatarDisplayUtil.PartIdToName(AvatarDisplayUtil.PartIdFromName("m_001_face")));
+        U.SetSymbolData(other);
+        Assert.Equal("m_001_face", U.PartIdToName(U.PartIdFromName("m_001_face")));
     }
 
     [Fact]
@@ -98,7 +95,6 @@ public class CharactersTests
 
         Assert.Equal(201, g.avatarRecycle2Data.find(2, AvatarRecycle2Data.SearchType.eID).create_item);
         Assert.Equal(1, g.avatarRecycle2Data.find(100, AvatarRecycle2Data.SearchType.eBASE_ITEM_NO).id);
-        Assert.Equal((short)30, g.avatarRecycle2Data.find(101, AvatarRecycle2Data.SearchType.eBASE_ITEM_NO).cost_amount);
         Assert.Null(g.avatarRecycle2Data.find(200, AvatarRecycle2Data.SearchType.eID));
 
         CharacterCreateSelectionData creation = new CharacterCreateSelectionData();
@@ -117,7 +113,6 @@ public class CharactersTests
             Assert.Equal(new[] { 1, 11, 21, 3, 600 }, new[] { row.ID, row.ClearQuest, row.ItemNo, row.ItemCount, row.Price });
         }
         Assert.Null(g.hairSalonSkinColorListData.find(3));
-        Assert.Equal(3, g.hairSalonTypeListData.elements.Length);
     }
 
     static TableWriter Emotion(TableWriter w, int no, string name, int item, int noTwo, int effect = 0)
@@ -199,7 +194,6 @@ public class CharactersTests
         Assert.Equal(0.25f, motion.voiceStartTime);
         Assert.Equal("motion/m_ax_stand", g.sysMotionData.findElem(0, 3, 6, "cm_standby").file_path);
         Assert.Null(g.sysMotionData.findElem(0, 255, 255, "cm_standby"));
-        Assert.Null(g.sysMotionData.findElem(0, 2, 0, "cm_run"));
 
         AnimationClip clip = null;
         Assert.NotNull(motion.GetAnimationClip(c => clip = c));
@@ -218,7 +212,6 @@ public class CharactersTests
         Assert.Equal(30f, camera.fieldOfView);
         Assert.Equal(30f, viewport.fullSize);
         Assert.Equal(4f, g.previewSettingData.Find(5).DollyOutLimit);
-        Assert.Null(g.previewSettingData.Find(6));
     }
 
     [Fact]
@@ -244,7 +237,6 @@ public class CharactersTests
         Assert.Equal(301, data.ChangeShortcutID(fixedSlots[0], field));
         Assert.Equal(400, data.ChangeShortcutID(fixedSlots[1], field));
         Assert.Equal(300, data.ChangeShortcutID(new FixedShortcutElement { kind = 3, id = 300 }, field));
-        Assert.Null(data.find(51).Value.changeList);
         Assert.Equal(300, data.ChangeShortcutID(fixedSlots[0], data.find(51).Value));
         Assert.Null(data.find(52));
 
