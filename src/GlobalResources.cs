@@ -27,8 +27,44 @@ public class GlobalResources
     public CampaignData campaignData = new CampaignData();
 
     // Characters, emotions and shortcuts
+    public AvatarSymbolData avatarSymbolData = new AvatarSymbolData();
+    public AvatarRecycle2Data avatarRecycle2Data = new AvatarRecycle2Data();
+    public System.Collections.Generic.List<CharactorPartsInfo> charaHairTypeList = new System.Collections.Generic.List<CharactorPartsInfo>();
+    public System.Collections.Generic.List<CharactorPartsInfo> charaFaceTypeList = new System.Collections.Generic.List<CharactorPartsInfo>();
+    public System.Collections.Generic.List<CharactorColorInfo> charaSkinColorList = new System.Collections.Generic.List<CharactorColorInfo>();
+    public System.Collections.Generic.List<CharactorColorInfo> charaHairColorList = new System.Collections.Generic.List<CharactorColorInfo>();
+    public HairSalonTypeListData hairSalonTypeListData = new HairSalonTypeListData();
+    public HairSalonFaceListData hairSalonFaceListData = new HairSalonFaceListData();
+    public HairSalonColorListData hairSalonColorListData = new HairSalonColorListData();
+    public HairSalonSkinColorListData hairSalonSkinColorListData = new HairSalonSkinColorListData();
+    public EmotionData emotionData = new EmotionData();
+    public EmotionEffectData emotionEffectData = new EmotionEffectData();
+    public SysmotionData sysMotionData = new SysmotionData();
+    public PreviewSettingData previewSettingData = new PreviewSettingData();
+    public DefaultShortcutData defaultShortcutData = new DefaultShortcutData();
+    public FixedShortcutData fixedShortcutData = new FixedShortcutData();
+    public FixedShortcutSettingsData fixedShortcutSettingsData = new FixedShortcutSettingsData();
 
     // Items and jobs
+    public ItemData itemData = new ItemData();
+    public SlotBuffData slotBuffData = new SlotBuffData();
+    public WeaponCategoryData weaponCategoryData = new WeaponCategoryData();
+    public ItemArousalsData itemArousalsData = new ItemArousalsData();
+    public ItemAvatarSetsData itemAvatarSetsData = new ItemAvatarSetsData();
+    public ItemBuildupData itemBuildupData = new ItemBuildupData();
+    public ItemElementFixEquipData itemElementFixEquipData = new ItemElementFixEquipData();
+    public ItemExchangeCategoryData itemExchangeCategoryData = new ItemExchangeCategoryData();
+    public BuffExData buffExData = new BuffExData();
+    public BuffIconData buffIconData = new BuffIconData();
+    public ElementData elementData = new ElementData();
+    public CollectBookItemData collectBookItemData = new CollectBookItemData();
+    public ClientRecipesData clientRecipesData = new ClientRecipesData();
+    public CustomNPCData customNPCData = new CustomNPCData();
+    public JobData jobData = new JobData();
+    public JobDefaultShortcutData jobDefaultShortcutData = new JobDefaultShortcutData();
+    public JobDefaultSkillData jobDefaultSkillData = new JobDefaultSkillData();
+    public JobExampleAvatarData jobExampleAvatarData = new JobExampleAvatarData();
+    public LeagueGvRankingRewardData leagueGvRankingRewardData = new LeagueGvRankingRewardData();
 
     // Monsters and combat
 
@@ -119,8 +155,48 @@ public class GlobalResources
             LoadEntry("constData", bytes => constData.create(bytes, bytes.Length));
 
             // Characters, emotions and shortcuts
+            // The part-id symbols are handed to AvatarDisplayUtil as soon as they load, since
+            // tables that name avatar parts read them.
+            LoadEntry("avatarSymbolData", bytes => { avatarSymbolData.create(bytes, bytes.Length); AvatarDisplayUtil.SetSymbolData(avatarSymbolData); });
+            LoadEntry("avatarRecycle2Data", bytes => avatarRecycle2Data.bytes = bytes);
+            LoadEntry("charaHairTypeList", bytes => charaHairTypeList = CharactorPartsInfo.CreateList(bytes));
+            LoadEntry("charaFaceTypeList", bytes => charaFaceTypeList = CharactorPartsInfo.CreateList(bytes));
+            LoadEntry("charaSkinColorList", bytes => charaSkinColorList = CharactorColorInfo.CreateList(bytes));
+            LoadEntry("charaHairColorList", bytes => charaHairColorList = CharactorColorInfo.CreateList(bytes));
+            LoadEntry("hairSalonTypeListData", bytes => hairSalonTypeListData.bytes = bytes);
+            LoadEntry("hairSalonFaceListData", bytes => hairSalonFaceListData.bytes = bytes);
+            LoadEntry("hairSalonColorListData", bytes => hairSalonColorListData.bytes = bytes);
+            LoadEntry("hairSalonSkinColorListData", bytes => hairSalonSkinColorListData.bytes = bytes);
+            LoadEntry("emotionData", bytes => emotionData.create(bytes, bytes.Length));
+            LoadEntry("emotionEffectData", bytes => emotionEffectData.create(bytes, bytes.Length));
+            LoadEntry("sysMotionData", bytes => sysMotionData.bytes = bytes);
+            LoadEntry("previewSettingData", bytes => previewSettingData.create(bytes, bytes.Length));
+            LoadEntry("defaultShortcutData", bytes => defaultShortcutData.create(bytes, bytes.Length));
+            LoadEntry("fixedShortcutData", bytes => fixedShortcutData.create(bytes, bytes.Length));
+            LoadEntry("fixedShortcutSettingsData", bytes => fixedShortcutSettingsData.create(bytes, bytes.Length));
 
             // Items and jobs
+            LoadEntry("itemData", bytes => itemData.bytes = bytes);
+            LoadEntry("slotBuffData", bytes => slotBuffData.bytes = bytes);
+            LoadEntry("weaponCategoryData", bytes => weaponCategoryData.bytes = bytes);
+            LoadEntry("itemArousalsData", bytes => itemArousalsData.create(bytes, bytes.Length));
+            LoadEntry("itemAvatarSetsData", bytes => itemAvatarSetsData.create(bytes, bytes.Length));
+            LoadEntry("itemBuildupData", bytes => itemBuildupData.create(bytes, bytes.Length));
+            LoadEntry("itemElementFixEquipData", bytes => itemElementFixEquipData.bytes = bytes);
+            LoadEntry("itemExchangeCategoryData", bytes => itemExchangeCategoryData.bytes = bytes);
+            LoadEntry("buffExData", bytes => buffExData.create(bytes, bytes.Length));
+            LoadEntry("buffIconData", bytes => buffIconData.create(bytes, bytes.Length));
+            LoadEntry("elementData", bytes => elementData.Create(bytes));
+            LoadEntry("collectBookItemData", bytes => collectBookItemData.bytes = bytes);
+            LoadEntry("clientRecipesData", bytes => clientRecipesData.bytes = bytes);
+            LoadEntry("customNPCData", bytes => customNPCData.Create(bytes, bytes.Length));
+            LoadEntry("jobData", bytes => jobData.bytes = bytes);
+            // The default avatar parts of each job, read into the job table just loaded.
+            LoadEntry("jobAvatarData", bytes => jobData.SetJobAvatarDatBin(bytes));
+            LoadEntry("jobDefaultShortcutData", bytes => jobDefaultShortcutData.bytes = bytes);
+            LoadEntry("jobDefaultSkillData", bytes => jobDefaultSkillData.bytes = bytes);
+            LoadEntry("jobExampleAvatarData", bytes => jobExampleAvatarData.bytes = bytes);
+            LoadEntry("leagueGvRankingRewardData", bytes => leagueGvRankingRewardData.bytes = bytes);
 
             // Monsters and combat
 
