@@ -1,14 +1,18 @@
+using System.Collections;
+using System.IO;
+using System.Xml.Serialization;
 using UnityEngine;
 
 /// <summary>
-/// Static helpers shared by the client: locale checks.
+/// Static helpers shared by the client: coroutines on the start object, scene lookups, locale
+/// checks and XML files.
 /// </summary>
 public class CommonUtilBase
 {
     /// <summary>
     /// Runs a coroutine on the game's start object (GameSystemBase.base_inst).
     /// </summary>
-    public static Coroutine StartCoroutine(System.Collections.IEnumerator routine)
+    public static Coroutine StartCoroutine(IEnumerator routine)
     {
         return GameSystemBase.base_inst.StartCoroutine(routine);
     }
@@ -62,9 +66,9 @@ public class CommonUtilBase
     /// </summary>
     public static void Seialize<T>(string path, T obj)
     {
-        using (System.IO.FileStream stream = System.IO.File.Create(path))
+        using (FileStream stream = File.Create(path))
         {
-            new System.Xml.Serialization.XmlSerializer(typeof(T)).Serialize(stream, obj);
+            new XmlSerializer(typeof(T)).Serialize(stream, obj);
         }
     }
 
@@ -73,9 +77,9 @@ public class CommonUtilBase
     /// </summary>
     public static T Deserialize<T>(string path)
     {
-        using (System.IO.FileStream stream = System.IO.File.OpenRead(path))
+        using (FileStream stream = File.OpenRead(path))
         {
-            return (T)new System.Xml.Serialization.XmlSerializer(typeof(T)).Deserialize(stream);
+            return (T)new XmlSerializer(typeof(T)).Deserialize(stream);
         }
     }
 }

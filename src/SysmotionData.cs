@@ -42,7 +42,7 @@ public class SysmotionData : MasterData<SysmotionElement>
 
     static Coroutine LoadAnimationClip(Action<AnimationClip> dst, string file_path)
     {
-        return GameSystemBase.base_inst.StartCoroutine(LoadAnimationClipTask(dst, file_path));
+        return CommonUtilBase.StartCoroutine(LoadAnimationClipTask(dst, file_path));
     }
 
     static IEnumerator LoadAnimationClipTask(Action<AnimationClip> dst, string file_path)
