@@ -27,8 +27,44 @@ public class GlobalResources
     public CampaignData campaignData = new CampaignData();
 
     // Characters, emotions and shortcuts
+    public AvatarSymbolData avatarSymbolData = new AvatarSymbolData();
+    public AvatarRecycle2Data avatarRecycle2Data = new AvatarRecycle2Data();
+    public System.Collections.Generic.List<CharactorPartsInfo> charaHairTypeList = new System.Collections.Generic.List<CharactorPartsInfo>();
+    public System.Collections.Generic.List<CharactorPartsInfo> charaFaceTypeList = new System.Collections.Generic.List<CharactorPartsInfo>();
+    public System.Collections.Generic.List<CharactorColorInfo> charaSkinColorList = new System.Collections.Generic.List<CharactorColorInfo>();
+    public System.Collections.Generic.List<CharactorColorInfo> charaHairColorList = new System.Collections.Generic.List<CharactorColorInfo>();
+    public HairSalonTypeListData hairSalonTypeListData = new HairSalonTypeListData();
+    public HairSalonFaceListData hairSalonFaceListData = new HairSalonFaceListData();
+    public HairSalonColorListData hairSalonColorListData = new HairSalonColorListData();
+    public HairSalonSkinColorListData hairSalonSkinColorListData = new HairSalonSkinColorListData();
+    public EmotionData emotionData = new EmotionData();
+    public EmotionEffectData emotionEffectData = new EmotionEffectData();
+    public SysmotionData sysMotionData = new SysmotionData();
+    public PreviewSettingData previewSettingData = new PreviewSettingData();
+    public DefaultShortcutData defaultShortcutData = new DefaultShortcutData();
+    public FixedShortcutData fixedShortcutData = new FixedShortcutData();
+    public FixedShortcutSettingsData fixedShortcutSettingsData = new FixedShortcutSettingsData();
 
     // Items and jobs
+    public ItemData itemData = new ItemData();
+    public SlotBuffData slotBuffData = new SlotBuffData();
+    public WeaponCategoryData weaponCategoryData = new WeaponCategoryData();
+    public ItemArousalsData itemArousalsData = new ItemArousalsData();
+    public ItemAvatarSetsData itemAvatarSetsData = new ItemAvatarSetsData();
+    public ItemBuildupData itemBuildupData = new ItemBuildupData();
+    public ItemElementFixEquipData itemElementFixEquipData = new ItemElementFixEquipData();
+    public ItemExchangeCategoryData itemExchangeCategoryData = new ItemExchangeCategoryData();
+    public BuffExData buffExData = new BuffExData();
+    public BuffIconData buffIconData = new BuffIconData();
+    public ElementData elementData = new ElementData();
+    public CollectBookItemData collectBookItemData = new CollectBookItemData();
+    public ClientRecipesData clientRecipesData = new ClientRecipesData();
+    public CustomNPCData customNPCData = new CustomNPCData();
+    public JobData jobData = new JobData();
+    public JobDefaultShortcutData jobDefaultShortcutData = new JobDefaultShortcutData();
+    public JobDefaultSkillData jobDefaultSkillData = new JobDefaultSkillData();
+    public JobExampleAvatarData jobExampleAvatarData = new JobExampleAvatarData();
+    public LeagueGvRankingRewardData leagueGvRankingRewardData = new LeagueGvRankingRewardData();
 
     // Monsters and combat
 
@@ -43,14 +79,50 @@ public class GlobalResources
     public NpcTextData npcTextData = new NpcTextData();
 
     // Fields and travel
+    public FieldPortalData fieldPortalData = new FieldPortalData();
+    public System.Collections.Generic.List<FieldSpecialInfo> fieldSpecials = new System.Collections.Generic.List<FieldSpecialInfo>();
+    public FieldStatusData fieldStatusData = new FieldStatusData();
+    public FixedCameraSettingsData fixedCameraSettingsData = new FixedCameraSettingsData();
+    public FieldData fieldData = new FieldData();
+    public MainTowerTransportData mainTowerTransportData = new MainTowerTransportData();
+    public MyMapFields myMapFields = new MyMapFields();
+    public RecoveryInvalidFieldData recoveryInvalidFieldData = new RecoveryInvalidFieldData();
+    public EffectData effectData = new EffectData();
 
     // Guild
 
     // My room and pets
 
     // Events and PvP
+    public DefenseData defenseData = new DefenseData();
+    public DefenseMissionData defenseMissionData = new DefenseMissionData();
+    public DefenseRankingRewardData defenseRankingRewardData = new DefenseRankingRewardData();
+    public DefenseRewardData defenseRewardData = new DefenseRewardData();
+    public ChallengeDungeonData challengeDungeonData = new ChallengeDungeonData();
+    public ChallengeDungeonFloorData challengeDungeonFloorData = new ChallengeDungeonFloorData();
+    public TechnicalBattleData technicalBattleData = new TechnicalBattleData();
+    public TechnicalBattleRankingRewardData technicalBattleRankingRewardData = new TechnicalBattleRankingRewardData();
+    public TechnicalBattleRewardData technicalBattleRewardData = new TechnicalBattleRewardData();
+    public UserRaidData userRaidData = new UserRaidData();
+    public OfficialPvData officialPvData = new OfficialPvData();
+    public OfficialPvRulesData officialPvRulesData = new OfficialPvRulesData();
+    public OfficialPvTournamentData officialPvTournamentData = new OfficialPvTournamentData();
+    public LeaguePointRewardData leaguePointRewardData = new LeaguePointRewardData();
+    public LeaguePvRankingRewardData leaguePvRankingRewardData = new LeaguePvRankingRewardData();
+    public LeagueRankingRewardData leagueRankingRewardData = new LeagueRankingRewardData();
+    public GameGachasData gameGachasData = new GameGachasData();
+    public LoginBonussData loginBonussData = new LoginBonussData();
 
     // WvW
+    public WvWFieldData wvwFieldData = new WvWFieldData();
+    public WvWObjectData wvwObjectData = new WvWObjectData();
+    public WvWForceObjectData wvwForceObjectData = new WvWForceObjectData();
+    public WvWControlObjectMenuData wvwControlObjectMenuData = new WvWControlObjectMenuData();
+    public WvWRankData wvwRankData = new WvWRankData();
+    public WvWTimeTableData wvwTimeTableData = new WvWTimeTableData();
+    public WvWTransportData wvwTransportData = new WvWTransportData();
+    public WvWWeaponData wvwWeaponData = new WvWWeaponData();
+    public WvWWeaponSkillTableData wvwWeaponSkillTableData = new WvWWeaponSkillTableData();
 
     /// <summary>
     /// Number of tables found in the archive by the last Load.
@@ -68,6 +140,7 @@ public class GlobalResources
         if (!File.Exists(path))
         {
             Debug.Log("master data not found: " + Path.GetFileName(path));
+            StringTable.SetTexts(null, null);
             return;
         }
 
@@ -90,8 +163,48 @@ public class GlobalResources
             LoadEntry("constData", bytes => constData.create(bytes, bytes.Length));
 
             // Characters, emotions and shortcuts
+            // The part-id symbols are handed to AvatarDisplayUtil as soon as they load, since
+            // tables that name avatar parts read them.
+            LoadEntry("avatarSymbolData", bytes => { avatarSymbolData.create(bytes, bytes.Length); AvatarDisplayUtil.SetSymbolData(avatarSymbolData); });
+            LoadEntry("avatarRecycle2Data", bytes => avatarRecycle2Data.bytes = bytes);
+            LoadEntry("charaHairTypeList", bytes => charaHairTypeList = CharactorPartsInfo.CreateList(bytes));
+            LoadEntry("charaFaceTypeList", bytes => charaFaceTypeList = CharactorPartsInfo.CreateList(bytes));
+            LoadEntry("charaSkinColorList", bytes => charaSkinColorList = CharactorColorInfo.CreateList(bytes));
+            LoadEntry("charaHairColorList", bytes => charaHairColorList = CharactorColorInfo.CreateList(bytes));
+            LoadEntry("hairSalonTypeListData", bytes => hairSalonTypeListData.bytes = bytes);
+            LoadEntry("hairSalonFaceListData", bytes => hairSalonFaceListData.bytes = bytes);
+            LoadEntry("hairSalonColorListData", bytes => hairSalonColorListData.bytes = bytes);
+            LoadEntry("hairSalonSkinColorListData", bytes => hairSalonSkinColorListData.bytes = bytes);
+            LoadEntry("emotionData", bytes => emotionData.create(bytes, bytes.Length));
+            LoadEntry("emotionEffectData", bytes => emotionEffectData.create(bytes, bytes.Length));
+            LoadEntry("sysMotionData", bytes => sysMotionData.bytes = bytes);
+            LoadEntry("previewSettingData", bytes => previewSettingData.create(bytes, bytes.Length));
+            LoadEntry("defaultShortcutData", bytes => defaultShortcutData.create(bytes, bytes.Length));
+            LoadEntry("fixedShortcutData", bytes => fixedShortcutData.create(bytes, bytes.Length));
+            LoadEntry("fixedShortcutSettingsData", bytes => fixedShortcutSettingsData.create(bytes, bytes.Length));
 
             // Items and jobs
+            LoadEntry("itemData", bytes => itemData.bytes = bytes);
+            LoadEntry("slotBuffData", bytes => slotBuffData.bytes = bytes);
+            LoadEntry("weaponCategoryData", bytes => weaponCategoryData.bytes = bytes);
+            LoadEntry("itemArousalsData", bytes => itemArousalsData.create(bytes, bytes.Length));
+            LoadEntry("itemAvatarSetsData", bytes => itemAvatarSetsData.create(bytes, bytes.Length));
+            LoadEntry("itemBuildupData", bytes => itemBuildupData.create(bytes, bytes.Length));
+            LoadEntry("itemElementFixEquipData", bytes => itemElementFixEquipData.bytes = bytes);
+            LoadEntry("itemExchangeCategoryData", bytes => itemExchangeCategoryData.bytes = bytes);
+            LoadEntry("buffExData", bytes => buffExData.create(bytes, bytes.Length));
+            LoadEntry("buffIconData", bytes => buffIconData.create(bytes, bytes.Length));
+            LoadEntry("elementData", bytes => elementData.Create(bytes));
+            LoadEntry("collectBookItemData", bytes => collectBookItemData.bytes = bytes);
+            LoadEntry("clientRecipesData", bytes => clientRecipesData.bytes = bytes);
+            LoadEntry("customNPCData", bytes => customNPCData.Create(bytes, bytes.Length));
+            LoadEntry("jobData", bytes => jobData.bytes = bytes);
+            // The default avatar parts of each job, read into the job table just loaded.
+            LoadEntry("jobAvatarData", bytes => jobData.SetJobAvatarDatBin(bytes));
+            LoadEntry("jobDefaultShortcutData", bytes => jobDefaultShortcutData.bytes = bytes);
+            LoadEntry("jobDefaultSkillData", bytes => jobDefaultSkillData.bytes = bytes);
+            LoadEntry("jobExampleAvatarData", bytes => jobExampleAvatarData.bytes = bytes);
+            LoadEntry("leagueGvRankingRewardData", bytes => leagueGvRankingRewardData.bytes = bytes);
 
             // Monsters and combat
 
@@ -106,14 +219,51 @@ public class GlobalResources
             LoadEntry("npcTextData", bytes => npcTextData.create(bytes, bytes.Length));
 
             // Fields and travel
+            LoadEntry("fieldPortalData", bytes => fieldPortalData.create(bytes, bytes.Length));
+            LoadEntry("fieldSpecials", bytes => fieldSpecials = FieldSpecials.Create(bytes));
+            LoadEntry("fieldStatusData", bytes => fieldStatusData.create(bytes, bytes.Length));
+            LoadEntry("fixedCameraSettingsData", bytes => fixedCameraSettingsData.create(bytes, bytes.Length));
+            LoadEntry("fieldData", bytes => fieldData.create(bytes, bytes.Length));
+            // After fieldData: each transport row takes its map name from the field table.
+            LoadEntry("mainTowerTransportData", bytes => mainTowerTransportData.create(bytes, bytes.Length, fieldData));
+            LoadEntry("myMapFields", bytes => myMapFields.create(bytes, bytes.Length));
+            LoadEntry("recoveryInvalidFieldData", bytes => recoveryInvalidFieldData.bytes = bytes);
+            LoadEntry("effectData", bytes => effectData.create(bytes, bytes.Length));
 
             // Guild
 
             // My room and pets
 
             // Events and PvP
+            LoadEntry("defenseData", bytes => defenseData.bytes = bytes);
+            LoadEntry("defenseMissionData", bytes => defenseMissionData.bytes = bytes);
+            LoadEntry("defenseRankingRewardData", bytes => defenseRankingRewardData.bytes = bytes);
+            LoadEntry("defenseRewardData", bytes => defenseRewardData.bytes = bytes);
+            LoadEntry("challengeDungeonData", bytes => challengeDungeonData.bytes = bytes);
+            LoadEntry("challengeDungeonFloorData", bytes => challengeDungeonFloorData.bytes = bytes);
+            LoadEntry("technicalBattleData", bytes => technicalBattleData.create(bytes, bytes.Length));
+            LoadEntry("technicalBattleRankingRewardData", bytes => technicalBattleRankingRewardData.create(bytes, bytes.Length));
+            LoadEntry("technicalBattleRewardData", bytes => technicalBattleRewardData.create(bytes, bytes.Length));
+            LoadEntry("userRaidData", bytes => userRaidData.create(bytes, bytes.Length));
+            LoadEntry("officialPvData", bytes => officialPvData.create(bytes, bytes.Length));
+            LoadEntry("officialPvRulesData", bytes => officialPvRulesData.bytes = bytes);
+            LoadEntry("officialPvTournamentData", bytes => officialPvTournamentData.bytes = bytes);
+            LoadEntry("leaguePointRewardData", bytes => leaguePointRewardData.bytes = bytes);
+            LoadEntry("leaguePvRankingRewardData", bytes => leaguePvRankingRewardData.bytes = bytes);
+            LoadEntry("leagueRankingRewardData", bytes => leagueRankingRewardData.bytes = bytes);
+            LoadEntry("gameGachasData", bytes => gameGachasData.create(bytes, bytes.Length));
+            LoadEntry("loginBonussData", bytes => loginBonussData.create(bytes, bytes.Length));
 
             // WvW
+            LoadEntry("wvwFieldData", bytes => wvwFieldData.create(bytes, bytes.Length));
+            LoadEntry("wvwObjectData", bytes => wvwObjectData.create(bytes, bytes.Length));
+            LoadEntry("wvwForceObjectData", bytes => wvwForceObjectData.bytes = bytes);
+            LoadEntry("wvwControlObjectMenuData", bytes => wvwControlObjectMenuData.create(bytes, bytes.Length));
+            LoadEntry("wvwRankData", bytes => wvwRankData.create(bytes, bytes.Length));
+            LoadEntry("wvwTimeTableData", bytes => wvwTimeTableData.create(bytes, bytes.Length));
+            LoadEntry("wvwTransportData", bytes => wvwTransportData.create(bytes, bytes.Length));
+            LoadEntry("wvwWeaponData", bytes => wvwWeaponData.bytes = bytes);
+            LoadEntry("wvwWeaponSkillTableData", bytes => wvwWeaponSkillTableData.bytes = bytes);
         }
         m_zip = null;
         Debug.Log("master data loaded: " + loadedCount + " tables");

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
@@ -37,6 +38,23 @@ public class StartTests
     }
 
     [Fact]
+    public void ShippedSampleStarts()
+    {
+        string sample = AppContext.BaseDirectory;
+        while (!Directory.Exists(Path.Combine(sample, "sample"))) sample = Path.GetDirectoryName(sample);
+        string folder = Archive.NewFolder();
+        foreach (string file in Directory.GetFiles(Path.Combine(sample, "sample"))) File.Copy(file, Path.Combine(folder, Path.GetFileName(file)));
+        EngineLoop.Reset();
+
+        Host.Start(folder, 10);
+
+        Assert.Equal(1, AvabelSetting.Instance.ServerInfoList[0].serverGroupNo);
+        Assert.True(GlobalResources.GLOBAL_RESOURCES.loadedCount > 0);
+        Assert.Equal(100, GlobalResources.GLOBAL_RESOURCES.constData.GetEverydayLoginBonus(1));
+        Assert.True(GameSystemBase.isInitFinished);
+    }
+
+    [Fact]
     public void StartWithoutArchiveOrSettingsStillEnds()
     {
         EngineLoop.Reset();
@@ -46,6 +64,7 @@ public class StartTests
 
         Assert.Equal(0, GlobalResources.GLOBAL_RESOURCES.loadedCount);
         Assert.Null(GlobalResources.GLOBAL_RESOURCES.constData.elements);
+        Assert.Empty(StringTable.XlsDataDictionary);
         Assert.Equal(string.Empty, AvabelSetting.Instance.Infomation);
         Assert.True(GameSystemBase.isInitFinished);
     }
