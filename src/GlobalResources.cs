@@ -69,11 +69,13 @@ public class GlobalResources
     // Monsters and combat
 
     // Quests and NPCs
+    public QuestData questData = new QuestData();
     public QuestGroupData questGroupData = new QuestGroupData();
     public QuestTransportRequestEquipData questTransportRequestEquipData = new QuestTransportRequestEquipData();
     public GuideLineData guideLineData = new GuideLineData();
     public MissionData missionData = new MissionData();
     public ReachLevelMessageData reachLevelMessageData = new ReachLevelMessageData();
+    public NPCData npcData = new NPCData();
     public NPCFilterData npcFilterData = new NPCFilterData();
     public NPCUrlData npcUrlData = new NPCUrlData();
     public NpcTextData npcTextData = new NpcTextData();
@@ -209,11 +211,13 @@ public class GlobalResources
             // Monsters and combat
 
             // Quests and NPCs
+            LoadEntry("questData", bytes => questData.bytes = bytes);
             LoadEntry("questGroupData", bytes => questGroupData.bytes = bytes);
             LoadEntry("questTransportRequestEquipData", bytes => questTransportRequestEquipData.bytes = bytes);
             LoadEntry("guideLineData", bytes => guideLineData.bytes = bytes);
             LoadEntry("missionData", bytes => missionData.create(bytes, bytes.Length));
             LoadEntry("reachLevelMessageData", bytes => reachLevelMessageData.bytes = bytes);
+            LoadEntry("npcData", bytes => npcData.create(bytes, bytes.Length));
             LoadEntry("npcFilterData", bytes => npcFilterData.bytes = bytes);
             LoadEntry("npcUrlData", bytes => npcUrlData.create(bytes, bytes.Length));
             LoadEntry("npcTextData", bytes => npcTextData.create(bytes, bytes.Length));

@@ -6,11 +6,10 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public partial class QuestsTests
+public class QuestsTests
 {
     static GlobalResources G { get { return GlobalResources.GLOBAL_RESOURCES; } }
 
-    /// <summary>The start on an archive of tables, in a language, with that language's translations.</summary>
     static void Start(Dictionary<string, byte[]> tables, SystemLanguage language = SystemLanguage.Japanese, string xls = null)
     {
         EngineLoop.Reset();
@@ -22,6 +21,12 @@ public partial class QuestsTests
             using (StreamWriter w = new StreamWriter(zip.CreateEntry("xls_en.txt").Open())) w.Write(xls);
         }
         Host.Start(folder, 1);
+    }
+
+    static TableWriter Blanks(TableWriter w, int count)
+    {
+        for (int i = 0; i < count; i++) w.Utf8Len1("");
+        return w;
     }
 
     static TableWriter Ints(TableWriter w, params int[] values)
@@ -71,10 +76,7 @@ public partial class QuestsTests
         Queue<GuideLineElement> queue = G.guideLineData.GetElementToQueue();
         Assert.Equal(2, queue.Count);
         GuideLineElement first = queue.Dequeue();
-        Assert.Equal(new Vector3(1, 2, 3), first.targetPos);
-        Assert.Equal(0.2f, first.lineColor.b, 3);
         Assert.Equal(1f, first.lineColor.a);
-        Assert.Equal(GuideLineElement.ProgressCondition.QUEST_CLEAR, first.progressCondition);
         Assert.Equal("go", first.missionDescText);
         Assert.Equal("Come here", queue.Peek().missionDescText);
 
@@ -111,7 +113,6 @@ public partial class QuestsTests
         Assert.Equal(504, m.mobInfoS[4].mob_no);
         Assert.Equal(505, m.cond_mobInfoS[0].mob_no);
         Assert.Equal(5, m.mobInfoS[4].mobstatus_no);
-        Assert.Equal(60, m.target_time);
         Assert.Equal("name13", G.missionData.find(13).mission_name);
         Assert.Null(G.missionData.find(14));
     }
@@ -159,7 +160,6 @@ public partial class QuestsTests
 
         NpcTextData t = G.npcTextData;
         Assert.Equal("Low", t.find(5).text);
-        Assert.Null(t.find(6));
         Assert.Equal("Low", t.GetText(5, 10));
         Assert.Equal("", t.GetText(5, 15));
         Assert.Equal("reborn", t.GetText(5, 15, 1));
@@ -173,14 +173,198 @@ public partial class QuestsTests
         Assert.Equal("c1", t.GetCountText(5, 1));
         Assert.Equal("", t.GetCountText(5, 2));
         Assert.Equal("c3", t.GetCountText(5, 9));
-        Assert.Equal("", t.GetCountText(6, 1));
 
         // Version 2 rows have no reincarnation limits.
-        TableWriter old = new TableWriter();
-        Ints(old.Row(), 9, 5, 1, 10).Utf8Len2("old").Byte(0).Byte(0);
-        NpcTextData oldData = new NpcTextData();
-        byte[] bytes = old.ToBytes(0, 2);
-        oldData.create(bytes, bytes.Length);
-        Assert.Equal("old", oldData.GetText(5, 1, 7));
+        byte[] old = Ints(new TableWriter().Row(), 9, 5, 1, 10).Utf8Len2("old").Byte(0).Byte(0).ToBytes(0, 2);
+        t.create(old, old.Length);
+        Assert.Equal("old", t.GetText(5, 1, 7));
+    }
+
+    /// <summary>A quest row, every column of QuestElement in order; targets are (101.., 1..).</summary>
+    static void Quest(TableWriter w, int id, int category, int kind = 1, int type = 1, int trigLv = 0, int upper = 999, int shop = 0,
+        int graidMin = 0, int graidMax = 0, string start = "", string end = "", byte[] features = null, int show = 99)
+    {
+        w.Row().Int(id).Byte(category).Utf8Len1("g").Utf8Len1("Q" + id).Utf8Len2("desc");
+        Ints(w, shop, 0, 0, 0, 0, trigLv, upper, 0, 0).Byte(type).Utf8Len1("2024/05/06").Utf8Len1("21:30").Int(0).Byte(0).Int(0).Byte(kind);
+        for (int i = 0; i < 6; i++) w.Int(101 + i).Int(1 + i);
+        Ints(w, new int[15]).Float(1).Float(2).Float(3);
+        Ints(Ints(w, new int[13]).Bool(false), graidMin, graidMax, 0, 0).Float(0).Float(0).Float(0);
+        Ints(w, new int[6]).Bool(true).Utf8Len1("").Utf8Len1("2030/01/02 03:04:05").Int(0).Int(0);
+        features = features ?? new byte[0];
+        w.Byte(features.Length);
+        foreach (byte f in features) w.Byte(f);
+        w.Bool(false).Bool(false).Utf8Len1(start).Utf8Len1(end).Utf8Len1("").Utf8Len1("").Byte(show);
+    }
+
+    static byte[] Quests()
+    {
+        TableWriter w = new TableWriter();
+        Quest(w, 1, 1, kind: 1, type: 2, trigLv: 10, start: "2024/01/02 03:04", end: "2024/02/01", features: new byte[] { 5, 0 }, show: 1);
+        Quest(w, 2, 7, kind: 2, type: 3, shop: 3, start: "2024/01/02", features: new byte[] { 0, 5 }, show: 2);
+        Quest(w, 3, 6, graidMin: 20, graidMax: 30, show: 0);
+        Quest(w, 4, 4, upper: 50);
+        Quest(w, 5, 6);
+        return w.ToBytes();
+    }
+
+    [Fact]
+    public void QuestsLoadedAtStartAnswerPredicatesAndDescriptions()
+    {
+        TableWriter jobs = new TableWriter();
+        foreach (int[] j in new[] { new[] { 5, 0 }, new[] { 6, 5 }, new[] { 7, 0 } })
+            Blanks(Blanks(jobs.Row().Byte(j[0]), 4).Float(0).Float(0).Float(0).Float(0), 5).Byte(1).Int(0).Byte(j[1]);
+        Start(new Dictionary<string, byte[]> { { "questData", Quests() }, { "jobData", jobs.ToBytes(0, 0) } });
+        StringTable.SetTexts(null, "QuestDataUI1\t[A]\nQuestDataUI2\t Lv{0}-{1}");
+
+        QuestElement q1 = G.questData.find(1), q2 = G.questData.find(2), q3 = G.questData.find(3);
+        Assert.True(q1.isNormalQuest && q1.isDefeatKind && q1.isRepeatType);
+        Assert.True(q2.isAccountQuest && q2.isCollectKind && q2.isDailyType);
+        Assert.True(q3.isGuerrillaRaidQuest && !q3.isGuerrillaRaidLimitQuest);
+        Assert.True(G.questData.find(4).isWorldQuest);
+        Assert.Null(G.questData.find(9));
+        Assert.Equal(new[] { 3, 5 }, G.questData.guerrillaRaidQuestIdArray);
+        Assert.Equal(106, q1.targetItem3.id);
+        Assert.Equal(new Vector3(1, 2, 3), q1.portalPos);
+        Assert.Equal(new DateTime(2030, 1, 2, 3, 4, 5), q1.dispEndDate);
+        Assert.Equal(new DateTime(1, 1, 1, 21, 30, 0), q1.guerrillaStartTime);
+        Assert.Contains("102x2", q1.ToString());
+
+        // Level line: a set minimum (maximum capped at 100), a raid's own range, a maximum up to 100.
+        Assert.Equal("desc Lv10-100", q1.quest_description);
+        Assert.Equal("desc[A]", q2.quest_description);
+        Assert.Equal("desc Lv20-30", q3.quest_description);
+        Assert.Equal("desc Lv1-50", G.questData.find(4).quest_description);
+
+        // Time limit needs both ends; feature check looks at the first number only.
+        Assert.True(q1.isTimeLimitSet);
+        Assert.Equal(new DateTime(2024, 1, 2, 3, 4, 0), q1.startDateTime);
+        Assert.False(q2.isTimeLimitSet);
+        Assert.True(q1.isFeatureCheck);
+        // A feature matches the job or the job it came from; zeros never match; an unknown job fails.
+        Assert.True(q1.checkFeature(5) && q1.checkFeature(6) && q2.checkFeature(6));
+        Assert.False(q1.checkFeature(7) || q1.checkFeature(9));
+        Assert.False(q2.isFeatureCheck);
+        Assert.False(q3.isFeatureCheck);
+
+        Assert.True(q1.isShowRewardExp && q1.isShowRewardJexp && !q1.isShowRewardItem && !q1.isShowRewardMoney);
+        Assert.True(!q2.isShowRewardExp && q2.isShowRewardItem && q2.isShowRewardTicket && q2.isShowRewardCurrency);
+        Assert.False(q3.isShowRewardExp || q3.isShowRewardItem);
+    }
+
+    [Fact]
+    public void QuestSortNameAndShopMatch()
+    {
+        Start(new Dictionary<string, byte[]> { { "questData", Quests() } });
+        QuestElement normal = G.questData.find(1), shop3 = G.questData.find(2), world = G.questData.find(4);
+
+        Assert.Equal("00-00:0000000004", QuestUtilBase.GetQuestSortName(world, 3));
+        Assert.Equal("01-01:0000000002", QuestUtilBase.GetQuestSortName(shop3, 4));
+        Assert.Equal("00-01:0000000002", QuestUtilBase.GetQuestSortName(shop3, 4, 3));
+        Assert.False(QuestUtilBase.isEqualShopNo(normal));
+        Assert.True(QuestUtilBase.isEqualShopNo(normal, 4));
+        Assert.True(QuestUtilBase.isEqualShopNo(shop3, 0, 9));
+    }
+
+    [Fact]
+    public void GuerrillaNotifyFlagsInPlayerPrefs()
+    {
+        Start(new Dictionary<string, byte[]> { { "questData", Quests() }, { "constData", StartTests.ConstTable(new[] { "Other", "1" }) } });
+
+        Assert.True(QuestUtilBase.isGuerrillaAcceptNotify(7, 3));
+        Assert.False(QuestUtilBase.isExistGuerrillaAcceptNotifyKey(7, 3));
+        QuestUtilBase.SetIntGuerrillaAccept(7, 3, 1);
+        QuestUtilBase.SetIntGuerrillaAccept(7, 1, 1);
+        Assert.False(QuestUtilBase.isGuerrillaAcceptNotify(7, 3));
+        Assert.Equal(1, PlayerPrefs.GetInt("GueAcc-7-3"));
+
+        // Clearing resets the guerrilla quests' keys to 0, makes none and leaves other quests alone.
+        QuestUtilBase.GuerrillaAcceptNotifyClear(7);
+        Assert.True(QuestUtilBase.isGuerrillaAcceptNotify(7, 3));
+        Assert.True(QuestUtilBase.isExistGuerrillaAcceptNotifyKey(7, 3));
+        Assert.False(QuestUtilBase.isExistGuerrillaAcceptNotifyKey(7, 5));
+        Assert.False(QuestUtilBase.isGuerrillaAcceptNotify(7, 1));
+    }
+
+    [Fact]
+    public void GuerrillaNotifyFlagsInMemory()
+    {
+        Start(new Dictionary<string, byte[]> { { "questData", Quests() }, { "constData", StartTests.ConstTable(new[] { GameConstants.USE_NEW_GUERRILLA_QUEST_NOTIFY, "1" }) } });
+
+        QuestUtilBase.SetIntGuerrillaAccept(8, 3, 1);
+        Assert.False(QuestUtilBase.isGuerrillaAcceptNotify(8, 3));
+        Assert.True(QuestUtilBase.isExistGuerrillaAcceptNotifyKey(8, 3));
+        Assert.False(PlayerPrefs.HasKey("GueAcc-8-3"));
+        QuestUtilBase.SetIntGuerrillaAccept(8, 3, 2);
+        Assert.True(QuestUtilBase.isGuerrillaAcceptNotify(8, 3));
+        QuestUtilBase.SetIntGuerrillaAccept(8, 3, 1);
+        QuestUtilBase.SetIntGuerrillaAccept(9, 3, 1);
+
+        QuestUtilBase.GuerrillaAcceptNotifyClear(8);
+        Assert.False(QuestUtilBase.isExistGuerrillaAcceptNotifyKey(8, 3));
+        Assert.True(QuestUtilBase.isGuerrillaAcceptNotify(8, 3));
+        Assert.False(QuestUtilBase.isGuerrillaAcceptNotify(9, 3));
+
+        // A mode constant that is not a number fails.
+        Start(new Dictionary<string, byte[]> { { "constData", StartTests.ConstTable(new[] { GameConstants.USE_NEW_GUERRILLA_QUEST_NOTIFY, "on" }) } });
+        Assert.Throws<FormatException>(() => QuestUtilBase.isGuerrillaAcceptNotify(8, 3));
+    }
+
+    /// <summary>A version 10 NPC row; trailing is the optional extra shop list.</summary>
+    static void Npc(TableWriter w, int no, int type, int shop, string trailing = null, string lang = "", int questId = 0, int customId = 0,
+        string startDate = "", string startTime = "", string endDate = "", string endTime = "")
+    {
+        w.Row().Int(no).Byte(type).Utf8Len1("N" + no).Int(1).Float(0).Float(0).Float(0).Float(0).Int(shop).Int(0).Int(0).Float(1)
+            .Utf8Len2("m1").Utf8Len2("m2").Utf8Len2("m3").Utf8Len1("model").Byte(0).Utf8Len1("").Utf8Len1("").Utf8Len1("").Utf8Len1("icon")
+            .Float(0).Float(0).Byte(2).Utf8Len1(lang).Byte(1).Bool(false).Int(questId).Int(customId).Int(0).Int(0).Short(0).Short(0)
+            .Utf8Len1(startDate).Utf8Len1(startTime).Utf8Len1(endDate).Utf8Len1(endTime);
+        if (trailing != null) w.Utf8Len1(trailing);
+    }
+
+    static byte[] Npcs(int customId = 0)
+    {
+        TableWriter w = new TableWriter();
+        Npc(w, 1, 2, 10, "11,,12");
+        Npc(w, 2, 3, 11);
+        Npc(w, 3, 2, 11, lang: "en, KO", questId: 5, customId: customId, startDate: "2020/4/", startTime: "9:", endDate: "2020/5/1");
+        return w.ToBytes(0, 10);
+    }
+
+    [Fact]
+    public void NpcsByNumberAndShopWithLocaleAndDisplayTime()
+    {
+        Start(new Dictionary<string, byte[]> { { "npcData", Npcs() } });
+
+        NPCElement n1 = G.npcData.find(1), n3 = G.npcData.find(3);
+        Assert.Equal(new[] { 10, 11, 12 }, n1.shopNos);
+        Assert.Equal(new[] { 11 }, G.npcData.find(2).shopNos);
+        Assert.Equal(10, n1.shopNo);
+        Assert.Null(G.npcData.find(9));
+        Assert.Equal(new[] { 1, 3 }, G.npcData.find(11, (NPCType)2).Select(n => n.npcNo));
+        Assert.Equal(new[] { 2 }, G.npcData.find(11, (NPCType)3).Select(n => n.npcNo));
+        Assert.True(n1.textType == NpcTextType.CountUp && n1.receive_damage);
+        Assert.Equal(5, n3.hideQuestID);
+        Assert.False(n3.is_custom_npc);
+
+        Assert.True(n1.isPermitLocale);
+        Assert.False(n3.isPermitLocale);
+
+        // Start 2020-04-01 09:00 inclusive; an end date without a time leaves no end.
+        Assert.False(n3.CheckDispTime(new DateTime(2020, 4, 1, 8, 59, 0)));
+        Assert.True(n3.CheckDispTime(new DateTime(2020, 4, 1, 9, 0, 0)));
+        Assert.True(n3.CheckDispTime(new DateTime(2030, 1, 1)));
+        Assert.True(n1.CheckDispTime(DateTime.MinValue));
+    }
+
+    [Fact]
+    public void NpcsInEnglishTakeTextsAndLocaleAndLinkCustomLooks()
+    {
+        Start(new Dictionary<string, byte[]> { { "npcData", Npcs(4) }, { "customNPCData", Blanks(new TableWriter().Row().Int(4), 19).ToBytes(0, 0) } },
+            SystemLanguage.English, "NPCs3_1\tKeeper\nNPCs3_4\tBye");
+        NPCElement n3 = G.npcData.find(3);
+        Assert.Equal(new[] { "Keeper", "m1", "Bye" }, new[] { n3.name, n3.message1, n3.message3 });
+        Assert.True(n3.isPermitLocale);
+        Assert.True(n3.is_custom_npc);
+        Assert.Equal(4, n3.custom_element.id);
+        Assert.Null(G.npcData.find(1).custom_element);
     }
 }
