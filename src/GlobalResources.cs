@@ -37,6 +37,21 @@ public class GlobalResources
     // Fields and travel
 
     // Guild
+    public GuildGuardianData guildGuardianData = new GuildGuardianData();
+    public GuildGuardianFacilityData guildGuardianFacilityData = new GuildGuardianFacilityData();
+    public GuildGuardianFacilityExpData guildGuardianFacilityExpData = new GuildGuardianFacilityExpData();
+    public GuildGuardianInfoListData guildGuardianInfoListData = new GuildGuardianInfoListData();
+    public GuardianLevelsData guardianLevelsData = new GuardianLevelsData();
+    public GuildRankUpData guildRankUpData = new GuildRankUpData();
+    public GuildRoomFacilityData guildRoomFacilityData = new GuildRoomFacilityData();
+    public GuildRoomFacilityLevelUpData guildRoomFacilityLevelUpData = new GuildRoomFacilityLevelUpData();
+    public GuildRoomFarmEffectData guildRoomFarmEffectData = new GuildRoomFarmEffectData();
+    public GuildRoomFarmLevelUpData guildRoomFarmLevelUpData = new GuildRoomFarmLevelUpData();
+    public GuildRoomFarmPlacementData guildRoomFarmPlacementData = new GuildRoomFarmPlacementData();
+    public GuildRoomRentalSectionData guildRoomRentalSectionData = new GuildRoomRentalSectionData();
+    public GuildSkillData guildSkillData = new GuildSkillData();
+    public GuildStyleData guildStyleData = new GuildStyleData();
+    public GuildStyleLevelData guildStyleLevelData = new GuildStyleLevelData();
 
     // My room and pets
 
@@ -92,6 +107,21 @@ public class GlobalResources
             // Fields and travel
 
             // Guild
+            LoadEntry("guildGuardianData", bytes => guildGuardianData.bytes = bytes);
+            LoadEntry("guildGuardianFacilityData", bytes => guildGuardianFacilityData.bytes = bytes);
+            LoadEntry("guildGuardianFacilityExpData", bytes => guildGuardianFacilityExpData.bytes = bytes);
+            LoadEntry("guildGuardianInfoListData", bytes => guildGuardianInfoListData.bytes = bytes);
+            LoadEntry("guardianLevelsData", bytes => guardianLevelsData.bytes = bytes);
+            LoadEntry("guildRankUpData", bytes => guildRankUpData.bytes = bytes);
+            LoadEntry("guildRoomFacilityData", bytes => guildRoomFacilityData.create(bytes, bytes.Length));
+            LoadEntry("guildRoomFacilityLevelUpData", bytes => guildRoomFacilityLevelUpData.create(bytes, bytes.Length));
+            LoadEntry("guildRoomFarmEffectData", bytes => guildRoomFarmEffectData.create(bytes, bytes.Length));
+            LoadEntry("guildRoomFarmLevelUpData", bytes => guildRoomFarmLevelUpData.create(bytes, bytes.Length));
+            LoadEntry("guildRoomFarmPlacementData", bytes => guildRoomFarmPlacementData.create(bytes, bytes.Length));
+            LoadEntry("guildRoomRentalSectionData", bytes => guildRoomRentalSectionData.create(bytes, bytes.Length));
+            LoadEntry("guildSkillData", bytes => guildSkillData.bytes = bytes);
+            LoadEntry("guildStyleData", bytes => guildStyleData.bytes = bytes);
+            LoadEntry("guildStyleLevelData", bytes => guildStyleLevelData.bytes = bytes);
 
             // My room and pets
 

@@ -153,6 +153,8 @@ public class GuildGuardianFacilityData : MasterData<GuildGuardianFacilityElement
     /// </summary>
     public System.Collections.Generic.List<GuildGuardianFacilityElement> GetListFromType(int type)
     {
+        // Reading elements runs the lazy parse, which builds elementsTypeDictionary.
+        GuildGuardianFacilityElement[] loaded = this.elements;
         if (!elementsTypeDictionary.ContainsKey(type))
         {
             return new System.Collections.Generic.List<GuildGuardianFacilityElement>();

@@ -6,7 +6,7 @@ public class GuildStyleData : MasterData<GuildStyleElement>
     {
     }
 
-    public override GuildStyleElement[] elements
+    public new GuildStyleElement[] elements
     {
         get
         {
