@@ -54,6 +54,16 @@ public class GlobalResources
     public GuildStyleLevelData guildStyleLevelData = new GuildStyleLevelData();
 
     // My room and pets
+    public MyRoomFurniturePlacementData myRoomFurniturePlacementData = new MyRoomFurniturePlacementData();
+    public MyRoomHousingStatusData myRoomHousingStatusData = new MyRoomHousingStatusData();
+    public MyRoomLevelUpTableData myRoomLevelUpTableData = new MyRoomLevelUpTableData();
+    public MyRoomModelRoomData myRoomModelRoomData = new MyRoomModelRoomData();
+    public MyRoomRecipeCategoryData myRoomRecipeCategoryData = new MyRoomRecipeCategoryData();
+    public MyRoomShopItemCategoryData myRoomShopItemCategoryData = new MyRoomShopItemCategoryData();
+    public PetsData petsData = new PetsData();
+    public PetFoodItemData petFoodItemData = new PetFoodItemData();
+    public PetLevelsData petLevelsData = new PetLevelsData();
+    public PetCollectsData petCollectsData = new PetCollectsData();
 
     // Events and PvP
 
@@ -124,6 +134,16 @@ public class GlobalResources
             LoadEntry("guildStyleLevelData", bytes => guildStyleLevelData.bytes = bytes);
 
             // My room and pets
+            LoadEntry("myRoomFurniturePlacementData", bytes => myRoomFurniturePlacementData.bytes = bytes);
+            LoadEntry("myRoomHousingStatusData", bytes => myRoomHousingStatusData.bytes = bytes);
+            LoadEntry("myRoomLevelUpTableData", bytes => myRoomLevelUpTableData.bytes = bytes);
+            LoadEntry("myRoomModelRoomData", bytes => myRoomModelRoomData.bytes = bytes);
+            LoadEntry("myRoomRecipeCategoryData", bytes => myRoomRecipeCategoryData.bytes = bytes);
+            LoadEntry("myRoomShopItemCategoryData", bytes => myRoomShopItemCategoryData.bytes = bytes);
+            LoadEntry("petsData", bytes => petsData.create(bytes, bytes.Length));
+            LoadEntry("petFoodItemData", bytes => petFoodItemData.create(bytes, bytes.Length));
+            LoadEntry("petLevelsData", bytes => petLevelsData.create(bytes, bytes.Length));
+            LoadEntry("petCollectsData", bytes => petCollectsData.create(bytes, bytes.Length));
 
             // Events and PvP
 

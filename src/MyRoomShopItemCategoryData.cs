@@ -132,12 +132,3 @@ public class MyRoomShopItemCategoryData : MasterData<MyRoomShopItemCategoryEleme
 		return find_elements;
 	}
 }
-
-public class MyRoomShopItemCategoryElement
-{
-	public int		id;						// ID
-	public string		name;					// カテゴリ名
-	public int		need_housing_level;		// 必要ハウジングレベル
-	public Nullable<DateTime>	start_date;		// 公開期間（開始日）
-	public Nullable<DateTime>	end_date;		// 公開期間（終了日）
-}
