@@ -35,6 +35,15 @@ public class GlobalResources
     // Quests and NPCs
 
     // Fields and travel
+    public FieldPortalData fieldPortalData = new FieldPortalData();
+    public System.Collections.Generic.List<FieldSpecialInfo> fieldSpecials = new System.Collections.Generic.List<FieldSpecialInfo>();
+    public FieldStatusData fieldStatusData = new FieldStatusData();
+    public FixedCameraSettingsData fixedCameraSettingsData = new FixedCameraSettingsData();
+    public FieldData fieldData = new FieldData();
+    public MainTowerTransportData mainTowerTransportData = new MainTowerTransportData();
+    public MyMapFields myMapFields = new MyMapFields();
+    public RecoveryInvalidFieldData recoveryInvalidFieldData = new RecoveryInvalidFieldData();
+    public EffectData effectData = new EffectData();
 
     // Guild
     public GuildGuardianData guildGuardianData = new GuildGuardianData();
@@ -66,8 +75,35 @@ public class GlobalResources
     public PetCollectsData petCollectsData = new PetCollectsData();
 
     // Events and PvP
+    public DefenseData defenseData = new DefenseData();
+    public DefenseMissionData defenseMissionData = new DefenseMissionData();
+    public DefenseRankingRewardData defenseRankingRewardData = new DefenseRankingRewardData();
+    public DefenseRewardData defenseRewardData = new DefenseRewardData();
+    public ChallengeDungeonData challengeDungeonData = new ChallengeDungeonData();
+    public ChallengeDungeonFloorData challengeDungeonFloorData = new ChallengeDungeonFloorData();
+    public TechnicalBattleData technicalBattleData = new TechnicalBattleData();
+    public TechnicalBattleRankingRewardData technicalBattleRankingRewardData = new TechnicalBattleRankingRewardData();
+    public TechnicalBattleRewardData technicalBattleRewardData = new TechnicalBattleRewardData();
+    public UserRaidData userRaidData = new UserRaidData();
+    public OfficialPvData officialPvData = new OfficialPvData();
+    public OfficialPvRulesData officialPvRulesData = new OfficialPvRulesData();
+    public OfficialPvTournamentData officialPvTournamentData = new OfficialPvTournamentData();
+    public LeaguePointRewardData leaguePointRewardData = new LeaguePointRewardData();
+    public LeaguePvRankingRewardData leaguePvRankingRewardData = new LeaguePvRankingRewardData();
+    public LeagueRankingRewardData leagueRankingRewardData = new LeagueRankingRewardData();
+    public GameGachasData gameGachasData = new GameGachasData();
+    public LoginBonussData loginBonussData = new LoginBonussData();
 
     // WvW
+    public WvWFieldData wvwFieldData = new WvWFieldData();
+    public WvWObjectData wvwObjectData = new WvWObjectData();
+    public WvWForceObjectData wvwForceObjectData = new WvWForceObjectData();
+    public WvWControlObjectMenuData wvwControlObjectMenuData = new WvWControlObjectMenuData();
+    public WvWRankData wvwRankData = new WvWRankData();
+    public WvWTimeTableData wvwTimeTableData = new WvWTimeTableData();
+    public WvWTransportData wvwTransportData = new WvWTransportData();
+    public WvWWeaponData wvwWeaponData = new WvWWeaponData();
+    public WvWWeaponSkillTableData wvwWeaponSkillTableData = new WvWWeaponSkillTableData();
 
     /// <summary>
     /// Number of tables found in the archive by the last Load.
@@ -85,6 +121,7 @@ public class GlobalResources
         if (!File.Exists(path))
         {
             Debug.Log("master data not found: " + Path.GetFileName(path));
+            StringTable.SetTexts(null, null);
             return;
         }
 
@@ -115,6 +152,16 @@ public class GlobalResources
             // Quests and NPCs
 
             // Fields and travel
+            LoadEntry("fieldPortalData", bytes => fieldPortalData.create(bytes, bytes.Length));
+            LoadEntry("fieldSpecials", bytes => fieldSpecials = FieldSpecials.Create(bytes));
+            LoadEntry("fieldStatusData", bytes => fieldStatusData.create(bytes, bytes.Length));
+            LoadEntry("fixedCameraSettingsData", bytes => fixedCameraSettingsData.create(bytes, bytes.Length));
+            LoadEntry("fieldData", bytes => fieldData.create(bytes, bytes.Length));
+            // After fieldData: each transport row takes its map name from the field table.
+            LoadEntry("mainTowerTransportData", bytes => mainTowerTransportData.create(bytes, bytes.Length, fieldData));
+            LoadEntry("myMapFields", bytes => myMapFields.create(bytes, bytes.Length));
+            LoadEntry("recoveryInvalidFieldData", bytes => recoveryInvalidFieldData.bytes = bytes);
+            LoadEntry("effectData", bytes => effectData.create(bytes, bytes.Length));
 
             // Guild
             LoadEntry("guildGuardianData", bytes => guildGuardianData.bytes = bytes);
@@ -146,8 +193,35 @@ public class GlobalResources
             LoadEntry("petCollectsData", bytes => petCollectsData.create(bytes, bytes.Length));
 
             // Events and PvP
+            LoadEntry("defenseData", bytes => defenseData.bytes = bytes);
+            LoadEntry("defenseMissionData", bytes => defenseMissionData.bytes = bytes);
+            LoadEntry("defenseRankingRewardData", bytes => defenseRankingRewardData.bytes = bytes);
+            LoadEntry("defenseRewardData", bytes => defenseRewardData.bytes = bytes);
+            LoadEntry("challengeDungeonData", bytes => challengeDungeonData.bytes = bytes);
+            LoadEntry("challengeDungeonFloorData", bytes => challengeDungeonFloorData.bytes = bytes);
+            LoadEntry("technicalBattleData", bytes => technicalBattleData.create(bytes, bytes.Length));
+            LoadEntry("technicalBattleRankingRewardData", bytes => technicalBattleRankingRewardData.create(bytes, bytes.Length));
+            LoadEntry("technicalBattleRewardData", bytes => technicalBattleRewardData.create(bytes, bytes.Length));
+            LoadEntry("userRaidData", bytes => userRaidData.create(bytes, bytes.Length));
+            LoadEntry("officialPvData", bytes => officialPvData.create(bytes, bytes.Length));
+            LoadEntry("officialPvRulesData", bytes => officialPvRulesData.bytes = bytes);
+            LoadEntry("officialPvTournamentData", bytes => officialPvTournamentData.bytes = bytes);
+            LoadEntry("leaguePointRewardData", bytes => leaguePointRewardData.bytes = bytes);
+            LoadEntry("leaguePvRankingRewardData", bytes => leaguePvRankingRewardData.bytes = bytes);
+            LoadEntry("leagueRankingRewardData", bytes => leagueRankingRewardData.bytes = bytes);
+            LoadEntry("gameGachasData", bytes => gameGachasData.create(bytes, bytes.Length));
+            LoadEntry("loginBonussData", bytes => loginBonussData.create(bytes, bytes.Length));
 
             // WvW
+            LoadEntry("wvwFieldData", bytes => wvwFieldData.create(bytes, bytes.Length));
+            LoadEntry("wvwObjectData", bytes => wvwObjectData.create(bytes, bytes.Length));
+            LoadEntry("wvwForceObjectData", bytes => wvwForceObjectData.bytes = bytes);
+            LoadEntry("wvwControlObjectMenuData", bytes => wvwControlObjectMenuData.create(bytes, bytes.Length));
+            LoadEntry("wvwRankData", bytes => wvwRankData.create(bytes, bytes.Length));
+            LoadEntry("wvwTimeTableData", bytes => wvwTimeTableData.create(bytes, bytes.Length));
+            LoadEntry("wvwTransportData", bytes => wvwTransportData.create(bytes, bytes.Length));
+            LoadEntry("wvwWeaponData", bytes => wvwWeaponData.bytes = bytes);
+            LoadEntry("wvwWeaponSkillTableData", bytes => wvwWeaponSkillTableData.bytes = bytes);
         }
         m_zip = null;
         Debug.Log("master data loaded: " + loadedCount + " tables");
