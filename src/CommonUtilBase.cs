@@ -1,14 +1,18 @@
+using System.Collections;
+using System.IO;
+using System.Xml.Serialization;
 using UnityEngine;
 
 /// <summary>
-/// Static helpers shared by the client: locale checks.
+/// Static helpers shared by the client: coroutines on the start object, scene lookups, locale
+/// checks and XML files.
 /// </summary>
 public class CommonUtilBase
 {
     /// <summary>
     /// Runs a coroutine on the game's start object (GameSystemBase.base_inst).
     /// </summary>
-    public static Coroutine StartCoroutine(System.Collections.IEnumerator routine)
+    public static Coroutine StartCoroutine(IEnumerator routine)
     {
         return GameSystemBase.base_inst.StartCoroutine(routine);
     }
@@ -54,6 +58,28 @@ public class CommonUtilBase
             case StringTable.LanguageType.CHINESE: return "zh";
             case StringTable.LanguageType.KOREAN: return "ko";
             default: return "ja";
+        }
+    }
+
+    /// <summary>
+    /// Writes obj to the file at path in XmlSerializer form, replacing the file.
+    /// </summary>
+    public static void Seialize<T>(string path, T obj)
+    {
+        using (FileStream stream = File.Create(path))
+        {
+            new XmlSerializer(typeof(T)).Serialize(stream, obj);
+        }
+    }
+
+    /// <summary>
+    /// Reads back what Seialize wrote to the file at path.
+    /// </summary>
+    public static T Deserialize<T>(string path)
+    {
+        using (FileStream stream = File.OpenRead(path))
+        {
+            return (T)new XmlSerializer(typeof(T)).Deserialize(stream);
         }
     }
 }
