@@ -105,6 +105,10 @@ public class GlobalResources
     public MyRoomModelRoomData myRoomModelRoomData = new MyRoomModelRoomData();
     public MyRoomRecipeCategoryData myRoomRecipeCategoryData = new MyRoomRecipeCategoryData();
     public MyRoomShopItemCategoryData myRoomShopItemCategoryData = new MyRoomShopItemCategoryData();
+    public MyRoomRecipeData myRoomRecipeData = new MyRoomRecipeData();
+    public MyRoomShopItemData myRoomShopItemData = new MyRoomShopItemData();
+    public MyRoomSizeData myRoomSizeData = new MyRoomSizeData();
+    public MyRoomTypeData myRoomTypeData = new MyRoomTypeData();
     public PetsData petsData = new PetsData();
     public PetFoodItemData petFoodItemData = new PetFoodItemData();
     public PetLevelsData petLevelsData = new PetLevelsData();
@@ -263,6 +267,10 @@ public class GlobalResources
             LoadEntry("myRoomModelRoomData", bytes => myRoomModelRoomData.bytes = bytes);
             LoadEntry("myRoomRecipeCategoryData", bytes => myRoomRecipeCategoryData.bytes = bytes);
             LoadEntry("myRoomShopItemCategoryData", bytes => myRoomShopItemCategoryData.bytes = bytes);
+            LoadEntry("myRoomRecipeData", bytes => myRoomRecipeData.bytes = bytes);
+            LoadEntry("myRoomShopItemData", bytes => myRoomShopItemData.bytes = bytes);
+            LoadEntry("myRoomSizeData", bytes => myRoomSizeData.bytes = bytes);
+            LoadEntry("myRoomTypeData", bytes => myRoomTypeData.bytes = bytes);
             LoadEntry("petsData", bytes => petsData.create(bytes, bytes.Length));
             LoadEntry("petFoodItemData", bytes => petFoodItemData.create(bytes, bytes.Length));
             LoadEntry("petLevelsData", bytes => petLevelsData.create(bytes, bytes.Length));

@@ -172,4 +172,87 @@ public class MyRoomTests
         Assert.NotNull(G.petCollectsData.find(1));
         Assert.Null(G.petCollectsData.find(2));
     }
+
+    // Zero bytes read as zeros and empty strings, so an item or preview row needs only its leading columns.
+    static TableWriter Zeros(TableWriter w, int count)
+    {
+        for (int i = 0; i < count; i++) w.Byte(0);
+        return w;
+    }
+
+    [Fact]
+    public void SizesAndTypesGiveFurniturePathsAndPreviews()
+    {
+        TableWriter sizes = new TableWriter();
+        sizes.Row().Int(3).Utf8Len1("_L").Int(4).Int(4).Float(1f).Float(0).Float(0).Float(2f).Utf8Len1("_a").Utf8Len1("_b").Int(11).Int(12).Int(13);
+        TableWriter types = new TableWriter();
+        types.Row().Int(12).Utf8Len1("jp").Utf8Len2("d").Int(1).Int(2).Int(3).Int(4).Int(3);
+        TableWriter previews = new TableWriter();
+        foreach (int id in new[] { 11, 12, 13, 20 }) Zeros(previews.Row().Int(id), 40);
+        Start("MyRoomType000000012_1\tSmall",
+            ("myRoomSizeData", sizes.ToBytes(0, 2)),
+            ("myRoomTypeData", types.ToBytes(0, 1)),
+            ("previewSettingData", previews.ToBytes()));
+
+        MyRoomTypeElement type = G.myRoomTypeData.Find(12);
+        Assert.Equal("Small", type.type_name);
+        MyRoomSizeElement size = type.room_size_element;
+        Assert.Same(G.myRoomSizeData.Find(3), size);
+        Assert.Equal(2f, size.first_grid_position.z);
+        Assert.Null(G.myRoomTypeData.Find(13));
+
+        FurnitureElement furniture = new FurnitureElement { resource_path = "room_a", is_pattern = true, preview_id = 20 };
+        Assert.Equal("room_b_L", size.GetResourcePath(furniture));
+        Assert.Equal(string.Empty, size.GetResourcePath(null));
+        Assert.Equal(20, size.GetPreviewSetting(furniture).id);
+        furniture.is_pattern = false;
+        Assert.Equal("room_a", size.GetResourcePath(furniture));
+        foreach (var (category, id) in new[] { (1 | 4, 11), (4 | 0x20, 12), (0x20, 13) })
+        {
+            furniture.type_category = (short)category;
+            Assert.Equal(id, size.GetPreviewSetting(furniture).id);
+        }
+    }
+
+    static void Recipe(TableWriter w, int id, int category, int level, int key, int amount)
+    {
+        w.Row().Int(id).Int(category).Int(level).Int(key).Int(amount).Int(100).Int(2).Int(101).Int(0);
+        for (int i = 0; i < 4; i++) w.Int(0);
+        w.Int(500).Float(1.5f).Int(10).Int(20);
+    }
+
+    [Fact]
+    public void RecipesAndShopItemsAnswerWithTheirItemRows()
+    {
+        TableWriter items = new TableWriter();
+        foreach (int no in new[] { 500, 600 }) Zeros(items.Row().Int(no).Utf8Len2("").Utf8Len1("item" + no), 140);
+        TableWriter recipes = new TableWriter();
+        Recipe(recipes, 1, 7, 1, 0, 0);
+        Recipe(recipes, 2, 7, 1, 77, 2);
+        Recipe(recipes, 3, 7, 3, 0, 0);
+        Recipe(recipes, 4, 8, 1, 0, 0);
+        Recipe(recipes, 5, 7, 1, 78, 0);
+        Start("",
+            ("itemData", items.ToBytes()),
+            ("myRoomRecipeData", recipes.ToBytes()),
+            ("myRoomShopItemData", Ints(4, 1, 600, 50, 9, 2, 600, 60, 10, 1, 700, 70, 11)));
+
+        MyRoomRecipeElement recipe = G.myRoomRecipeData.Find(2);
+        Assert.Equal(1, recipe.material_item_count);
+        Assert.Equal(TimeSpan.FromMinutes(90), recipe.create_time);
+        Assert.Equal("item500", recipe.create_item_name);
+        Func<MyRoomRecipeElement.MaterialInfo[], int[], int[]> open = (owned, delivered) => Array.ConvertAll(G.myRoomRecipeData.FindAll(7, 1, owned, delivered), r => r.id);
+        var none = new MyRoomRecipeElement.MaterialInfo[0];
+        Assert.Equal(new[] { 1, 5 }, open(none, new int[0]));
+        Assert.Equal(new[] { 1, 5 }, open(new[] { new MyRoomRecipeElement.MaterialInfo(77, 1), new MyRoomRecipeElement.MaterialInfo(77, 1) }, new int[0]));
+        Assert.Equal(new[] { 1, 2, 5 }, open(new[] { new MyRoomRecipeElement.MaterialInfo(77, 2) }, new int[0]));
+        Assert.Equal(new[] { 1, 2, 5 }, open(none, new[] { 2, 3, 4 }));
+
+        Assert.Equal(60, G.myRoomShopItemData.Find(10).purchase_price);
+        Assert.Equal(10, G.myRoomShopItemData.Find(600, 2).id);
+        Assert.Null(G.myRoomShopItemData.Find(600, 3));
+        Assert.Equal(new[] { 9, 11 }, Array.ConvertAll(G.myRoomShopItemData.FindAll(1), e => e.id));
+        Assert.Equal("item600", G.myRoomShopItemData.Find(9).item_element.jpName);
+        Assert.Null(G.myRoomShopItemData.Find(11).item_element);
+    }
 }
