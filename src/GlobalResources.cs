@@ -92,8 +92,37 @@ public class GlobalResources
     public EffectData effectData = new EffectData();
 
     // Guild
+    public GuildGuardianData guildGuardianData = new GuildGuardianData();
+    public GuildGuardianFacilityData guildGuardianFacilityData = new GuildGuardianFacilityData();
+    public GuildGuardianFacilityExpData guildGuardianFacilityExpData = new GuildGuardianFacilityExpData();
+    public GuildGuardianInfoListData guildGuardianInfoListData = new GuildGuardianInfoListData();
+    public GuardianLevelsData guardianLevelsData = new GuardianLevelsData();
+    public GuildRankUpData guildRankUpData = new GuildRankUpData();
+    public GuildRoomFacilityData guildRoomFacilityData = new GuildRoomFacilityData();
+    public GuildRoomFacilityLevelUpData guildRoomFacilityLevelUpData = new GuildRoomFacilityLevelUpData();
+    public GuildRoomFarmEffectData guildRoomFarmEffectData = new GuildRoomFarmEffectData();
+    public GuildRoomFarmLevelUpData guildRoomFarmLevelUpData = new GuildRoomFarmLevelUpData();
+    public GuildRoomFarmPlacementData guildRoomFarmPlacementData = new GuildRoomFarmPlacementData();
+    public GuildRoomRentalSectionData guildRoomRentalSectionData = new GuildRoomRentalSectionData();
+    public GuildSkillData guildSkillData = new GuildSkillData();
+    public GuildStyleData guildStyleData = new GuildStyleData();
+    public GuildStyleLevelData guildStyleLevelData = new GuildStyleLevelData();
 
     // My room and pets
+    public MyRoomFurniturePlacementData myRoomFurniturePlacementData = new MyRoomFurniturePlacementData();
+    public MyRoomHousingStatusData myRoomHousingStatusData = new MyRoomHousingStatusData();
+    public MyRoomLevelUpTableData myRoomLevelUpTableData = new MyRoomLevelUpTableData();
+    public MyRoomModelRoomData myRoomModelRoomData = new MyRoomModelRoomData();
+    public MyRoomRecipeCategoryData myRoomRecipeCategoryData = new MyRoomRecipeCategoryData();
+    public MyRoomShopItemCategoryData myRoomShopItemCategoryData = new MyRoomShopItemCategoryData();
+    public MyRoomRecipeData myRoomRecipeData = new MyRoomRecipeData();
+    public MyRoomShopItemData myRoomShopItemData = new MyRoomShopItemData();
+    public MyRoomSizeData myRoomSizeData = new MyRoomSizeData();
+    public MyRoomTypeData myRoomTypeData = new MyRoomTypeData();
+    public PetsData petsData = new PetsData();
+    public PetFoodItemData petFoodItemData = new PetFoodItemData();
+    public PetLevelsData petLevelsData = new PetLevelsData();
+    public PetCollectsData petCollectsData = new PetCollectsData();
 
     // Events and PvP
     public DefenseData defenseData = new DefenseData();
@@ -235,8 +264,37 @@ public class GlobalResources
             LoadEntry("effectData", bytes => effectData.create(bytes, bytes.Length));
 
             // Guild
+            LoadEntry("guildGuardianData", bytes => guildGuardianData.bytes = bytes);
+            LoadEntry("guildGuardianFacilityData", bytes => guildGuardianFacilityData.bytes = bytes);
+            LoadEntry("guildGuardianFacilityExpData", bytes => guildGuardianFacilityExpData.bytes = bytes);
+            LoadEntry("guildGuardianInfoListData", bytes => guildGuardianInfoListData.bytes = bytes);
+            LoadEntry("guardianLevelsData", bytes => guardianLevelsData.bytes = bytes);
+            LoadEntry("guildRankUpData", bytes => guildRankUpData.bytes = bytes);
+            LoadEntry("guildRoomFacilityData", bytes => guildRoomFacilityData.create(bytes, bytes.Length));
+            LoadEntry("guildRoomFacilityLevelUpData", bytes => guildRoomFacilityLevelUpData.create(bytes, bytes.Length));
+            LoadEntry("guildRoomFarmEffectData", bytes => guildRoomFarmEffectData.create(bytes, bytes.Length));
+            LoadEntry("guildRoomFarmLevelUpData", bytes => guildRoomFarmLevelUpData.create(bytes, bytes.Length));
+            LoadEntry("guildRoomFarmPlacementData", bytes => guildRoomFarmPlacementData.create(bytes, bytes.Length));
+            LoadEntry("guildRoomRentalSectionData", bytes => guildRoomRentalSectionData.create(bytes, bytes.Length));
+            LoadEntry("guildSkillData", bytes => guildSkillData.bytes = bytes);
+            LoadEntry("guildStyleData", bytes => guildStyleData.bytes = bytes);
+            LoadEntry("guildStyleLevelData", bytes => guildStyleLevelData.bytes = bytes);
 
             // My room and pets
+            LoadEntry("myRoomFurniturePlacementData", bytes => myRoomFurniturePlacementData.bytes = bytes);
+            LoadEntry("myRoomHousingStatusData", bytes => myRoomHousingStatusData.bytes = bytes);
+            LoadEntry("myRoomLevelUpTableData", bytes => myRoomLevelUpTableData.bytes = bytes);
+            LoadEntry("myRoomModelRoomData", bytes => myRoomModelRoomData.bytes = bytes);
+            LoadEntry("myRoomRecipeCategoryData", bytes => myRoomRecipeCategoryData.bytes = bytes);
+            LoadEntry("myRoomShopItemCategoryData", bytes => myRoomShopItemCategoryData.bytes = bytes);
+            LoadEntry("myRoomRecipeData", bytes => myRoomRecipeData.bytes = bytes);
+            LoadEntry("myRoomShopItemData", bytes => myRoomShopItemData.bytes = bytes);
+            LoadEntry("myRoomSizeData", bytes => myRoomSizeData.bytes = bytes);
+            LoadEntry("myRoomTypeData", bytes => myRoomTypeData.bytes = bytes);
+            LoadEntry("petsData", bytes => petsData.create(bytes, bytes.Length));
+            LoadEntry("petFoodItemData", bytes => petFoodItemData.create(bytes, bytes.Length));
+            LoadEntry("petLevelsData", bytes => petLevelsData.create(bytes, bytes.Length));
+            LoadEntry("petCollectsData", bytes => petCollectsData.create(bytes, bytes.Length));
 
             // Events and PvP
             LoadEntry("defenseData", bytes => defenseData.bytes = bytes);
