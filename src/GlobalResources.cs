@@ -31,6 +31,12 @@ public class GlobalResources
     // Items and jobs
 
     // Monsters and combat
+    public MonsterData monsterData = new MonsterData();
+    public MonsterDropData monsterDropData = new MonsterDropData();
+    public MonsterRaceData monsterRaceData = new MonsterRaceData();
+    public FieldMonsterData fieldMonsterData = new FieldMonsterData();
+    public System.Collections.Generic.List<RandomFieldMonster> randomFieldMonster = new System.Collections.Generic.List<RandomFieldMonster>();
+    public AttackCollisionGroupData attackCollisionGroupData = new AttackCollisionGroupData();
 
     // Quests and NPCs
 
@@ -86,6 +92,13 @@ public class GlobalResources
             // Items and jobs
 
             // Monsters and combat
+            LoadEntry("monsterData", bytes => monsterData.Create(bytes));
+            LoadEntry("monsterDropData", bytes => monsterDropData.bytes = bytes);
+            monsterDropData.monster_data = monsterData;
+            LoadEntry("monsterRaceData", bytes => monsterRaceData.create(bytes, bytes.Length));
+            LoadEntry("fieldMonsterData", bytes => fieldMonsterData.Create(bytes));
+            LoadEntry("randomFieldMonster", bytes => randomFieldMonster = RandomFieldMonster.CreateList(new ByteArrayInputStream(bytes, bytes.Length)));
+            LoadEntry("attackCollisionGroupData", bytes => attackCollisionGroupData.Create(bytes));
 
             // Quests and NPCs
 

@@ -73,17 +73,17 @@ public class HitCone : MonoBehaviour
 			// 円周の始点と接線と中心点で、円の芯を求める三角形のList
 			Vector3[] tmpVertices = new Vector3[3];
 			
-			tmpVertices[0] = centerPosition;				// 中心点
+			tmpVertices[0] = Vector3.zero;				// 中心点
 			tmpVertices[1] = 
 				new Vector3(Mathf.Cos(delta * i) * radius,
-					centerPosition.y + length,
+					length,
 					Mathf.Sin(delta * i) * radius);		// 円周始点
 			tmpVertices[2] = new Vector3(
 				Mathf.Cos(delta * (i + 1)) * radius,
-				centerPosition.y + length,
+				length,
 				Mathf.Sin(delta * (i + 1)) * radius);	// 接線
 			
-			// 描画位置の補正を行う
+			// 描画位置の補正を行う（各頂点にcenterPositionを一度だけ加える）
 			tmpVertices[0] += centerPosition;
 			tmpVertices[1] += centerPosition;
 			tmpVertices[2] += centerPosition;

@@ -20,6 +20,20 @@ public class MonsterDropData : MasterData<MonsterDropElement>
 	{
 	}
 
+	// バイナリからドロップ情報を作成する
+	protected override void Create(FileDataInputStream dis, short version, int element_count)
+	{
+		MonsterDropElement[] newElements = new MonsterDropElement[element_count];
+		this.elements = newElements;
+		for (int i = 0; i < element_count; i++) {
+			dis.seekElementAt(i);
+
+			MonsterDropElement element = newElements[i] = new MonsterDropElement();
+			element.monster_mesh_name = dis.readUtf8Len1();
+			element.item_kind_num = dis.readInt();
+		}
+	}
+
 	// モンスター番号でドロップ情報を取得する
 	public MonsterDropElement Find( int monster_no)
 	{
