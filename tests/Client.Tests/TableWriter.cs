@@ -57,7 +57,7 @@ public class TableWriter
 
 /// <summary>
 /// Writes a master-data archive: one zip entry per table, named after its GlobalResources field
-/// plus ".bytes".
+/// plus ".bytes"; a name with an extension (a text entry such as "xls_en.txt") is kept as it is.
 /// </summary>
 public static class Archive
 {
@@ -75,18 +75,20 @@ public static class Archive
         {
             foreach (KeyValuePair<string, byte[]> table in tables)
             {
-                using (Stream s = zip.CreateEntry(table.Key + ".bytes").Open()) s.Write(table.Value, 0, table.Value.Length);
+                using (Stream s = zip.CreateEntry(table.Key.Contains(".") ? table.Key : table.Key + ".bytes").Open()) s.Write(table.Value, 0, table.Value.Length);
             }
         }
         return folder;
     }
 
     /// <summary>
-    /// Writes the archive into a new folder and runs the start on it, as the host does.
+    /// Writes the archive into a new folder and runs the start on it, as the host does, on a
+    /// machine set to Japanese.
     /// </summary>
     public static GameSystem Start(IDictionary<string, byte[]> tables, int frames = 5)
     {
         UnityEngine.EngineLoop.Reset();
+        UnityEngine.Application.systemLanguage = UnityEngine.SystemLanguage.Japanese;
         return Host.Start(Write(NewFolder(), tables), frames);
     }
 }
