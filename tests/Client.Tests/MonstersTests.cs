@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Text;
 using UnityEngine;
 using Xunit;
 
@@ -78,7 +79,6 @@ public class MonstersTests
         Archive.Start(new Dictionary<string, byte[]> {
             { "monsterData", Monsters() }, { "monsterRaceData", races.ToBytes(0, 1) }, { "monsterDropData", drops.ToBytes() },
             { "fieldMonsterData", places.ToBytes() }, { "randomFieldMonster", spawns.ToBytes(0, 2) } });
-        StringTable.languageType = StringTable.LanguageType.JAPANESE;
 
         Monster wolf = G.monsterData.find(13);
         Assert.Equal("Wolf", wolf.monster_jname);
@@ -111,43 +111,29 @@ public class MonstersTests
     }
 
     [Fact]
-    public void MonsterNameFollowsLanguage()
+    public void NamesFollowLanguage()
     {
-        Archive.Start(new Dictionary<string, byte[]> { { "monsterData", Monsters() } }, 1);
-        StringTable.languageType = StringTable.LanguageType.ENGLISH;
-        StringTable.SetTexts("Monsters000012_1\tBlue slime\nMonsters13_1\tGrey wolf", null);
+        TableWriter races = new TableWriter();
+        Race(races, 1, "Animal", true);
+        Race(races, 2, "Insect", true);
+        Dictionary<string, byte[]> tables = new Dictionary<string, byte[]> {
+            { "monsterData", Monsters() }, { "monsterRaceData", races.ToBytes(0, 0) },
+            { "xls_en.txt", Encoding.UTF8.GetBytes("Monsters000012_1\tBlue slime\nMonsters13_1\tGrey wolf\nMonsterRaces2_1\tBug\n") } };
+        EngineLoop.Reset();
+        Application.systemLanguage = SystemLanguage.English;
+        Host.Start(Archive.Write(Archive.NewFolder(), tables), 1);
+        // Padded key first, then the plain number; no text keeps the stored name.
         Assert.Equal("Blue slime", G.monsterData.find(12).monster_jname);
         Assert.Equal("Grey wolf", G.monsterData.find(13).monster_jname);
+        Assert.Equal("Bug", G.monsterRaceData.find(2).name);
+        Assert.Equal("Animal", G.monsterRaceData.find(1).name);
+        // Before version 1 the book flag is not read.
+        Assert.Empty(G.monsterRaceData.GetDisplayMobBookElements());
 
-        Archive.Start(new Dictionary<string, byte[]> { { "monsterData", Monsters() } }, 1);
-        StringTable.languageType = StringTable.LanguageType.ENGLISH;
-        StringTable.SetTexts("", null);
+        tables["xls_ja.txt"] = tables["xls_en.txt"];
+        Archive.Start(tables, 1);
         Assert.Equal("Slime", G.monsterData.find(12).monster_jname);
-        StringTable.languageType = StringTable.LanguageType.JAPANESE;
-        StringTable.SetTexts("Monsters13_1\tGrey wolf", null);
-        Assert.Equal("Wolf", G.monsterData.find(13).monster_jname);
-    }
-
-    [Fact]
-    public void RaceVersionsAndNames()
-    {
-        TableWriter w = new TableWriter();
-        w.Row().Byte(1).Utf8Len1("Animal").Bool(true);
-        MonsterRaceData data = new MonsterRaceData();
-        byte[] old = w.ToBytes(0, 0);
-        StringTable.languageType = StringTable.LanguageType.ENGLISH;
-        StringTable.SetTexts("MonsterRaces000001_1\tBeast", null);
-        try
-        {
-            data.create(old, old.Length);
-            Assert.Equal("Beast", data.find(1).name);
-            // Before version 1 the book flag is not read.
-            Assert.Empty(data.GetDisplayMobBookElements());
-        }
-        finally
-        {
-            StringTable.languageType = StringTable.LanguageType.JAPANESE;
-        }
+        Assert.Equal("Insect", G.monsterRaceData.find(2).name);
     }
 
     [Fact]
