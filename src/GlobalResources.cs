@@ -70,6 +70,7 @@ public class GlobalResources
     public MonsterData monsterData = new MonsterData();
     public MonsterDropData monsterDropData = new MonsterDropData();
     public MonsterRaceData monsterRaceData = new MonsterRaceData();
+    public MonsterCollectsData monsterCollectsData = new MonsterCollectsData();
     public FieldMonsterData fieldMonsterData = new FieldMonsterData();
     public System.Collections.Generic.List<RandomFieldMonster> randomFieldMonster = new System.Collections.Generic.List<RandomFieldMonster>();
     public AttackCollisionGroupData attackCollisionGroupData = new AttackCollisionGroupData();
@@ -209,6 +210,7 @@ public class GlobalResources
             LoadEntry("monsterDropData", bytes => monsterDropData.bytes = bytes);
             monsterDropData.monster_data = monsterData;
             LoadEntry("monsterRaceData", bytes => monsterRaceData.create(bytes, bytes.Length));
+            LoadEntry("monsterCollectsData", bytes => monsterCollectsData.create(bytes, bytes.Length));
             LoadEntry("fieldMonsterData", bytes => fieldMonsterData.Create(bytes));
             LoadEntry("randomFieldMonster", bytes => randomFieldMonster = RandomFieldMonster.CreateList(new ByteArrayInputStream(bytes, bytes.Length)));
             LoadEntry("attackCollisionGroupData", bytes => attackCollisionGroupData.Create(bytes));

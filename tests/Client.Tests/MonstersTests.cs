@@ -76,9 +76,14 @@ public class MonstersTests
         Placement(places, 200002, 12);
         TableWriter spawns = new TableWriter();
         Spawn(spawns, 5, 9, new[] { 12, 13 }, 2);
+        TableWriter collects = new TableWriter();
+        collects.Row().Utf8Len1("wolf_a").Int(13).Int(-2).Int(250).Int(5);
+        TableWriter previews = new TableWriter();
+        previews.Row().Int(5).Bool(true).Float(30f).Float(1f).Float(2f).Float(3f).Float(0f).Float(0f).Float(0f);
         Archive.Start(new Dictionary<string, byte[]> {
             { "monsterData", Monsters() }, { "monsterRaceData", races.ToBytes(0, 1) }, { "monsterDropData", drops.ToBytes() },
-            { "fieldMonsterData", places.ToBytes() }, { "randomFieldMonster", spawns.ToBytes(0, 2) } });
+            { "fieldMonsterData", places.ToBytes() }, { "randomFieldMonster", spawns.ToBytes(0, 2) },
+            { "monsterCollectsData", collects.ToBytes(0, 2) }, { "previewSettingData", previews.ToBytes(0, 0) } });
 
         Monster wolf = G.monsterData.find(13);
         Assert.Equal("Wolf", wolf.monster_jname);
@@ -99,6 +104,13 @@ public class MonstersTests
         Assert.Equal("Insect", G.monsterRaceData.find(2).name);
         Assert.Null(G.monsterRaceData.find(3));
         Assert.Equal(new byte[] { 1 }, G.monsterRaceData.GetDisplayMobBookElements().Select(e => e.id));
+
+        MonsterCollectsElement collect = G.monsterCollectsData.find(13);
+        Assert.Equal("wolf_a", collect.mesh_name);
+        Assert.Equal(-2f, collect.y_correction);
+        Assert.Equal(250f, collect.scale);
+        Assert.Equal(30f, collect.GetPreviewElement().view_size);
+        Assert.Null(G.monsterCollectsData.find(12));
 
         Assert.Equal(3, G.fieldMonsterData.GetMobsInField(200001).Count);
         Assert.Equal(new[] { 13, 12 }, G.fieldMonsterData.GetMobNosInField(200001));
@@ -134,6 +146,22 @@ public class MonstersTests
         Archive.Start(tables, 1);
         Assert.Equal("Slime", G.monsterData.find(12).monster_jname);
         Assert.Equal("Insect", G.monsterRaceData.find(2).name);
+    }
+
+    [Fact]
+    public void CollectionColumnsByVersion()
+    {
+        TableWriter w = new TableWriter();
+        w.Row().Utf8Len1("slime_a").Int(12).Int(-2).Int(250).Int(5);
+        MonsterCollectsData data = new MonsterCollectsData();
+        byte[] bytes = w.ToBytes(0, 0);
+        data.create(bytes, bytes.Length);
+        MonsterCollectsElement old = data.find(12);
+        Assert.Equal(new[] { 0f, 400f, 0f }, new[] { old.y_correction, old.scale, old.preview_id });
+        bytes = w.ToBytes(0, 1);
+        data.create(bytes, bytes.Length);
+        MonsterCollectsElement v1 = data.find(12);
+        Assert.Equal(new[] { -2f, 250f, 0f }, new[] { v1.y_correction, v1.scale, v1.preview_id });
     }
 
     [Fact]
