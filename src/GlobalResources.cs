@@ -67,6 +67,13 @@ public class GlobalResources
     public LeagueGvRankingRewardData leagueGvRankingRewardData = new LeagueGvRankingRewardData();
 
     // Monsters and combat
+    public MonsterData monsterData = new MonsterData();
+    public MonsterDropData monsterDropData = new MonsterDropData();
+    public MonsterRaceData monsterRaceData = new MonsterRaceData();
+    public MonsterCollectsData monsterCollectsData = new MonsterCollectsData();
+    public FieldMonsterData fieldMonsterData = new FieldMonsterData();
+    public System.Collections.Generic.List<RandomFieldMonster> randomFieldMonster = new System.Collections.Generic.List<RandomFieldMonster>();
+    public AttackCollisionGroupData attackCollisionGroupData = new AttackCollisionGroupData();
 
     // Quests and NPCs
     public QuestData questData = new QuestData();
@@ -238,6 +245,14 @@ public class GlobalResources
             LoadEntry("leagueGvRankingRewardData", bytes => leagueGvRankingRewardData.bytes = bytes);
 
             // Monsters and combat
+            LoadEntry("monsterData", bytes => monsterData.Create(bytes));
+            LoadEntry("monsterDropData", bytes => monsterDropData.bytes = bytes);
+            monsterDropData.monster_data = monsterData;
+            LoadEntry("monsterRaceData", bytes => monsterRaceData.create(bytes, bytes.Length));
+            LoadEntry("monsterCollectsData", bytes => monsterCollectsData.create(bytes, bytes.Length));
+            LoadEntry("fieldMonsterData", bytes => fieldMonsterData.Create(bytes));
+            LoadEntry("randomFieldMonster", bytes => randomFieldMonster = RandomFieldMonster.CreateList(new ByteArrayInputStream(bytes, bytes.Length)));
+            LoadEntry("attackCollisionGroupData", bytes => attackCollisionGroupData.Create(bytes));
 
             // Quests and NPCs
             LoadEntry("questData", bytes => questData.bytes = bytes);
