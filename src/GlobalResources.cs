@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using ICSharpCode.SharpZipLib.Zip;
 using UnityEngine;
@@ -29,10 +30,10 @@ public class GlobalResources
     // Characters, emotions and shortcuts
     public AvatarSymbolData avatarSymbolData = new AvatarSymbolData();
     public AvatarRecycle2Data avatarRecycle2Data = new AvatarRecycle2Data();
-    public System.Collections.Generic.List<CharactorPartsInfo> charaHairTypeList = new System.Collections.Generic.List<CharactorPartsInfo>();
-    public System.Collections.Generic.List<CharactorPartsInfo> charaFaceTypeList = new System.Collections.Generic.List<CharactorPartsInfo>();
-    public System.Collections.Generic.List<CharactorColorInfo> charaSkinColorList = new System.Collections.Generic.List<CharactorColorInfo>();
-    public System.Collections.Generic.List<CharactorColorInfo> charaHairColorList = new System.Collections.Generic.List<CharactorColorInfo>();
+    public List<CharactorPartsInfo> charaHairTypeList = new List<CharactorPartsInfo>();
+    public List<CharactorPartsInfo> charaFaceTypeList = new List<CharactorPartsInfo>();
+    public List<CharactorColorInfo> charaSkinColorList = new List<CharactorColorInfo>();
+    public List<CharactorColorInfo> charaHairColorList = new List<CharactorColorInfo>();
     public HairSalonTypeListData hairSalonTypeListData = new HairSalonTypeListData();
     public HairSalonFaceListData hairSalonFaceListData = new HairSalonFaceListData();
     public HairSalonColorListData hairSalonColorListData = new HairSalonColorListData();
@@ -72,7 +73,7 @@ public class GlobalResources
     public MonsterRaceData monsterRaceData = new MonsterRaceData();
     public MonsterCollectsData monsterCollectsData = new MonsterCollectsData();
     public FieldMonsterData fieldMonsterData = new FieldMonsterData();
-    public System.Collections.Generic.List<RandomFieldMonster> randomFieldMonster = new System.Collections.Generic.List<RandomFieldMonster>();
+    public List<RandomFieldMonster> randomFieldMonster = new List<RandomFieldMonster>();
     public AttackCollisionGroupData attackCollisionGroupData = new AttackCollisionGroupData();
 
     // Quests and NPCs
@@ -89,7 +90,7 @@ public class GlobalResources
 
     // Fields and travel
     public FieldPortalData fieldPortalData = new FieldPortalData();
-    public System.Collections.Generic.List<FieldSpecialInfo> fieldSpecials = new System.Collections.Generic.List<FieldSpecialInfo>();
+    public List<FieldSpecialInfo> fieldSpecials = new List<FieldSpecialInfo>();
     public FieldStatusData fieldStatusData = new FieldStatusData();
     public FixedCameraSettingsData fixedCameraSettingsData = new FixedCameraSettingsData();
     public FieldData fieldData = new FieldData();
@@ -175,6 +176,8 @@ public class GlobalResources
     public void Load(string path)
     {
         loadedCount = 0;
+        // The drop table finds a monster's row through the monster table.
+        monsterDropData.monster_data = monsterData;
         if (!File.Exists(path))
         {
             Debug.Log("master data not found: " + Path.GetFileName(path));
@@ -247,7 +250,6 @@ public class GlobalResources
             // Monsters and combat
             LoadEntry("monsterData", bytes => monsterData.Create(bytes));
             LoadEntry("monsterDropData", bytes => monsterDropData.bytes = bytes);
-            monsterDropData.monster_data = monsterData;
             LoadEntry("monsterRaceData", bytes => monsterRaceData.create(bytes, bytes.Length));
             LoadEntry("monsterCollectsData", bytes => monsterCollectsData.create(bytes, bytes.Length));
             LoadEntry("fieldMonsterData", bytes => fieldMonsterData.Create(bytes));
