@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
-using System.IO.Compression;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -15,17 +13,9 @@ public class EventsTests
     /// <summary>Starts on an archive of the tables (name, writer, version); with translations in English.</summary>
     static void Start(string xls, params object[] tables)
     {
-        EngineLoop.Reset();
-        Application.systemLanguage = xls == null ? SystemLanguage.Japanese : SystemLanguage.English;
         var bytes = new Dictionary<string, byte[]>();
         for (int i = 0; i < tables.Length; i += 3) bytes[(string)tables[i]] = ((TableWriter)tables[i + 1]).ToBytes(0, (int)tables[i + 2]);
-        string folder = Archive.Write(Archive.NewFolder(), bytes);
-        if (xls != null)
-        {
-            using (ZipArchive zip = ZipFile.Open(Path.Combine(folder, "dat.zip"), ZipArchiveMode.Update))
-            using (StreamWriter s = new StreamWriter(zip.CreateEntry("xls_en.txt").Open())) s.Write(xls);
-        }
-        Host.Start(folder, 3);
+        Archive.Start(bytes, 3, xls == null ? SystemLanguage.Japanese : SystemLanguage.English, xls);
     }
 
     static TableWriter Ints(TableWriter w, params int[] values)

@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
-using System.IO.Compression;
 using UnityEngine;
 using Xunit;
 using FieldPlayerControllerInfo;
@@ -87,15 +85,7 @@ public class FieldsTests
     [Fact]
     public void PortalNamesAndLocalesFollowTheLanguage()
     {
-        EngineLoop.Reset();
-        Application.systemLanguage = SystemLanguage.English;
-        string folder = Archive.Write(Archive.NewFolder(), new Dictionary<string, byte[]> { { "fieldPortalData", Portals() } });
-        using (ZipArchive zip = ZipFile.Open(Path.Combine(folder, "dat.zip"), ZipArchiveMode.Update))
-        using (StreamWriter text = new StreamWriter(zip.CreateEntry("xls_en.txt").Open()))
-        {
-            text.Write("FieldPortals100_1\tGate EN\n");
-        }
-        Host.Start(folder, 1);
+        Archive.Start(new Dictionary<string, byte[]> { { "fieldPortalData", Portals() } }, 1, SystemLanguage.English, "FieldPortals100_1\tGate EN\n");
 
         FieldPortalElement[] portals = G.fieldPortalData.elements;
         Assert.Equal("Gate EN", portals[0].disp_name);

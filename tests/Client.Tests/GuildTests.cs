@@ -8,11 +8,9 @@ public class GuildTests
 
     static void Start(SystemLanguage language, params (string, byte[])[] tables)
     {
-        EngineLoop.Reset();
-        Application.systemLanguage = language;
         var archive = new Dictionary<string, byte[]>();
         foreach (var (name, bytes) in tables) archive[name] = bytes;
-        Host.Start(Archive.Write(Archive.NewFolder(), archive), 1);
+        Archive.Start(archive, 1, language);
     }
 
     static TableWriter Ints(TableWriter w, params int[] v)

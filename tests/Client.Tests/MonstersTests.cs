@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using System.Text;
 using UnityEngine;
 using Xunit;
 
@@ -129,11 +128,8 @@ public class MonstersTests
         Race(races, 1, "Animal", true);
         Race(races, 2, "Insect", true);
         Dictionary<string, byte[]> tables = new Dictionary<string, byte[]> {
-            { "monsterData", Monsters() }, { "monsterRaceData", races.ToBytes(0, 0) },
-            { "xls_en.txt", Encoding.UTF8.GetBytes("Monsters000012_1\tBlue slime\nMonsters13_1\tGrey wolf\nMonsterRaces2_1\tBug\n") } };
-        EngineLoop.Reset();
-        Application.systemLanguage = SystemLanguage.English;
-        Host.Start(Archive.Write(Archive.NewFolder(), tables), 1);
+            { "monsterData", Monsters() }, { "monsterRaceData", races.ToBytes(0, 0) } };
+        Archive.Start(tables, 1, SystemLanguage.English, "Monsters000012_1\tBlue slime\nMonsters13_1\tGrey wolf\nMonsterRaces2_1\tBug\n");
         // Padded key first, then the plain number; no text keeps the stored name.
         Assert.Equal("Blue slime", G.monsterData.find(12).monster_jname);
         Assert.Equal("Grey wolf", G.monsterData.find(13).monster_jname);
@@ -142,8 +138,7 @@ public class MonstersTests
         // Before version 1 the book flag is not read.
         Assert.Empty(G.monsterRaceData.GetDisplayMobBookElements());
 
-        tables["xls_ja.txt"] = tables["xls_en.txt"];
-        Archive.Start(tables, 1);
+        Archive.Start(tables, 1, SystemLanguage.Japanese, "Monsters000012_1\tBlue slime\nMonsterRaces2_1\tBug\n");
         Assert.Equal("Slime", G.monsterData.find(12).monster_jname);
         Assert.Equal("Insect", G.monsterRaceData.find(2).name);
     }

@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
-using System.IO.Compression;
 using UnityEngine;
 using Xunit;
 
@@ -12,14 +10,9 @@ public class MyRoomTests
     // An English start whose archive also holds the translations xls.
     static void Start(string xls, params (string, byte[])[] tables)
     {
-        EngineLoop.Reset();
-        Application.systemLanguage = SystemLanguage.English;
         var archive = new Dictionary<string, byte[]>();
         foreach (var (name, bytes) in tables) archive[name] = bytes;
-        string folder = Archive.Write(Archive.NewFolder(), archive);
-        using (ZipArchive zip = ZipFile.Open(Path.Combine(folder, "dat.zip"), ZipArchiveMode.Update))
-        using (StreamWriter w = new StreamWriter(zip.CreateEntry("xls_en.txt").Open())) w.Write(xls);
-        Host.Start(folder, 1);
+        Archive.Start(archive, 1, SystemLanguage.English, xls);
     }
 
     static byte[] Ints(int columns, params int[] v)

@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
-using System.IO.Compression;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -12,15 +10,7 @@ public class QuestsTests
 
     static void Start(Dictionary<string, byte[]> tables, SystemLanguage language = SystemLanguage.Japanese, string xls = null)
     {
-        EngineLoop.Reset();
-        Application.systemLanguage = language;
-        string folder = Archive.Write(Archive.NewFolder(), tables);
-        if (xls != null)
-        {
-            using (ZipArchive zip = ZipFile.Open(Path.Combine(folder, "dat.zip"), ZipArchiveMode.Update))
-            using (StreamWriter w = new StreamWriter(zip.CreateEntry("xls_en.txt").Open())) w.Write(xls);
-        }
-        Host.Start(folder, 1);
+        Archive.Start(tables, 1, language, xls);
     }
 
     static TableWriter Blanks(TableWriter w, int count)

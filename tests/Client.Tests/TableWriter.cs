@@ -83,12 +83,18 @@ public static class Archive
 
     /// <summary>
     /// Writes the archive into a new folder and runs the start on it, as the host does, on a
-    /// machine set to Japanese.
+    /// machine set to the language (Japanese unless said); translations, when given, go into that
+    /// language's xls text entry.
     /// </summary>
-    public static GameSystem Start(IDictionary<string, byte[]> tables, int frames = 5)
+    public static GameSystem Start(IDictionary<string, byte[]> tables, int frames = 5, UnityEngine.SystemLanguage language = UnityEngine.SystemLanguage.Japanese, string translations = null)
     {
         UnityEngine.EngineLoop.Reset();
-        UnityEngine.Application.systemLanguage = UnityEngine.SystemLanguage.Japanese;
+        UnityEngine.Application.systemLanguage = language;
+        if (translations != null)
+        {
+            tables = new Dictionary<string, byte[]>(tables);
+            tables["xls_" + CommonUtilBase.GetLocaleCode(StringTable.GetLanguageType(language)) + ".txt"] = Encoding.UTF8.GetBytes(translations);
+        }
         return Host.Start(Write(NewFolder(), tables), frames);
     }
 }

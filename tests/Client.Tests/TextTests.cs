@@ -26,13 +26,6 @@ public class TextTests
             .Utf8Len1("").Utf8Len1("").Utf8Len1("").Utf8Len1("").Utf8Len1("").Utf8Len1("").Utf8Len1(langs).ToBytes();
     }
 
-    static GameSystem StartIn(SystemLanguage language, Dictionary<string, byte[]> entries)
-    {
-        EngineLoop.Reset();
-        Application.systemLanguage = language;
-        return Host.Start(Archive.Write(Archive.NewFolder(), entries), 3);
-    }
-
     [Fact]
     public void TranslationsAndWordingFollowTheLanguage()
     {
@@ -43,7 +36,7 @@ public class TextTests
             { "xls_en.txt", Encoding.UTF8.GetBytes("Tips1_1\tenglish one\r\nCampaign5_1\tenglish campaign\n") },
             { "wording_en.txt", Encoding.UTF8.GetBytes("ItemDataUI2\tWeight up to {0}\n@YesNoDialog/Title\tItemDataUI2\n") },
         };
-        StartIn(SystemLanguage.English, entries);
+        Archive.Start(entries, 3, SystemLanguage.English);
         GlobalResources g = GlobalResources.GLOBAL_RESOURCES;
         Assert.Equal(StringTable.LanguageType.ENGLISH, StringTable.languageType);
         Assert.Equal(new[] { "english one", "jp two" }, g.tipsData.FindAll(5).Select(t => t.text));
@@ -53,7 +46,7 @@ public class TextTests
         Assert.Equal(StringTable.TableData.ItemDataUI2, StringTable.GetDefined("@YesNoDialog/Title"));
         Assert.Equal(string.Empty, StringTable.GetStringTable(StringTable.TableData.ItemDataUI3));
 
-        StartIn(SystemLanguage.French, entries);
+        Archive.Start(entries, 3, SystemLanguage.French);
         Assert.Equal(StringTable.LanguageType.JAPANESE, StringTable.languageType);
         Assert.Equal("jp one", GlobalResources.GLOBAL_RESOURCES.tipsData.FindAll(5)[0].text);
         Assert.False(GlobalResources.GLOBAL_RESOURCES.campaignData.Find(5).isPermitLocale);
@@ -88,7 +81,7 @@ public class TextTests
             { "helpBookData", new TableWriter().Row().Byte(4).Utf8Len1("Bag").Utf8Len2("How bags work").Byte(1).ToBytes(1, 0) },
             { "contentInviteData", new TableWriter().Row().Byte((int)UiWindowNameEnum.Pet).Byte(0).Row().Byte((int)UiWindowNameEnum.MyRoom).Byte(4).ToBytes() },
         };
-        StartIn(SystemLanguage.Japanese, entries);
+        Archive.Start(entries, 3, SystemLanguage.Japanese);
         GlobalResources g = GlobalResources.GLOBAL_RESOURCES;
 
         Assert.Equal("low", g.tipsData.GetRandomTips(0));
@@ -120,7 +113,7 @@ public class TextTests
     public void NgWordsAreMaskedButAllowedWordsKept()
     {
         var entries = new Dictionary<string, byte[]> { { "wordNGChatData", Words("bad", "ugly") }, { "wordOKData", Words("badge") } };
-        StartIn(SystemLanguage.Japanese, entries);
+        Archive.Start(entries, 3, SystemLanguage.Japanese);
         WordNGChatData ng = GlobalResources.GLOBAL_RESOURCES.wordNGChatData;
 
         Assert.True(ng.find("so bad"));
