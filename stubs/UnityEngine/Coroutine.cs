@@ -9,17 +9,6 @@ namespace UnityEngine
     {
     }
 
-    // Resumes once Time.time has moved on by the given seconds.
-    public sealed class WaitForSeconds : YieldInstruction
-    {
-        internal readonly float m_seconds;
-
-        public WaitForSeconds(float seconds)
-        {
-            m_seconds = seconds;
-        }
-    }
-
     // A running coroutine; yielding it waits until it has finished.
     public sealed class Coroutine : YieldInstruction
     {
@@ -27,7 +16,6 @@ namespace UnityEngine
         internal readonly Stack<IEnumerator> m_stack = new Stack<IEnumerator>();
         internal readonly List<Coroutine> m_waiters = new List<Coroutine>();
         internal object m_wait;
-        internal float m_resumeTime;
         internal int m_yieldFrame;
         internal bool m_done;
 

@@ -10,16 +10,6 @@ namespace UnityEngine
             Console.Out.WriteLine(Text(message));
         }
 
-        public static void LogFormat(string format, params object[] args)
-        {
-            Console.Out.WriteLine(string.Format(format, args));
-        }
-
-        public static void LogWarning(object message)
-        {
-            Console.Error.WriteLine("Warning: " + Text(message));
-        }
-
         public static void LogError(object message)
         {
             Console.Error.WriteLine("Error: " + Text(message));

@@ -456,11 +456,6 @@ namespace UnityEngine
                 {
                     other.m_waiters.Add(coroutine);
                 }
-                WaitForSeconds wait = yielded as WaitForSeconds;
-                if (wait != null)
-                {
-                    coroutine.m_resumeTime = Time.time + wait.m_seconds;
-                }
                 return;
             }
         }
@@ -485,10 +480,6 @@ namespace UnityEngine
         static bool IsReady(Coroutine coroutine)
         {
             object wait = coroutine.m_wait;
-            if (wait is WaitForSeconds)
-            {
-                return Time.time >= coroutine.m_resumeTime;
-            }
             Coroutine other = wait as Coroutine;
             if (other != null)
             {
