@@ -116,19 +116,6 @@ public class NPCData
 				nPCElement.hideQuestID = fileDataInputStream.readInt();
 				nPCElement.showLevel = fileDataInputStream.readShort();
 				nPCElement.hideLevel = fileDataInputStream.readShort();
-				// A positive quest id from the version 8 fields overrides the version 10 show or
-				// hide id.
-				if (0 < quest_id)
-				{
-					if (is_quest_show)
-					{
-						nPCElement.showQuestID = quest_id;
-					}
-					else
-					{
-						nPCElement.hideQuestID = quest_id;
-					}
-				}
 				// The date is read as "y/m/d" with empty parts defaulting to 1. The date is
 				// applied only when the time string that follows is non-empty; otherwise the date
 				// stays at year 1, meaning no limit. "2020/4/" with time "9:" gives 2020-04-01
@@ -162,6 +149,19 @@ public class NPCData
 					hour = ((array.Length != 0 && string.Empty != array[0]) ? int.Parse(array[0]) : 0);
 					minute = ((array.Length > 1 && string.Empty != array[1]) ? int.Parse(array[1]) : 0);
 					nPCElement.dispEndDate = new DateTime(year, month, day, hour, minute, 0);
+				}
+			}
+			// A positive quest id from the version 8 fields sets the show or hide id, over a
+			// version 10 one.
+			if (0 < quest_id)
+			{
+				if (is_quest_show)
+				{
+					nPCElement.showQuestID = quest_id;
+				}
+				else
+				{
+					nPCElement.hideQuestID = quest_id;
 				}
 			}
 			// An optional trailing CSV adds extra shop numbers after the fixed one. Empty entries

@@ -82,7 +82,9 @@ public static partial class StringTable
         switch (language)
         {
             case SystemLanguage.English: return LanguageType.ENGLISH;
-            case SystemLanguage.Chinese: return LanguageType.CHINESE;
+            case SystemLanguage.Chinese:
+            case SystemLanguage.ChineseSimplified:
+            case SystemLanguage.ChineseTraditional: return LanguageType.CHINESE;
             case SystemLanguage.Korean: return LanguageType.KOREAN;
             default: return LanguageType.JAPANESE;
         }

@@ -87,7 +87,7 @@ public class WvWRankData
 		}
 
 		//Rankのid順に並び替える☆
-		Array.Sort(elements, (p, q) => p.RankId - q.RankId);
+		if( elements != null ) { Array.Sort(elements, (p, q) => p.RankId - q.RankId); }
 
 		return true;
 	}

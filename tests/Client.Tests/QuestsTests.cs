@@ -299,14 +299,14 @@ public class QuestsTests
         Assert.Throws<FormatException>(() => QuestUtilBase.isGuerrillaAcceptNotify(8, 3));
     }
 
-    /// <summary>A version 10 NPC row; trailing is the optional extra shop list.</summary>
+    /// <summary>A version 10 NPC row (version 9 without v10); trailing is the optional extra shop list.</summary>
     static void Npc(TableWriter w, int no, int type, int shop, string trailing = null, string lang = "", int questId = 0, int customId = 0,
-        string startDate = "", string startTime = "", string endDate = "", string endTime = "")
+        string startDate = "", string startTime = "", string endDate = "", string endTime = "", bool v10 = true)
     {
         w.Row().Int(no).Byte(type).Utf8Len1("N" + no).Int(1).Float(0).Float(0).Float(0).Float(0).Int(shop).Int(0).Int(0).Float(1)
             .Utf8Len2("m1").Utf8Len2("m2").Utf8Len2("m3").Utf8Len1("model").Byte(0).Utf8Len1("").Utf8Len1("").Utf8Len1("").Utf8Len1("icon")
-            .Float(0).Float(0).Byte(2).Utf8Len1(lang).Byte(1).Bool(false).Int(questId).Int(customId).Int(0).Int(0).Short(0).Short(0)
-            .Utf8Len1(startDate).Utf8Len1(startTime).Utf8Len1(endDate).Utf8Len1(endTime);
+            .Float(0).Float(0).Byte(2).Utf8Len1(lang).Byte(1).Bool(false).Int(questId).Int(customId);
+        if (v10) w.Int(0).Int(0).Short(0).Short(0).Utf8Len1(startDate).Utf8Len1(startTime).Utf8Len1(endDate).Utf8Len1(endTime);
         if (trailing != null) w.Utf8Len1(trailing);
     }
 
@@ -343,6 +343,12 @@ public class QuestsTests
         Assert.True(n3.CheckDispTime(new DateTime(2020, 4, 1, 9, 0, 0)));
         Assert.True(n3.CheckDispTime(new DateTime(2030, 1, 1)));
         Assert.True(n1.CheckDispTime(DateTime.MinValue));
+
+        // A version 9 row keeps its quest id as the hide condition.
+        TableWriter v9 = new TableWriter();
+        Npc(v9, 4, 2, 10, questId: 1005, v10: false);
+        Start(new Dictionary<string, byte[]> { { "npcData", v9.ToBytes(0, 9) } });
+        Assert.Equal(new[] { 0, 1005 }, new[] { G.npcData.find(4).showQuestID, G.npcData.find(4).hideQuestID });
     }
 
     [Fact]

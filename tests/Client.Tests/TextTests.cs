@@ -51,6 +51,11 @@ public class TextTests
         Assert.Equal("jp one", GlobalResources.GLOBAL_RESOURCES.tipsData.FindAll(5)[0].text);
         Assert.False(GlobalResources.GLOBAL_RESOURCES.campaignData.Find(5).isPermitLocale);
         Assert.Null(GlobalResources.GLOBAL_RESOURCES.campaignData.Find(6));
+
+        entries["wording_zh.txt"] = Encoding.UTF8.GetBytes("ItemDataUI2\tzh weight {0}\n");
+        Archive.Start(entries, 3, SystemLanguage.ChineseSimplified);
+        Assert.Equal(StringTable.LanguageType.CHINESE, StringTable.languageType);
+        Assert.Equal("zh weight {0}", StringTable.GetStringTable(StringTable.TableData.ItemDataUI2));
     }
 
     [Fact]

@@ -189,6 +189,12 @@ public class WvWTests
         byte[] old = Rows(w => w.Int(5).Int(20240401).Int(20240402)).ToBytes(0, 0);
         table.create(old, old.Length);
         Assert.Equal(new DateTime(2024, 4, 2), table.Find(5).EndDate);
+
+        // A rank table with no rows is empty, and the tables after it still load.
+        Archive.Start(new Dictionary<string, byte[]> { { "wvwRankData", Rows().ToBytes(0, 3) },
+            { "wvwTimeTableData", Rows(Period(1, 20240301, 20240302, 1200, 1800)).ToBytes(0, 1) } }, 1);
+        Assert.True(G.wvwRankData.Empty);
+        Assert.Equal(1, G.wvwTimeTableData.Find(1).id);
     }
 
     [Fact]
