@@ -272,21 +272,21 @@ public class AvatarDisplayUtil{
 			case "_ctb":
 				siteDiv = 10;
 				wepSym = m_WepSymS[0];	// 都合のいい値を入れておく
-				jobSym = m_JobSymS[0];	// 都合のいい値を入れておく
+				jobSym = splitKey[2];
 				sexSym = splitKey[0];
 				subDiv = int.Parse(splitKey[3]);
 				break;
 			case "_ct":
 				siteDiv = 11;
 				wepSym = m_WepSymS[0];	// 都合のいい値を入れておく
-				jobSym = m_JobSymS[0];	// 都合のいい値を入れておく
+				jobSym = splitKey[2];
 				sexSym = splitKey[0];
 				subDiv = int.Parse(splitKey[3]);
 				break;
 			case "_tb":
 				siteDiv = 12;
 				wepSym = m_WepSymS[0];	// 都合のいい値を入れておく
-				jobSym = m_JobSymS[0];	// 都合のいい値を入れておく
+				jobSym = splitKey[2];
 				sexSym = splitKey[0];
 				subDiv = int.Parse(splitKey[3]);
 				break;

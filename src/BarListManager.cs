@@ -317,6 +317,7 @@ public class BarListManager : MonoBehaviour
 
 		if (meta_data_index >= 0){
 			ArrayUtility.RemoveAt<object>(ref this.m_meta_datas, meta_data_index);
+			ArrayUtility.RemoveAt<bool>(ref this.m_is_selected_flags, meta_data_index);
 		}
 	}
 

@@ -123,7 +123,7 @@ public class ClientRecipesData : MasterData<ClientRecipesElement>
 				{
 					if(!DateTime.TryParseExact(_dateStr , 
 					                           "yyyy/MM/dd HH:mm:ss" , 
-					                           null , 
+					                           System.Globalization.CultureInfo.InvariantCulture , 
 					                           System.Globalization.DateTimeStyles.None , 
 					                           out _elems[i].startPeriod))
 					{
@@ -137,7 +137,7 @@ public class ClientRecipesData : MasterData<ClientRecipesElement>
 				{
 					if(!DateTime.TryParseExact(_dateStr , 
 					                           "yyyy/MM/dd HH:mm:ss" , 
-					                           null , 
+					                           System.Globalization.CultureInfo.InvariantCulture , 
 					                           System.Globalization.DateTimeStyles.None , 
 					                           out _elems[i].endPeriod))
 					{

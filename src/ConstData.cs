@@ -31,9 +31,9 @@ public class ConstData
 
     public bool create(InputStream ist)
     {
-        // The previous data is cleared first. The auto-accept list is not reset here, so it keeps
-        // earlier groups if a reload has no QuestRandomAutoAccept rows.
+        // The previous data is cleared first, the auto-accept groups with it.
         dispose();
+        autoAcceptList = null;
 
         FileDataInputStream dis = new FileDataInputStream(ist);
         dis.readHeader();
@@ -122,8 +122,12 @@ public class ConstData
 
     public ConstElement Find(string const_name)
     {
-        // When the count is 0, elements stays null and the foreach throws. The first match wins
-        // when a name repeats.
+        // An empty or disposed table leaves elements null, and nothing is found. The first match
+        // wins when a name repeats.
+        if (null == elements)
+        {
+            return null;
+        }
         foreach (ConstElement element in elements)
         {
             if (element.const_name == const_name)
@@ -137,6 +141,10 @@ public class ConstData
     public List<ConstElement> FindList(string const_name)
     {
         List<ConstElement> retList = new List<ConstElement>();
+        if (null == elements)
+        {
+            return retList;
+        }
         foreach (ConstElement element in elements)
         {
             if (element.const_name == const_name)
@@ -175,6 +183,10 @@ public class ConstData
 
     public int GetEverydayLoginBonus(int day)
     {
+        if (null == elements)
+        {
+            return 0;
+        }
         foreach (ConstElement element in elements)
         {
             // The name is formed by appending the day to the login-bonus prefix; for example, day

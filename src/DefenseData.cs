@@ -40,7 +40,7 @@ public class DefenseData : MasterData<DefenseElement>
             str = dis.readUtf8Len1();
             // TryParseExact writes its own default into start_date on failure, which is why the
             // fallback is set again inside the branch.
-            if (str != string.Empty && !System.DateTime.TryParseExact(str, "yyyy/MM/dd HH:mm:ss", null, System.Globalization.DateTimeStyles.None, out s.start_date))
+            if (str != string.Empty && !System.DateTime.TryParseExact(str, "yyyy/MM/dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out s.start_date))
             {
                 s.start_date = new System.DateTime(1, 1, 1, 0, 0, 0);
             }
@@ -49,7 +49,7 @@ public class DefenseData : MasterData<DefenseElement>
             // expires.
             s.end_date = new System.DateTime(9999, 1, 1, 0, 0, 0);
             str = dis.readUtf8Len1();
-            if (str != string.Empty && !System.DateTime.TryParseExact(str, "yyyy/MM/dd HH:mm:ss", null, System.Globalization.DateTimeStyles.None, out s.end_date))
+            if (str != string.Empty && !System.DateTime.TryParseExact(str, "yyyy/MM/dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out s.end_date))
             {
                 s.end_date = new System.DateTime(9999, 1, 1, 0, 0, 0);
             }

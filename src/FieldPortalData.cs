@@ -58,7 +58,7 @@ public class FieldPortalData
 		dis.readHeader( out version );
 		
 		// When the count is zero or negative, elements stays null and the lookup loops run zero
-		// times, but GetEffectNameArray would then iterate a null array.
+		// times.
 		element_count = dis.readInt();
 		if ( element_count > 0 )
 		{
@@ -252,8 +252,9 @@ public class FieldPortalData
 		List<string> name_list = new List<string>();
 		// The two built-in portal effect names and empty names are excluded, and Contains keeps
 		// each name only once.
-		foreach( FieldPortalElement ele in elements )
+		for ( int i = 0; i < element_count; ++i )
 		{
+			FieldPortalElement ele = elements[i];
 			if( ele.effect_file_name != string.Empty &&
 			    ele.effect_file_name != ENTRANCE_PORTAL_NAME &&
 			    ele.effect_file_name != FIELD_PORTAL_NAME &&

@@ -112,7 +112,8 @@ public class GameGachasData
 	}
 	public GameGachasElement find( int id )
 	{
-		// Iterating a null elements array, as left when the count is zero, throws here.
+		// An empty, unloaded or disposed table leaves elements null, and nothing is found.
+		if ( elements == null ) return null;
 		foreach ( GameGachasElement element in elements )
 		{
 			if ( element == null ) continue;
@@ -127,6 +128,7 @@ public class GameGachasData
 	public List<GameGachasElement> FindShopNoElements(int shopNo)
 	{
 		List<GameGachasElement> list_element = new List<GameGachasElement>();
+		if ( elements == null ) return list_element;
 		for(int n = elements.Length, i = 0; i < n; i++)
 		{
 			var element = elements[i];

@@ -79,7 +79,7 @@ public class GuideLineData : MasterData<GuideLineElement>
 		
 		// 全てのガイドラインをキューに入れる
 		// ※未クリア分のみ
-		for(int i = 0, max = guidelineElementArray.Length; i < max; i++)
+		for(int i = guidelineElementArray.Length - 1; i >= 0; i--)
 		{
 			// キューは取得順が最初のほうの方から行う
 			// バイナリには最終ガイドラインが最初

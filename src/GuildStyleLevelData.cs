@@ -108,9 +108,9 @@ public class GuildStyleLevelData : MasterData<GuildStyleLevelElement>
 
         if (index >= 0)
         {
-            // A row whose need_exp is 0 counts as the first level. Its next span is taken from the
-            // following row, which must exist.
-            if (array[index].need_exp > 0)
+            // A row whose need_exp is 0 counts as the first level. Unless it is also the style's
+            // maximum, its next span is taken from the following row.
+            if (array[index].need_exp > 0 || array[index].need_exp == _maxStyle)
             {
                 if (array[index].need_exp == _maxStyle) // max
                 {

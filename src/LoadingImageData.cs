@@ -77,12 +77,17 @@ public class LoadingImageData
             if (!File.Exists(m_elements[i].file_path))
             {
                 // 保存済みファイルがないので、保存
-                WWW www = new WWW(image_url_data.ImgUrl);
+                using (WWW www = new WWW(image_url_data.ImgUrl))
+                {
+                    // 画像の取得が完了するまで、待つ
+                    yield return www;
 
-                // 画像の取得が完了するまで、待つ
-                yield return www;
-
-                File.WriteAllBytes(m_elements[i].file_path, www.bytes); // 取得したデータをファイル保存
+                    // A failed download is not saved, so the next start fetches it again.
+                    if (string.IsNullOrEmpty(www.error))
+                    {
+                        File.WriteAllBytes(m_elements[i].file_path, www.bytes); // 取得したデータをファイル保存
+                    }
+                }
             }
             else
             {

@@ -38,9 +38,8 @@ public class MyRoomModelRoomData : MasterData<MyRoomModelRoomElement>
 			// An empty or unparsable date leaves the field null, meaning no limit on that side.
 			if (!string.IsNullOrEmpty(date_string)) {
 				DateTime start_date_time = DateTime.Now;
-				// TryParse uses the device's current culture, so the accepted date layout depends
-				// on locale settings.
-				if (DateTime.TryParse(date_string, out start_date_time)) {
+				// TryParse reads the date the same way whatever the device's locale.
+				if (DateTime.TryParse(date_string, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out start_date_time)) {
 					element.start_date_time = start_date_time;
 				}
 				else {
@@ -50,7 +49,7 @@ public class MyRoomModelRoomData : MasterData<MyRoomModelRoomElement>
 			date_string = dis.readUtf8Len1();
 			if (!string.IsNullOrEmpty(date_string)) {
 				DateTime end_date_time = DateTime.Now;
-				if (DateTime.TryParse(date_string, out end_date_time)) {
+				if (DateTime.TryParse(date_string, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out end_date_time)) {
 					element.end_date_time = end_date_time;
 				}
 				else {

@@ -46,14 +46,14 @@ public class MyRoomRecipeCategoryData : MasterData<MyRoomRecipeCategoryElement>
 			element.need_housing_level	= dis.readInt();					// 必要ハウジングレベル
 			DateTime temp_date = DateTime.Now;
 			string date_string = dis.readUtf8Len1();
-			if (!string.IsNullOrEmpty(date_string) && DateTime.TryParseExact(date_string, "yyyyMMdd", null, System.Globalization.DateTimeStyles.None, out temp_date)) {
+			if (!string.IsNullOrEmpty(date_string) && DateTime.TryParseExact(date_string, "yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out temp_date)) {
 				element.start_date = temp_date;					// 公開期間（開始日）
 			}
 			else {
 				// 日付の変換失敗
 			}
 			date_string = dis.readUtf8Len1();
-			if (!string.IsNullOrEmpty(date_string) && DateTime.TryParseExact(date_string, "yyyyMMdd", null, System.Globalization.DateTimeStyles.None, out temp_date)) {
+			if (!string.IsNullOrEmpty(date_string) && DateTime.TryParseExact(date_string, "yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out temp_date)) {
 				element.end_date = temp_date;					// 公開期間（終了日）
 			}
 			else {
@@ -132,7 +132,7 @@ public class MyRoomRecipeCategoryData : MasterData<MyRoomRecipeCategoryElement>
 				// 公開期間前
 				return false;
 			}
-			if (element.end_date.HasValue && element.end_date.Value < now_time) {
+			if (element.end_date.HasValue && element.end_date.Value < now_time.Date) {
 				// 公開期間終了
 				return false;
 			}

@@ -187,16 +187,16 @@ public class OfficialPvData
 			ele.tournament_name		= dis.readUtf8Len1();
 			// Dates are stored as "yyyyMMdd" strings; ParseExact throws on any other form and
 			// aborts the whole load.
-			ele.tournament_start_date = DateTime.ParseExact( dis.readUtf8Len1(), "yyyyMMdd", null );
-			ele.tournament_end_date = DateTime.ParseExact( dis.readUtf8Len1(), "yyyyMMdd", null );
+			ele.tournament_start_date = DateTime.ParseExact( dis.readUtf8Len1(), "yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture );
+			ele.tournament_end_date = DateTime.ParseExact( dis.readUtf8Len1(), "yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture );
 			ele.entry_description	= dis.readUtf8Len2();
-			ele.qualifying_start_date = DateTime.ParseExact( dis.readUtf8Len1(), "yyyyMMdd", null );
-			ele.qualifying_end_date = DateTime.ParseExact( dis.readUtf8Len1(), "yyyyMMdd", null );
+			ele.qualifying_start_date = DateTime.ParseExact( dis.readUtf8Len1(), "yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture );
+			ele.qualifying_end_date = DateTime.ParseExact( dis.readUtf8Len1(), "yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture );
 			ele.qualifying_rule_no	= dis.readInt();
 			ele.qualifying_description = dis.readUtf8Len2();
 			// The final start date follows the reward blocks in the layout and exists only from
 			// version 1; earlier files leave it at DateTime.MinValue.
-			ele.finalselection_end_date = DateTime.ParseExact( dis.readUtf8Len1 (), "yyyyMMdd", null );
+			ele.finalselection_end_date = DateTime.ParseExact( dis.readUtf8Len1 (), "yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture );
 			ele.finalselection_rule_no = dis.readInt();
 			ele.finalselection_description = dis.readUtf8Len2();
 			ele.watch_max_num		= dis.readShort();
@@ -219,7 +219,7 @@ public class OfficialPvData
 			}
 			
 			if ( 1 <= version ) {
-				ele.finalselection_start_date = DateTime.ParseExact( dis.readUtf8Len1 (), "yyyyMMdd", null );
+				ele.finalselection_start_date = DateTime.ParseExact( dis.readUtf8Len1 (), "yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture );
 			}
 			
 			if ( 2 <= version ) {
@@ -350,9 +350,7 @@ public class OfficialPvData
 	/// </summary>
 	public OfficialPvElement[] GetTournamentsGracePeriod( DateTime dateTime ) {
 		List<OfficialPvElement> result = new List<OfficialPvElement> ();
-		// Unlike the lookups above, this uses elements.Length directly and throws if nothing was
-		// loaded.
-		for ( int i = 0; i < elements.Length; i++ ) {
+		for ( int i = 0; i < element_count; i++ ) {
 			if ( dateTime >= elements [ i ].finalselection_end_date
 				&& dateTime <= elements [ i ].tournament_end_date.AddDays ( 1 ) ) {
 				result.Add ( elements [ i ] );
@@ -367,7 +365,7 @@ public class OfficialPvData
 	/// </summary>
 	public OfficialPvElement[] GetTournamentIconPeriod( DateTime dateTime ) {
 		List<OfficialPvElement> result = new List<OfficialPvElement> ();
-		for ( int i = 0; i < elements.Length; i++ ) {
+		for ( int i = 0; i < element_count; i++ ) {
 			// The icon window begins on the day after the final ends and runs to the day after the
 			// tournament ends.
 			if ( dateTime >= elements [ i ].finalselection_end_date.AddDays ( 1 )

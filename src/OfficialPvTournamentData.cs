@@ -53,10 +53,10 @@ public class OfficialPvTournamentData : MasterData<OfficialPvTournamentElement>
 			for ( int j = 0; j < ele.games_num; j++ ) {
 				// 大会開催時間(from)
 				ele.tournament_dates[ j ].start_dates = DateTime.ParseExact ( dis.readUtf8Len1 (),
-                    "yyyy/MM/dd-HH:mm", null );
+                    "yyyy/MM/dd-HH:mm", System.Globalization.CultureInfo.InvariantCulture );
 				// 大会開催時間(to)
 				ele.tournament_dates[ j ].end_dates = DateTime.ParseExact ( dis.readUtf8Len1 (),
-                    "yyyy/MM/dd-HH:mm", null );
+                    "yyyy/MM/dd-HH:mm", System.Globalization.CultureInfo.InvariantCulture );
 			}
 		}
 	}

@@ -119,6 +119,9 @@ public class PetsData
 	/// </summary>
 	public PetsElement find(int pet_no)
 	{
+		if(elements == null){
+			return null;
+		}
 		foreach(var ele in elements){
 			if(ele==null){
 				continue;
@@ -137,6 +140,9 @@ public class PetsData
 	public PetsElement FindNextRankPet ( PetsElement in_ele ) {
 		// Matches on the shared base_pet_no with rank exactly one higher; returns null at the last
 		// rank or when nothing was loaded.
+		if ( elements == null ) {
+			return null;
+		}
 		foreach ( var ele in elements ) {
 			if ( ele == null ) {
 				continue;

@@ -33,8 +33,7 @@ public class TechnicalBattleData {
 		ds.readHeader( out version );
 
 		element_count = ds.readInt();
-		// A zero or negative count leaves elements null, so the loops are skipped, but GetList
-		// would throw on a null array.
+		// A zero or negative count leaves elements null, and the lookups find nothing.
 		if( element_count > 0 ) {
 			elements = new TechnicalBattleElement[element_count];
 		}
@@ -107,14 +106,14 @@ public class TechnicalBattleData {
 				data_tmp = ds.readUtf8Len1();
 				if (data_tmp != string.Empty) {
 					if ( ! DateTime.TryParseExact( data_tmp, "yyyy/MM/dd HH:mm:ss",
-					    null, System.Globalization.DateTimeStyles.None, out element.start_date ) ) {
+					    System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out element.start_date ) ) {
 						element.start_date = new DateTime( 1, 1, 1, 0, 0, 0 );
 					}
 				}
 				data_tmp = ds.readUtf8Len1();
 				if (data_tmp != string.Empty) {
 					if ( ! DateTime.TryParseExact( data_tmp, "yyyy/MM/dd HH:mm:ss",
-					    null, System.Globalization.DateTimeStyles.None, out element.end_date ) ) {
+					    System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out element.end_date ) ) {
 						element.end_date = new DateTime( 1, 1, 1, 0, 0, 0 );
 					}
 				}
@@ -183,6 +182,9 @@ public class TechnicalBattleData {
 	public List<TechnicalBattleElement> GetList(TechnicalBattleElement.Course course, TechnicalBattleElement.Type type, DateTime nowTime)
 	{
 		List<TechnicalBattleElement> TechElementLists = new List<TechnicalBattleElement>();
+		if( elements == null ) {
+			return TechElementLists;
+		}
 
 		foreach( TechnicalBattleElement element in elements )
 		{

@@ -51,8 +51,7 @@ public class TechnicalBattleRankingRewardData {
 	
 	// idから見つける
 	public TechnicalBattleRankingRewardElement find(int id) {
-		// Iterates elements.Length rather than element_count, so it throws if nothing was loaded.
-		for (int i = 0; i < elements.Length; i++) {
+		for (int i = 0; i < element_count; i++) {
 			if (id == elements[i].id) {
 				return elements[i];
 			}

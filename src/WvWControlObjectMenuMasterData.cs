@@ -90,8 +90,8 @@ public class WvWControlObjectMenuData
 				case WvWControlObjectMenuElement.CONTROL_MENU_TYPE.HEAL:
 					double add0_max_double = 0;
 					double add0_occ_time_double = 0;
-					double.TryParse(add0_max, out add0_max_double);
-					double.TryParse(add0_occ_time, out add0_occ_time_double);
+					double.TryParse(add0_max, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out add0_max_double);
+					double.TryParse(add0_occ_time, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out add0_occ_time_double);
 					// The second heal slot holds the per-rank correction rate, not an occupy time.
 					ele.HealInfo = new WvWControlHealInfo(add0_max_double, add0_occ_time_double);
 					break;
@@ -178,6 +178,7 @@ public class WvWControlObjectMenuData
 	/// <returns></returns>
 	public WvWControlObjectMenuElement find(int object_control_id, WvWControlObjectMenuElement.CONTROL_MENU_TYPE type)
 	{
+		if (elements == null) { return null; }
 		foreach (var ele in elements)
 		{
 			if (ele.object_control_id == object_control_id && ele.type == (byte)type)
@@ -196,6 +197,7 @@ public class WvWControlObjectMenuData
 	public List<WvWControlObjectMenuElement> findMenuList(int object_control_id)
 	{
 		List<WvWControlObjectMenuElement> result = new List<WvWControlObjectMenuElement>();
+		if (elements == null) { return result; }
 
 		foreach (var ele in elements)
 		{

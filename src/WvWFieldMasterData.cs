@@ -99,6 +99,7 @@ public class WvWFieldData
 	/// <returns></returns>
 	public WvWFieldElement find(int id)
 	{
+		if (elements == null) { return null; }
 		foreach (var ele in elements)
 		{
 			if (id == ele.field_no)
@@ -116,6 +117,7 @@ public class WvWFieldData
 	/// <returns></returns>
 	public int GetLobbyRoomFieldNo(int teamNo)
 	{
+		if (elements == null) { return 0; }
 		foreach (var ele in elements)
 		{
 			if (ele.lobby_enter_team == teamNo)
@@ -133,6 +135,7 @@ public class WvWFieldData
 	/// <returns></returns>
 	public bool IsLobbyField(int fieldNo)
 	{
+		if (elements == null) { return false; }
 		foreach (var ele in elements)
 		{
 			if(ele.field_no == fieldNo)
@@ -150,6 +153,7 @@ public class WvWFieldData
 	/// <returns></returns>
 	public bool IsAffectedByCoreField(int field_no)
 	{
+		if (elements == null) { return false; }
 		foreach (var ele in elements)
 		{
 			if (ele.field_no == field_no)

@@ -35,7 +35,7 @@ public class WvWObjectData
 		dis.readHeader( out ver );				//header確認
 
 		element_count = dis.readInt();
-		// With no records the array stays null and every lookup throws.
+		// With no records the array stays null, and the lookups find nothing.
 		if( element_count > 0 ) { elements = new WvWObjectElement[element_count]; }
 
 		for( int j = 0; j < element_count; j++ )
@@ -118,6 +118,7 @@ public class WvWObjectData
 	/// <returns></returns>
 	public WvWObjectElement FindByID(int id)
 	{
+		if (elements == null) { return null; }
 		foreach (var ele in elements)
 		{
 			if (ele.id == id)
@@ -136,6 +137,7 @@ public class WvWObjectData
 	/// <returns></returns>
 	public WvWObjectElement FindByMobNo(int mobNo)
 	{
+		if (elements == null) { return null; }
 		foreach (var ele in elements)
 		{
 			if (ele.CheckMobNo(mobNo))
@@ -155,6 +157,7 @@ public class WvWObjectData
 	public WvWObjectElement FindObeliskByFieldID(int fieldID)
 	{
 		// The first obelisk placed on the field, or null.
+		if (elements == null) { return null; }
 		return elements.Find(ele => ele.isObeliskObject && ele.fieldNo == fieldID);
 	}
 
@@ -164,6 +167,7 @@ public class WvWObjectData
 	/// <returns></returns>
 	public List<WvWObjectElement> GetObelisks()
 	{
+		if (elements == null) { return new List<WvWObjectElement>(); }
 		return elements.FindAll(ele => ele.isObeliskObject);
 	}
 
@@ -174,6 +178,7 @@ public class WvWObjectData
 	/// <returns></returns>
 	public bool IsWvWMobObject(int mobNo)
 	{
+		if (elements == null) { return false; }
 		foreach(var ele in elements)
 		{
 			if (ele.CheckMobNo(mobNo))
@@ -322,9 +327,9 @@ public class WvWObjectElement
 	/// <returns></returns>
 	public int GetMobNoOrDefault(WvWForceType type)
 	{
-		// All four force keys are always added in the constructor, so the fallback only matters
-		// for other force values.
-		return mobNos.ContainsKey(type) ? mobNos[type] : mobNos[WvWForceType.NONE];
+		// All four force keys are always added in the constructor; a force whose number is 0 (none
+		// in the file, or a table before version 4) falls back to the default as well.
+		return mobNos.ContainsKey(type) && mobNos[type] != 0 ? mobNos[type] : mobNos[WvWForceType.NONE];
 	}
 
 	/// <summary>

@@ -134,6 +134,7 @@ public class WvWRankData
 
 	public WvWRankElement[] GetElementsExceptDetault()
 	{
+		if( Empty ) { return new WvWRankElement[0]; }
 		return Array.FindAll(elements, element => IsDefault(element) == false);
 	}
 
@@ -145,6 +146,7 @@ public class WvWRankData
 	/// <returns></returns>
 	public int GetNextRank(int rank_id)
 	{
+		if( Empty ) { return -1; }
 		foreach (var ele in elements)
 		{
 			if (ele.RankCondition == rank_id)

@@ -80,6 +80,7 @@ public class WvWTimeTableData
 	/// <returns></returns>
 	public WvWTimeTableElement Find(int id)
 	{
+		if( elements == null ) { return null; }
 		return elements.Find(ele => ele.id == id);
 	}
 
@@ -90,6 +91,7 @@ public class WvWTimeTableData
 	/// <returns></returns>
 	public WvWTimeTableElement FindPeriod(DateTime date)
 	{
+		if( elements == null ) { return null; }
 		return elements.Find(ele => ele.CheckPeriodNow(date));
 	}
 
@@ -100,6 +102,7 @@ public class WvWTimeTableData
 	/// <returns></returns>
 	public WvWTimeTableElement FindPeriodNext(DateTime date)
 	{
+		if( elements == null ) { return null; }
 		var sorted = new List<WvWTimeTableElement>(elements);
 		sorted.Sort((ele, ele2) => DateTime.Compare(ele2.StartDate, ele.StartDate));
 		return sorted.FindLast(ele => ele.StartDate > date);
@@ -124,12 +127,12 @@ public class WvWTimeTableElement
 	/// <summary>
 	/// WvWが開催される期間の開始時刻
 	/// </summary>
-	public DateTime StartDate { get { return DateTime.ParseExact(StartDateString, "yyyyMMddHHmm", null); } }
+	public DateTime StartDate { get { return DateTime.ParseExact(StartDateString, "yyyyMMddHHmm", System.Globalization.CultureInfo.InvariantCulture); } }
 
 	/// <summary>
 	/// WvWが開催される期間の終了時刻
 	/// </summary>
-	public DateTime EndDate   { get { return DateTime.ParseExact(EndDateString, "yyyyMMddHHmm", null); } }
+	public DateTime EndDate   { get { return DateTime.ParseExact(EndDateString, "yyyyMMddHHmm", System.Globalization.CultureInfo.InvariantCulture); } }
 
 	/// <summary>
 	/// 書式をyyyyMMddHHmmに適用した開始日時

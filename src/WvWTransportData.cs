@@ -73,6 +73,7 @@ public class WvWTransportData
 	public WvWTransportElement[] find_list(int field_no)
 	{
 		var list = new List<WvWTransportElement>();
+		if (elements == null) { return list.ToArray(); }
 		foreach (var ele in elements)
 		{
 			if (ele.field_no == field_no)

@@ -10,7 +10,7 @@ namespace UnityEngine
 {
     // Fetches in the background with HttpClient (file:// URLs are read from disk). A coroutine
     // that yields it resumes when it is done.
-    public class WWW
+    public class WWW : IDisposable
     {
         static readonly HttpClient s_client = new HttpClient();
         static int s_pending;
@@ -91,6 +91,12 @@ namespace UnityEngine
             {
                 return m_done ? m_bytes : new byte[0];
             }
+        }
+
+        // Lets go of the downloaded bytes.
+        public void Dispose()
+        {
+            m_bytes = new byte[0];
         }
 
         public string text

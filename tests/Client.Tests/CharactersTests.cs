@@ -50,6 +50,8 @@ public class CharactersTests
             Assert.Equal(name, U.PartIdToName(id));
             Assert.EndsWith("/Prefabs/" + name, U.PartIdToPath(id));
         }
+        // Sites 10 to 12 keep the job symbol of their name.
+        Assert.Equal("f_m2_kn_0011_ct", U.PartIdToName(U.PartIdFromName("f_m2_kn_0011_ct")));
         long tops = U.PartIdFromName("f_tp_kn_0003_tops_b");
         Assert.Equal(2 * U.kColCoefficient + 3 * Site + 1 * U.kJobCoefficient + 1 * U.kSexCoefficient + 3, tops);
         Assert.Equal("avatar/f/f_kn_0003_b/Prefabs/f_tp_kn_0003_tops_b", U.PartIdToPath(tops));

@@ -72,6 +72,13 @@ public class EventsTests
         var reward = G.defenseRewardData.find(1, 1);
         Assert.Equal(new[] { 1000, 2000, 303, 4, 10 }, new[] { reward.exp, reward.jexp, reward.item[3], reward.item_num[3], G.defenseRewardData.find(1, 4).exp });
         Assert.Null(G.defenseRewardData.find(2, 1));
+
+        // A machine with another date separator and calendar reads the same dates.
+        Archive.InCulture("ar-SA", () =>
+        {
+            Start("", "defenseData", d, 1);
+            Assert.Equal(new DateTime(2024, 1, 2, 3, 4, 5), G.defenseData.find(1).start_date);
+        });
     }
 
     static void Dungeon(TableWriter w, int version, int id, string langs, int category = 2)
@@ -165,6 +172,10 @@ public class EventsTests
         byte[] old = Ints(W().Row().Int(8).Byte(1), 60, -1, -1, -1, 904).Byte(3).Int(0).Byte(0).Int(0).Byte(0).Int(0).Byte(0).ToBytes(0, 0);
         G.technicalBattleRewardData.create(old, old.Length);
         Assert.Equal(904, G.technicalBattleRewardData.find(8)[0].item[0]);
+
+        // A machine on another calendar reads the same dates.
+        Archive.InCulture("th-TH", () => Start(null, "technicalBattleData", b, 14));
+        Assert.Equal(new DateTime(2024, 1, 10, 12, 0, 0), G.technicalBattleData.find(4).start_date);
     }
 
     [Fact]
@@ -226,6 +237,9 @@ public class EventsTests
         Assert.Equal(new[] { 1 }, nos(pv.GetTournamentsGracePeriod(new DateTime(2024, 1, 7))));
         Assert.Empty(pv.GetTournamentIconPeriod(new DateTime(2024, 1, 7, 12, 0, 0)));
         Assert.Equal(new[] { 1 }, nos(pv.GetTournamentIconPeriod(new DateTime(2024, 1, 8))));
+        // No tournaments: no periods.
+        Assert.Empty(new OfficialPvData().GetTournamentsGracePeriod(new DateTime(2024, 1, 7)));
+        Assert.Empty(new OfficialPvData().GetTournamentIconPeriod(new DateTime(2024, 1, 8)));
 
         // The last row of a rule number wins.
         var rule = G.officialPvRulesData.find(5);
@@ -237,6 +251,14 @@ public class EventsTests
         Assert.Equal(A(15, 2, new DateTime(2024, 1, 5, 12, 30, 0), new DateTime(2024, 1, 6, 10, 0, 0)),
             A(plan.wait_time, plan.games_num, plan.tournament_dates[0].end_dates, plan.tournament_dates[1].start_dates));
         Assert.Null(G.officialPvTournamentData.Find(2));
+
+        // A machine with another date separator and calendar reads the same dates.
+        Archive.InCulture("ar-SA", () =>
+        {
+            Start(null, "officialPvData", t, 7, "officialPvTournamentData", s, 0);
+            Assert.Equal(new DateTime(2024, 1, 5, 12, 30, 0), G.officialPvTournamentData.Find(1).tournament_dates[0].end_dates);
+            Assert.Equal(new DateTime(2024, 1, 5), G.officialPvData.find(1).finalselection_start_date);
+        });
     }
 
     [Fact]

@@ -80,6 +80,10 @@ public class FieldsTests
         Assert.Equal(9999, open.dispEndDate.Year);
         Assert.True(limited.isPermitLocale);
         Assert.False(open.isPermitLocale);
+
+        // A table with no portals has no effect names.
+        Archive.Start(new Dictionary<string, byte[]> { { "fieldPortalData", new TableWriter().ToBytes() } }, 1);
+        Assert.Empty(G.fieldPortalData.GetEffectNameArray());
     }
 
     [Fact]

@@ -165,6 +165,9 @@ public class ItemsTests
         Assert.False(r.find(1).isPeriod(new DateTime(2021, 1, 1)));
         Assert.False(r.find(2).isPeriod(new DateTime(2020, 6, 1)));
         Assert.True(r.find(3).isPeriod(new DateTime(9999, 12, 31)));
+        // A machine with another date separator and calendar reads the same periods.
+        Archive.InCulture("ar-SA", () => Assert.True(CharactersTests.Start(new Dictionary<string, byte[]> { { "clientRecipesData", recipes.ToBytes() } })
+            .clientRecipesData.find(1).isPeriod(new DateTime(2020, 6, 1))));
         int dupItem, amount;
         Assert.True(r.find(1).isMaterialDuplicate(out dupItem, out amount));
         Assert.Equal(new[] { 7, 2 }, new[] { dupItem, amount });

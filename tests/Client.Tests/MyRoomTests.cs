@@ -104,8 +104,9 @@ public class MyRoomTests
         DateTime jan = new DateTime(2025, 1, 15);
         Assert.Equal(new[] { 1, 3 }, open(1, jan, new[] { 77 }, MyRoomRecipeCategoryElement.CATEGORY.MATERIAL));
         Assert.Equal(new[] { 1 }, open(1, jan, new[] { 78 }, MyRoomRecipeCategoryElement.CATEGORY.MATERIAL));
-        // The end date is the day itself at midnight.
-        Assert.Equal(new[] { 1 }, open(1, new DateTime(2025, 1, 31, 12, 0, 0), new[] { 77 }, MyRoomRecipeCategoryElement.CATEGORY.MATERIAL));
+        // The period runs to the end of its last day.
+        Assert.Equal(new[] { 1, 3 }, open(1, new DateTime(2025, 1, 31, 12, 0, 0), new[] { 77 }, MyRoomRecipeCategoryElement.CATEGORY.MATERIAL));
+        Assert.Equal(new[] { 1 }, open(1, new DateTime(2025, 2, 1), new[] { 77 }, MyRoomRecipeCategoryElement.CATEGORY.MATERIAL));
         Assert.Equal(new[] { 1, 4 }, open(5, new DateTime(2024, 12, 31), new[] { 77 }, MyRoomRecipeCategoryElement.CATEGORY.MATERIAL));
         Assert.Equal(new[] { 2 }, open(1, jan, new int[0], MyRoomRecipeCategoryElement.CATEGORY.GOLD));
 
@@ -113,6 +114,14 @@ public class MyRoomTests
         Assert.Null(G.myRoomShopItemCategoryData.Find(2).end_date);
         Assert.Equal(new[] { 2 }, Array.ConvertAll(G.myRoomShopItemCategoryData.FindAll(1, jan), e => e.id));
         Assert.Equal(new[] { 1, 2 }, Array.ConvertAll(G.myRoomShopItemCategoryData.FindAll(2, new DateTime(2025, 1, 10)), e => e.id));
+
+        // A machine on another calendar reads the same dates.
+        Archive.InCulture("th-TH", () =>
+        {
+            Start("", ("myRoomRecipeCategoryData", recipe.ToBytes(0, 1)), ("myRoomShopItemCategoryData", shop.ToBytes()));
+            Assert.Equal(new DateTime(2025, 1, 31), G.myRoomRecipeCategoryData.Find(3).end_date);
+            Assert.Equal(new DateTime(2025, 1, 10), G.myRoomShopItemCategoryData.Find(1).start_date);
+        });
     }
 
     static void Pet(TableWriter w, int no, int baseNo, int rank, string model)

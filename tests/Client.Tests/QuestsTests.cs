@@ -59,12 +59,13 @@ public class QuestsTests
     public void GuideLinesQueueUnclearedAndLocalize()
     {
         TableWriter w = new TableWriter();
-        GuideLine(w, 1, "1|2", "go");
+        // The file holds the final guideline first; the queue starts from the earliest.
         GuideLine(w, 2, "|3", "come");
+        GuideLine(w, 1, "1|2", "go");
         Start(new Dictionary<string, byte[]> { { "guideLineData", w.ToBytes() } }, SystemLanguage.English, "GuideLine2_1\tCome here");
 
         Queue<GuideLineElement> queue = G.guideLineData.GetElementToQueue();
-        Assert.Equal(2, queue.Count);
+        Assert.Equal(new[] { 1, 2 }, queue.Select(e => e.guideID));
         GuideLineElement first = queue.Dequeue();
         Assert.Equal(1f, first.lineColor.a);
         Assert.Equal("go", first.missionDescText);

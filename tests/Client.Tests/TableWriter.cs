@@ -97,4 +97,13 @@ public static class Archive
         }
         return Host.Start(Write(NewFolder(), tables), frames);
     }
+
+    /// <summary>Runs the action on a machine set to the culture (its dates, calendar and numbers), then sets it back.</summary>
+    public static void InCulture(string name, Action action)
+    {
+        System.Globalization.CultureInfo was = System.Globalization.CultureInfo.CurrentCulture;
+        System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo(name);
+        try { action(); }
+        finally { System.Globalization.CultureInfo.CurrentCulture = was; }
+    }
 }

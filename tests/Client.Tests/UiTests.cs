@@ -271,8 +271,12 @@ public class UiTests
 
         BarListManager shrinking = BarList("ui/Shrink", 3, 1, false);
         shrinking.meta_datas = new object[] { "a", "b", "c", "d" };
+        Bars(shrinking)[2].Click();
         Bars(shrinking)[1].Drop();
         Assert.Equal("acd", Metas(shrinking));
+        // The selection moves with its item.
+        shrinking.UpdateBar();
+        Assert.Equal(new[] { false, true, false }, Array.ConvertAll(Bars(shrinking), b => b.IsSelected));
         Bars(shrinking)[0].Drop();
         Assert.Equal("cd", Metas(shrinking));
         shrinking.UpdateBar();
@@ -334,7 +338,8 @@ public class UiTests
             {
                 HttpListenerContext ctx = await http.GetContextAsync();
                 lock (requests) requests.Add(ctx.Request.Url.AbsolutePath);
-                ctx.Response.OutputStream.Write(Png(640, 360));
+                if (ctx.Request.Url.AbsolutePath.EndsWith("c.png")) ctx.Response.StatusCode = 404;
+                else ctx.Response.OutputStream.Write(Png(640, 360));
                 ctx.Response.Close();
             }
         });
@@ -348,14 +353,17 @@ public class UiTests
             File.WriteAllText(Path.Combine(folder, GameSystem.SETTING_FILE_NAME), "<AvabelSetting><ForWindows><LoadingBackImageList>"
                 + "<ImageUrlData><ImgUrl>" + url + "img/a.png</ImgUrl></ImageUrlData><ImageUrlData><ImgUrl></ImgUrl></ImageUrlData>"
                 + "<ImageUrlData><ImgUrl>" + url + "img/b.png</ImgUrl><mainProgressY>7</mainProgressY></ImageUrlData>"
+                + "<ImageUrlData><ImgUrl>" + url + "img/c.png</ImgUrl></ImageUrlData>"
                 + "</LoadingBackImageList></ForWindows></AvabelSetting>");
             EngineLoop.Reset();
             Application.platform = RuntimePlatform.WindowsPlayer;
             GameSystem system = Host.Start(Archive.Write(folder, new Dictionary<string, byte[]>()), 1);
 
             Assert.True(EngineLoop.RunUntil(() => !File.Exists(Path.Combine(cache, "old.png")), 2000));
-            Assert.Equal(new[] { "/img/a.png" }, requests);
+            Assert.Equal(new[] { "/img/a.png", "/img/c.png" }, requests);
             Assert.Equal(Png(640, 360), File.ReadAllBytes(Path.Combine(cache, "a.png")));
+            // A failed download is not cached, so the next start asks again.
+            Assert.False(File.Exists(Path.Combine(cache, "c.png")));
             Assert.Equal(Png(2, 2), File.ReadAllBytes(Path.Combine(cache, "b.png")));
 
             LoadingImageElement image = system.loadingImageData.GetRandomLoadingImage();

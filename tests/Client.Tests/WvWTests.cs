@@ -97,6 +97,8 @@ public class WvWTests
         WvWObjectElement obelisk = objects.FindByID(11);
         Assert.Equal(602, obelisk.GetMobNoOrDefault(WvWForceType.BLUE));
         Assert.Equal(501, obelisk.GetMobNoOrDefault((WvWForceType)9));
+        // A force without its own mob number takes the default.
+        Assert.Equal(502, objects.FindByID(12).GetMobNoOrDefault(WvWForceType.RED));
         Assert.True(obelisk.isOccupyObject && obelisk.stationaryFlg && !obelisk.passFlg);
         Assert.Equal(new List<string> { "res", "", "", "" }, obelisk.addAttr);
 
@@ -150,6 +152,10 @@ public class WvWTests
         WvWControlObjectMenuElement pass = menus.find(3, MenuType.PASS);
         Assert.Equal(0, pass.add_info[0].add_max + pass.charge_min + pass.summon_need_cost);
         Assert.Null(pass.HealInfo);
+
+        // A machine whose decimal mark is a comma reads the same rates.
+        Archive.InCulture("de-DE", () => Archive.Start(new Dictionary<string, byte[]> { { "wvwControlObjectMenuData", Rows(Menu(1, MenuType.HEAL, "2.5", "0.1")).ToBytes(0, 3) } }, 1));
+        Assert.Equal(30, G.wvwControlObjectMenuData.find(1, MenuType.HEAL).HealInfo.GetHealPoint(2, 10));
     }
 
     [Fact]
@@ -176,6 +182,8 @@ public class WvWTests
 
         WvWTimeTableData table = G.wvwTimeTableData;
         Assert.Equal(new DateTime(2024, 1, 1, 9, 30, 0), table.Find(2).StartDate);
+        // A machine on another calendar reads the same schedule.
+        Archive.InCulture("th-TH", () => Assert.Equal(new DateTime(2024, 1, 1, 9, 30, 0), table.Find(2).StartDate));
         Assert.Equal(2, table.FindPeriod(new DateTime(2024, 1, 1, 12, 0, 0)).id);
         // Both ends are outside the period.
         Assert.Null(table.FindPeriod(new DateTime(2024, 1, 1, 9, 30, 0)));
@@ -231,5 +239,9 @@ public class WvWTests
         Assert.Equal(new List<int> { 12, 10 }, skills.FindTableList(4, team => team == 1, false).ConvertAll(p => p.skillIDList[0]));
         Assert.Empty(skills.FindTableList(6, team => true));
         Assert.Equal(6, skills.FindTableList(5, team => true)[0].skillIDList.Count);
+
+        // A table with no routes has none to give.
+        Archive.Start(new Dictionary<string, byte[]> { { "wvwTransportData", Rows().ToBytes(0, 2) } }, 1);
+        Assert.Empty(G.wvwTransportData.find_list(1));
     }
 }
