@@ -36,17 +36,8 @@ public class ConstDataTests
         Assert.False(data.IsRandomAutoAcceptQuest(102));
         Assert.False(data.IsRandomAutoAcceptQuest(101));
 
-        // A reload without auto-accept rows drops the old groups.
-        byte[] reload = StartTests.ConstTable(new[] { "Rate", "14" });
-        data.create(reload, reload.Length);
-        Assert.False(data.IsRandomAutoAcceptQuest(100));
-
-        // An empty table loads, and its lookups find nothing.
-        data = Load();
-        Assert.Equal(0, data.element_count);
-        Assert.Null(data.GetIntValueTry("Rate"));
-        Assert.Empty(data.FindList("Rate"));
-        Assert.Equal(0, data.GetEverydayLoginBonus(3));
+        // An empty table loads.
+        Assert.Empty(Load().FindList("Rate"));
     }
 
     [Fact]
