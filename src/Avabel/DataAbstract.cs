@@ -69,7 +69,6 @@ namespace Avabel
 
                 for (int i = 0; i < elementCount; i++)
                 {
-                    var offset = offsets[i];
                     byte[] elementBytes = ReadElementBytes(reader, offsets, i);
                     using (var elementReader = new BinaryStreamReader(elementBytes))
                     {
@@ -92,7 +91,7 @@ namespace Avabel
             var next = (index + 1) < offsets.Length ? offsets[index + 1] : reader.length;
             var size = next - offset;
             byte[] bytes = new byte[size];
-            reader.Seek((long)offset, SeekOrigin.Begin);
+            reader.Seek(offset, SeekOrigin.Begin);
             reader.Read(bytes, 0, (int)size, 1, true);
 
             return bytes;
@@ -106,7 +105,7 @@ namespace Avabel
             var formatVersion = reader.ReadByte();   // ヘッダフォーマットバージョン
 
             // Two bytes are combined as major*100 + minor; for example, 1 and 5 give 105.
-            int version = reader.ReadByte() * 100 + reader.ReadByte() * 1;
+            int version = reader.ReadByte() * 100 + reader.ReadByte();
             int headerSize = reader.ReadInt();
             int count = reader.ReadInt();
             int[] offsets = new int[count];
