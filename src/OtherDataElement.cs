@@ -308,14 +308,14 @@ public class ItemElementBase
     }
 
     /// <summary>
-    /// Weapon sub-kind checks use literal numbers that match NewItemSubKind. Each also requires a
-    /// weapon or avatar weapon kind, because the same numbers mean armor slots elsewhere.
+    /// Each weapon sub-kind check also requires a weapon or avatar weapon kind, because the same
+    /// numbers mean armor slots elsewhere.
     /// </summary>
     public bool isShortSword
     {
         get
         {
-            return (isWeaponCategory && itemsubKind == 1);
+            return (isWeaponCategory && itemsubKind == (byte)NewItemSubKind.SHORT_SWORD);
         }
     }
 
@@ -323,7 +323,7 @@ public class ItemElementBase
     {
         get
         {
-            return (isWeaponCategory && itemsubKind == 2);
+            return (isWeaponCategory && itemsubKind == (byte)NewItemSubKind.SWORD);
         }
     }
 
@@ -331,7 +331,7 @@ public class ItemElementBase
     {
         get
         {
-            return (isWeaponCategory && itemsubKind == 3);
+            return (isWeaponCategory && itemsubKind == (byte)NewItemSubKind.TWO_HAND_SWORD);
         }
     }
 
@@ -339,7 +339,7 @@ public class ItemElementBase
     {
         get
         {
-            return (isWeaponCategory && itemsubKind == 4);
+            return (isWeaponCategory && itemsubKind == (byte)NewItemSubKind.BLUNT);
         }
     }
 
@@ -347,7 +347,7 @@ public class ItemElementBase
     {
         get
         {
-            return (isWeaponCategory && itemsubKind == 11);
+            return (isWeaponCategory && itemsubKind == (byte)NewItemSubKind.TWO_HAND_BLUNT);
         }
     }
 
@@ -355,7 +355,7 @@ public class ItemElementBase
     {
         get
         {
-            return (isWeaponCategory && itemsubKind == 5);
+            return (isWeaponCategory && itemsubKind == (byte)NewItemSubKind.AX);
         }
     }
 
@@ -363,7 +363,7 @@ public class ItemElementBase
     {
         get
         {
-            return (isWeaponCategory && itemsubKind == 12);
+            return (isWeaponCategory && itemsubKind == (byte)NewItemSubKind.TWO_HAND_AX);
         }
     }
 
@@ -371,7 +371,7 @@ public class ItemElementBase
     {
         get
         {
-            return (isWeaponCategory && itemsubKind == 6);
+            return (isWeaponCategory && itemsubKind == (byte)NewItemSubKind.GUN);
         }
     }
 
@@ -379,7 +379,7 @@ public class ItemElementBase
     {
         get
         {
-            return (isWeaponCategory && itemsubKind == 10);
+            return (isWeaponCategory && itemsubKind == (byte)NewItemSubKind.TWO_HAND_GUN);
         }
     }
 
@@ -387,7 +387,7 @@ public class ItemElementBase
     {
         get
         {
-            return (isWeaponCategory && itemsubKind == 9);
+            return (isWeaponCategory && itemsubKind == (byte)NewItemSubKind.BOW);
         }
     }
 
@@ -395,7 +395,7 @@ public class ItemElementBase
     {
         get
         {
-            return (isWeaponCategory && itemsubKind == 7);
+            return (isWeaponCategory && itemsubKind == (byte)NewItemSubKind.TWO_HAND_BOW);
         }
     }
 
@@ -403,7 +403,7 @@ public class ItemElementBase
     {
         get
         {
-            return (isWeaponCategory && itemsubKind == 8);
+            return (isWeaponCategory && itemsubKind == (byte)NewItemSubKind.CANE);
         }
     }
 
@@ -411,7 +411,7 @@ public class ItemElementBase
     {
         get
         {
-            return (isWeaponCategory && itemsubKind == 14);
+            return (isWeaponCategory && itemsubKind == (byte)NewItemSubKind.SPEAR);
         }
     }
 
@@ -419,7 +419,7 @@ public class ItemElementBase
     {
         get
         {
-            return (isWeaponCategory && itemsubKind == 13);
+            return (isWeaponCategory && itemsubKind == (byte)NewItemSubKind.TWO_HAND_SPEAR);
         }
     }
 
@@ -427,7 +427,7 @@ public class ItemElementBase
     {
         get
         {
-            return (isWeaponCategory && itemsubKind == 15);
+            return (isWeaponCategory && itemsubKind == (byte)NewItemSubKind.KATANA);
         }
     }
 
@@ -435,7 +435,7 @@ public class ItemElementBase
     {
         get
         {
-            return (isWeaponCategory && itemsubKind == 16);
+            return (isWeaponCategory && itemsubKind == (byte)NewItemSubKind.TWO_HAND_KATANA);
         }
     }
 
@@ -443,7 +443,7 @@ public class ItemElementBase
     {
         get
         {
-            return (isWeaponCategory && itemsubKind == 17);
+            return (isWeaponCategory && itemsubKind == (byte)NewItemSubKind.MAGIC_TOOL);
         }
     }
 
@@ -451,7 +451,7 @@ public class ItemElementBase
     {
         get
         {
-            return (isWeaponCategory && itemsubKind == 18);
+            return (isWeaponCategory && itemsubKind == (byte)NewItemSubKind.KNUCKLE);
         }
     }
 
@@ -459,7 +459,7 @@ public class ItemElementBase
     {
         get
         {
-            return (isWeaponCategory && itemsubKind == 19);
+            return (isWeaponCategory && itemsubKind == (byte)NewItemSubKind.ONE_HAND_CANE);
         }
     }
 
@@ -529,7 +529,7 @@ public class ItemElementBase
     {
         get
         {
-            return (isArmorCategory && itemsubKind == 1);
+            return (isArmorCategory && itemsubKind == (byte)NewItemSubKind.HEAD);
         }
     }
 
@@ -537,7 +537,7 @@ public class ItemElementBase
     {
         get
         {
-            return (isArmorCategory && itemsubKind == 2);
+            return (isArmorCategory && itemsubKind == (byte)NewItemSubKind.TOP_BODY);
         }
     }
 
@@ -545,14 +545,14 @@ public class ItemElementBase
     {
         get
         {
-            return (isArmorCategory && itemsubKind == 3);
+            return (isArmorCategory && itemsubKind == (byte)NewItemSubKind.UNDER_BODY);
         }
     }
     public bool isAccessory
     {
         get
         {
-            return (isArmorCategory && itemsubKind == 4);
+            return (isArmorCategory && itemsubKind == (byte)NewItemSubKind.ACCESSORY);
         }
     }
 
@@ -560,7 +560,7 @@ public class ItemElementBase
     {
         get
         {
-            return (isArmorCategory && itemsubKind == 52);
+            return (isArmorCategory && itemsubKind == (byte)NewItemSubKind.SHIELD);
         }
     }
 
@@ -571,7 +571,7 @@ public class ItemElementBase
     {
         get
         {
-            return (isArmorCategory && itemsubKind == 42);
+            return (isArmorCategory && itemsubKind == (byte)NewItemSubKind.JEWEL);
         }
     }
 
@@ -582,7 +582,7 @@ public class ItemElementBase
     {
         get
         {
-            return (isArmorCategory && itemsubKind == 61);
+            return (isArmorCategory && itemsubKind == (byte)NewItemSubKind.COMPOSITE_HEAD_TOP_UNDER);
         }
     }
 
@@ -593,7 +593,7 @@ public class ItemElementBase
     {
         get
         {
-            return (isArmorCategory && itemsubKind == 62);
+            return (isArmorCategory && itemsubKind == (byte)NewItemSubKind.COMPOSITE_HEAD_TOP);
         }
     }
 
@@ -604,7 +604,7 @@ public class ItemElementBase
     {
         get
         {
-            return (isArmorCategory && itemsubKind == 63);
+            return (isArmorCategory && itemsubKind == (byte)NewItemSubKind.COMPOSITE_TOP_UNDER);
         }
     }
 
@@ -615,7 +615,7 @@ public class ItemElementBase
     {
         get
         {
-            return (isArmorCategory && itemsubKind == 72);
+            return (isArmorCategory && itemsubKind == (byte)NewItemSubKind.COMPOSITE_ALL);
         }
     }
 
@@ -843,7 +843,7 @@ public class ItemElementBase
         get
         {
             // Any positive id counts. Zero or a negative id means no random status.
-            return (0 < randomstatus_id) ? true : false;
+            return (0 < randomstatus_id);
         }
     }
 
@@ -880,8 +880,7 @@ public class ItemElementBase
     {
         // Looks up the element-fix table by item number on every call. A null result means the
         // item is not an element-fix trial item.
-        var fix_equip_data = GlobalResources.GLOBAL_RESOURCES.itemElementFixEquipData.Find(itemNo);
-        return fix_equip_data;
+        return GlobalResources.GLOBAL_RESOURCES.itemElementFixEquipData.Find(itemNo);
     }
 
     /// <summary>
@@ -1067,7 +1066,7 @@ public class JobData : MasterData<JobElement>
             // must run after Create.
             jobElement.basicAvatarDisplayMan = new AvatarDisplay();
             jobElement.basicAvatarDisplayWoman = new AvatarDisplay();
-            jobElement.id = (int)dis.readByte();
+            jobElement.id = dis.readByte();
             // Each paired read consumes two strings and keeps only the second one.
             jobElement.name = dis.readUtf8Len1();
             jobElement.name = dis.readUtf8Len1();
@@ -1133,35 +1132,35 @@ public class JobData : MasterData<JobElement>
     /// </summary>
     public void SetJobAvatarDatBin(byte[] bytes)
     {
-        ByteArrayInputStream bAIS = new ByteArrayInputStream(bytes, bytes.Length);
-        FileDataInputStream fdis = new FileDataInputStream(bAIS);
-        fdis.readHeader();
-        int num = fdis.readInt();
-        for (int i = 0; i < num; i++)
+        ByteArrayInputStream bis = new ByteArrayInputStream(bytes, bytes.Length);
+        FileDataInputStream dis = new FileDataInputStream(bis);
+        dis.readHeader();
+        int element_count = dis.readInt();
+        for (int i = 0; i < element_count; i++)
         {
-            fdis.seekElementAt(i);
+            dis.seekElementAt(i);
             // The second byte selects the sex: 0 means male, and any other value means female.
-            int jobId = (int)fdis.readByte();
-            int num2 = (int)fdis.readByte();
-            long partIdFromFileName = AvatarDisplayUtil.PartIdFromName(fdis.readUtf8Len1());
-            long partIdFromFileName2 = AvatarDisplayUtil.PartIdFromName(fdis.readUtf8Len1());
-            long partIdFromFileName3 = AvatarDisplayUtil.PartIdFromName(fdis.readUtf8Len1());
+            int jobId = dis.readByte();
+            int sex = dis.readByte();
+            long topsId = AvatarDisplayUtil.PartIdFromName(dis.readUtf8Len1());
+            long bottomsId = AvatarDisplayUtil.PartIdFromName(dis.readUtf8Len1());
+            long rightweaponId = AvatarDisplayUtil.PartIdFromName(dis.readUtf8Len1());
             JobElement jobElement = FindByJobID(jobId);
             if (jobElement == null)
             {
                 continue;
             }
-            if (num2 == 0)
+            if (sex == 0)
             {
-                jobElement.basicAvatarDisplayMan.tops_id = partIdFromFileName;
-                jobElement.basicAvatarDisplayMan.bottoms_id = partIdFromFileName2;
-                jobElement.basicAvatarDisplayMan.rightweapon_id = partIdFromFileName3;
+                jobElement.basicAvatarDisplayMan.tops_id = topsId;
+                jobElement.basicAvatarDisplayMan.bottoms_id = bottomsId;
+                jobElement.basicAvatarDisplayMan.rightweapon_id = rightweaponId;
             }
             else
             {
-                jobElement.basicAvatarDisplayWoman.tops_id = partIdFromFileName;
-                jobElement.basicAvatarDisplayWoman.bottoms_id = partIdFromFileName2;
-                jobElement.basicAvatarDisplayWoman.rightweapon_id = partIdFromFileName3;
+                jobElement.basicAvatarDisplayWoman.tops_id = topsId;
+                jobElement.basicAvatarDisplayWoman.bottoms_id = bottomsId;
+                jobElement.basicAvatarDisplayWoman.rightweapon_id = rightweaponId;
             }
         }
     }
@@ -1208,10 +1207,9 @@ public class JobData : MasterData<JobElement>
             return new JobElement[0];
         }
         List<JobElement> list = new List<JobElement>();
-        JobElement[] array2 = array;
-        for (int i = 0; i < array2.Length; i++)
+        for (int i = 0; i < array.Length; i++)
         {
-            JobElement jobElement = array2[i];
+            JobElement jobElement = array[i];
             if (jobElement.formerJobId == former_job_id)
             {
                 list.Add(jobElement);
@@ -1227,10 +1225,9 @@ public class JobData : MasterData<JobElement>
             return new int[0];
         }
         List<int> list = new List<int>();
-        JobElement[] array2 = array;
-        for (int i = 0; i < array2.Length; i++)
+        for (int i = 0; i < array.Length; i++)
         {
-            JobElement jobElement = array2[i];
+            JobElement jobElement = array[i];
             if (jobElement.formerJobId == former_job_id)
             {
                 list.Add(jobElement.id);
@@ -1260,8 +1257,7 @@ public class JobData : MasterData<JobElement>
         {
             return false;
         }
-        int num = Array.FindIndex<JobElement>(array, (JobElement element) => element.formerJobId == id);
-        return num >= 0;
+        return Array.FindIndex<JobElement>(array, (JobElement element) => element.formerJobId == id) >= 0;
     }
     public string GetShortName(int id)
     {
@@ -1306,24 +1302,21 @@ public class JobData : MasterData<JobElement>
         // Walks up formerJobId links, so the chain from this job must reach a job of rank 1.
         while (jobElement.jobRank != 1)
         {
-            int formerJobId = (int)jobElement.formerJobId;
-            jobElement = FindByJobID(formerJobId);
+            jobElement = FindByJobID(jobElement.formerJobId);
         }
-        JobElement[] array2 = array;
-        for (int i = 0; i < array2.Length; i++)
+        for (int i = 0; i < array.Length; i++)
         {
-            JobElement jobElement2 = array2[i];
-            if (jobElement2.jobRank != 0 && jobElement2.jobRank != 100)
+            JobElement candidate = array[i];
+            if (candidate.jobRank != 0 && candidate.jobRank != 100)
             {
-                JobElement jobElement3 = jobElement2;
-                while (jobElement3.jobRank != 1)
+                JobElement ancestor = candidate;
+                while (ancestor.jobRank != 1)
                 {
-                    int formerJobId2 = (int)jobElement3.formerJobId;
-                    jobElement3 = FindByJobID(formerJobId2);
+                    ancestor = FindByJobID(ancestor.formerJobId);
                 }
-                if (jobElement3.id == jobElement.id)
+                if (ancestor.id == jobElement.id)
                 {
-                    list.Add(jobElement2);
+                    list.Add(candidate);
                 }
             }
         }
@@ -1524,7 +1517,7 @@ public class JobExampleAvatarData : MasterData<JobExampleAvatarElement>
 
             var jobId = dis.readByte();
 
-            ad.sex_no = (int)dis.readByte();
+            ad.sex_no = dis.readByte();
             ad.face_id_org = dis.readInt();
             ad.body_color_id_org = dis.readInt();
             ad.hair_id_org = dis.readInt();
@@ -1587,15 +1580,14 @@ public class LeagueGvRankingRewardData : MasterData<LeagueGvRankingRewardElement
     {
         LeagueGvRankingRewardElement[] array = new LeagueGvRankingRewardElement[element_count];
         elements = array;
-        LeagueGvRankingRewardElement[] array2 = array;
         for (int i = 0; i < element_count; i++)
         {
             dis.seekElementAt(i);
-            LeagueGvRankingRewardElement leagueGvRankingRewardElement = array2[i] = new LeagueGvRankingRewardElement();
-            leagueGvRankingRewardElement.ranking_mode = dis.readByte();
-            leagueGvRankingRewardElement.reward_min_rank = dis.readInt();
-            leagueGvRankingRewardElement.reward_max_rank = dis.readInt();
-            leagueGvRankingRewardElement.reward_gain_gp = dis.readInt();
+            LeagueGvRankingRewardElement element = array[i] = new LeagueGvRankingRewardElement();
+            element.ranking_mode = dis.readByte();
+            element.reward_min_rank = dis.readInt();
+            element.reward_max_rank = dis.readInt();
+            element.reward_gain_gp = dis.readInt();
         }
     }
 
