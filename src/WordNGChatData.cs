@@ -44,13 +44,13 @@ public class WordNGChatData
 		for (int i = 0; i < element_count; i++)
 		{
 			fileDataInputStream.seekElementAt(i);
-			WordNGChatElement wordNGChatElement = (elements[i] = new WordNGChatElement());
-			wordNGChatElement.NGWord = fileDataInputStream.readUtf8Len1();
+			WordNGChatElement element = elements[i] = new WordNGChatElement();
+			element.NGWord = fileDataInputStream.readUtf8Len1();
 			// The key is built from the 1-based row position, not from a stored id. Row 0 tries
 			// "WordNGChats0001_1", then "WordNGChats1_1".
 			if (StringTable.languageType != 0 && (StringTable.XlsDataDictionary.TryGetValue("WordNGChats" + string.Format("{0:0000}", i + 1) + "_1", out var value) || StringTable.XlsDataDictionary.TryGetValue("WordNGChats" + (i + 1) + "_1", out value)))
 			{
-				wordNGChatElement.NGWord = value;
+				element.NGWord = value;
 			}
 		}
 		return true;
@@ -95,55 +95,54 @@ public class WordNGChatData
 	public string changeString(string str)
 	{
 		string text = str;
-		List<string> list = new List<string>();
-		List<int> list2 = new List<int>();
-		int element_count = GlobalResources.GLOBAL_RESOURCES.wordOKData.element_count;
-		WordOKElement[] elements = GlobalResources.GLOBAL_RESOURCES.wordOKData.elements;
-		int num = 0;
+		List<string> cutWords = new List<string>();
+		List<int> cutPositions = new List<int>();
+		int okCount = GlobalResources.GLOBAL_RESOURCES.wordOKData.element_count;
+		WordOKElement[] okElements = GlobalResources.GLOBAL_RESOURCES.wordOKData.elements;
+		int okIndex = 0;
 		// The index only advances when the current allowed word is no longer found, so every
 		// occurrence of it is removed. An empty allowed word would never advance the index.
-		while (num < element_count)
+		while (okIndex < okCount)
 		{
-			int num2 = text.IndexOf(elements[num].OKWord);
-			if (0 <= num2)
+			int position = text.IndexOf(okElements[okIndex].OKWord);
+			if (0 <= position)
 			{
-				text = text.Remove(num2, elements[num].OKWord.Length);
-				list2.Add(num2);
-				list.Add(elements[num].OKWord);
+				text = text.Remove(position, okElements[okIndex].OKWord.Length);
+				cutPositions.Add(position);
+				cutWords.Add(okElements[okIndex].OKWord);
 			}
 			else
 			{
-				num++;
+				okIndex++;
 			}
 		}
-		for (int i = 0; i < this.element_count; i++)
+		for (int i = 0; i < element_count; i++)
 		{
-			if (text.Contains(this.elements[i].NGWord))
+			if (text.Contains(elements[i].NGWord))
 			{
-				string text2 = string.Empty;
-				for (int j = 0; j < this.elements[i].NGWord.Length; j++)
+				string mask = string.Empty;
+				for (int j = 0; j < elements[i].NGWord.Length; j++)
 				{
-					text2 += "*";
+					mask += "*";
 				}
-				string nGWord = this.elements[i].NGWord;
-				text = text.Replace(nGWord, text2);
+				text = text.Replace(elements[i].NGWord, mask);
 			}
 		}
 		// The cut positions are reversed so the last cut is restored first. Each recorded position
 		// was taken on the text as it stood then, and masking keeps lengths unchanged.
-		list2.Reverse();
-		list.Reverse();
-		for (int k = 0; k < list.Count; k++)
+		cutPositions.Reverse();
+		cutWords.Reverse();
+		for (int k = 0; k < cutWords.Count; k++)
 		{
 			// Once everything has been cut out the text is empty, so the word is assigned instead
 			// of inserted.
 			if (text.Length == 0)
 			{
-				text = list[k];
+				text = cutWords[k];
 			}
 			else
 			{
-				text = text.Insert(list2[k], list[k]);
+				text = text.Insert(cutPositions[k], cutWords[k]);
 			}
 		}
 		return text;
