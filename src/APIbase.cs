@@ -108,14 +108,12 @@ public struct SeatNo
 	/// </summary>
 	public static SeatNo operator ++(SeatNo inst)
 	{
-		SeatNo seatNo = new SeatNo(inst.seatNo + 1);
-		return seatNo;
+		return new SeatNo(inst.seatNo + 1);
 	}
 
 	public static SeatNo operator --(SeatNo inst)
 	{
-		SeatNo seatNo = new SeatNo(inst.seatNo - 1);
-		return seatNo;
+		return new SeatNo(inst.seatNo - 1);
 	}
 }
 
@@ -403,7 +401,7 @@ public struct FullItemInfo{
 	/// and element items are dropped in the round trip.
 	/// </summary>
 	public InventoryListResponsePacket.Bag ToBagItem(){
-	    var bagItem = new InventoryListResponsePacket.Bag()
+	    return new InventoryListResponsePacket.Bag()
 	    {
 	        itemUniqueNo = this.item_uid,
 	        itemNo = this.item_no,
@@ -417,7 +415,6 @@ public struct FullItemInfo{
             additional_status_array = this.additional_status_array,
 	        tradeState = this.tradeState,
 	    };
-		return bagItem;
 	}
 }
 

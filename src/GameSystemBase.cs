@@ -389,7 +389,7 @@ public class GameSystemBase : MonoBehaviour
     /// </summary>
     public static bool isEnableInit(sceneInitState _state) { return (int)_state - 1 == (int)init_state; }
     public static bool isInitFinished { get { return initSceneState == sceneInitState.MAX; } }
-    public static int totalProgress { get { return 5; } }
+    public static int totalProgress { get { return (int)sceneInitState.MAX; } }
     /// <summary>
     /// Ranges from 0 to 5 and reaches totalProgress only when the state is MAX.
     /// </summary>

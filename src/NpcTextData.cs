@@ -205,8 +205,8 @@ public class NpcTextData {
         
         // Range with int arguments excludes the upper bound, so every index from 0 to Count-1 can
         // be picked.
-        int rndInfo = UnityEngine.Random.Range( 0, rndList.Count );
-        return rndList[rndInfo].text;		// テキスト
+        int rndIndex = UnityEngine.Random.Range( 0, rndList.Count );
+        return rndList[rndIndex].text;		// テキスト
     }
     
     /// <summary>
@@ -231,8 +231,8 @@ public class NpcTextData {
         }
         if ( rndList.Count <= 0 )	return string.Empty;
         
-        int rndInfo = UnityEngine.Random.Range( 0, rndList.Count );
-        return rndList[rndInfo].text;		// テキスト
+        int rndIndex = UnityEngine.Random.Range( 0, rndList.Count );
+        return rndList[rndIndex].text;		// テキスト
     }
     public string GetRandomText ( int npc_no, int num_lv ) {
         return GetRandomText( npc_no, num_lv, 0 );

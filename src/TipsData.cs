@@ -88,8 +88,7 @@ public class TipsData {
 				// The int overload of Random.Range excludes the maximum, so the index stays within
 				// the list. No match returns an empty string.
 				int ran = UnityEngine.Random.Range(0,lvTipsList.Count);
-				int num = lvTipsList[ran];
-                text = elements[num].text;
+                text = elements[lvTipsList[ran]].text;
 			}
 		}
 		return text;
