@@ -12,10 +12,9 @@ public class CampaignData : MasterData<CampaignElement> {
 	{
         CampaignElement[] newElements = new CampaignElement[ element_count ];
         this.elements = newElements;
-        CampaignElement[] elements = newElements;
 		for( int i = 0; i < element_count; i++ ) {
 			dis.seekElementAt( i );
-            CampaignElement element = elements[i] = new CampaignElement();
+            CampaignElement element = newElements[i] = new CampaignElement();
 			{
                 string wkStr;
                 element.id = dis.readInt();

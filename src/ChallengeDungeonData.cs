@@ -17,11 +17,10 @@ public class ChallengeDungeonData : MasterData<ChallengeDungeonElement> {
 	{
         ChallengeDungeonElement[] newElements = new ChallengeDungeonElement[ element_count ];
         base.elements = newElements;
-        ChallengeDungeonElement[] elements = newElements;
 		for( int i = 0; i < element_count; i++ ) {
 			dis.seekElementAt( i );
 
-            ChallengeDungeonElement element = elements[ i ] = new ChallengeDungeonElement();
+            ChallengeDungeonElement element = newElements[ i ] = new ChallengeDungeonElement();
 			{
 				element.dungeon_id = dis.readInt();
 				element.hide = dis.readByte();

@@ -19,11 +19,10 @@ public class ChallengeDungeonFloorData : MasterData<ChallengeDungeonFloorElement
 	{
 		ChallengeDungeonFloorElement[] newElements = new ChallengeDungeonFloorElement[ element_count ];
 		this.elements = newElements;
-		ChallengeDungeonFloorElement[] elements = newElements;
 		for( int i = 0; i < element_count; i++ ) {
 			dis.seekElementAt( i );
 			
-			ChallengeDungeonFloorElement element = elements[ i ] = new ChallengeDungeonFloorElement();
+			ChallengeDungeonFloorElement element = newElements[ i ] = new ChallengeDungeonFloorElement();
 			{
 				element.dungeon_id = dis.readInt();
 				element.floor_id = dis.readInt();
