@@ -8,13 +8,12 @@ public class WvWWeaponData : MasterData<WvWWeaponElement>
 	{
 		WvWWeaponElement[] elements = new WvWWeaponElement[element_count];
 		base.elements = elements;
-		WvWWeaponElement[] elementArray = elements;
 		for (int idx = 0; idx < element_count; ++idx)
 		{
 			// Seeking per element keeps each record aligned even if a record holds trailing bytes
 			// not read here.
 			dis.seekElementAt(idx);
-			WvWWeaponElement pElement = (elementArray[idx] = new WvWWeaponElement());
+			WvWWeaponElement pElement = (elements[idx] = new WvWWeaponElement());
 			pElement.uniqueID = dis.readInt();
 			pElement.wvwObjID = dis.readInt();
 			pElement.wvwMobNo = dis.readInt();

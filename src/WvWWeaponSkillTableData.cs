@@ -11,11 +11,10 @@ public class WvWWeaponSkillTableData : MasterData<WvWWeaponSkillTableElement>
 	{
 		WvWWeaponSkillTableElement[] elements = new WvWWeaponSkillTableElement[element_count];
 		base.elements = elements;
-		WvWWeaponSkillTableElement[] elementArray = elements;
 		for (int idx = 0; idx < element_count; idx++)
 		{
 			dis.seekElementAt(idx);
-			WvWWeaponSkillTableElement pElement = (elementArray[idx] = new WvWWeaponSkillTableElement());
+			WvWWeaponSkillTableElement pElement = (elements[idx] = new WvWWeaponSkillTableElement());
 			pElement.skillTableID = dis.readByte();
 			pElement.teamID = dis.readByte();
 			pElement.pageIdx = dis.readByte();
