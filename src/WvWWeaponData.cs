@@ -13,27 +13,27 @@ public class WvWWeaponData : MasterData<WvWWeaponElement>
 			// Seeking per element keeps each record aligned even if a record holds trailing bytes
 			// not read here.
 			dis.seekElementAt(idx);
-			WvWWeaponElement pElement = (elements[idx] = new WvWWeaponElement());
-			pElement.uniqueID = dis.readInt();
-			pElement.wvwObjID = dis.readInt();
-			pElement.wvwMobNo = dis.readInt();
-			pElement.wvwRedMobNo = dis.readInt();
-			pElement.wvwBlueMobNo = dis.readInt();
-			pElement.wvwGreenMobNo = dis.readInt();
+			WvWWeaponElement element = (elements[idx] = new WvWWeaponElement());
+			element.uniqueID = dis.readInt();
+			element.wvwObjID = dis.readInt();
+			element.wvwMobNo = dis.readInt();
+			element.wvwRedMobNo = dis.readInt();
+			element.wvwBlueMobNo = dis.readInt();
+			element.wvwGreenMobNo = dis.readInt();
 			// Read as a single byte, so table ids range 0 to 255.
-			pElement.weaponSkillTableId = dis.readByte();
-			pElement.rotateYUpperLimit = dis.readFloat();
-			pElement.rotateYLowerLimit = dis.readFloat();
-			pElement.rotateYSpeed = dis.readFloat();
-			pElement.rotateXUpperLimit = dis.readFloat();
-			pElement.rotateXLowerLimit = dis.readFloat();
-			pElement.rotateXSpeed = dis.readFloat();
-			pElement.boardingEmotionID = dis.readInt();
-			pElement.defaultCameraDistance = dis.readFloat();
-			pElement.maxCameraDistance = dis.readFloat();
-			pElement.minCameraDistance = dis.readFloat();
-			pElement.maxCameraHegiht = dis.readFloat();
-			pElement.minCameraHegiht = dis.readFloat();
+			element.weaponSkillTableId = dis.readByte();
+			element.rotateYUpperLimit = dis.readFloat();
+			element.rotateYLowerLimit = dis.readFloat();
+			element.rotateYSpeed = dis.readFloat();
+			element.rotateXUpperLimit = dis.readFloat();
+			element.rotateXLowerLimit = dis.readFloat();
+			element.rotateXSpeed = dis.readFloat();
+			element.boardingEmotionID = dis.readInt();
+			element.defaultCameraDistance = dis.readFloat();
+			element.maxCameraDistance = dis.readFloat();
+			element.minCameraDistance = dis.readFloat();
+			element.maxCameraHegiht = dis.readFloat();
+			element.minCameraHegiht = dis.readFloat();
 		}
 	}
 

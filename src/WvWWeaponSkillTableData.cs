@@ -14,17 +14,17 @@ public class WvWWeaponSkillTableData : MasterData<WvWWeaponSkillTableElement>
 		for (int idx = 0; idx < element_count; idx++)
 		{
 			dis.seekElementAt(idx);
-			WvWWeaponSkillTableElement pElement = (elements[idx] = new WvWWeaponSkillTableElement());
-			pElement.skillTableID = dis.readByte();
-			pElement.teamID = dis.readByte();
-			pElement.pageIdx = dis.readByte();
-			pElement.skillIDList = new List<int>();
-			pElement.skillIDList.Add(dis.readInt());
-			pElement.skillIDList.Add(dis.readInt());
-			pElement.skillIDList.Add(dis.readInt());
-			pElement.skillIDList.Add(dis.readInt());
-			pElement.skillIDList.Add(dis.readInt());
-			pElement.skillIDList.Add(dis.readInt());
+			WvWWeaponSkillTableElement element = (elements[idx] = new WvWWeaponSkillTableElement());
+			element.skillTableID = dis.readByte();
+			element.teamID = dis.readByte();
+			element.pageIdx = dis.readByte();
+			element.skillIDList = new List<int>();
+			element.skillIDList.Add(dis.readInt());
+			element.skillIDList.Add(dis.readInt());
+			element.skillIDList.Add(dis.readInt());
+			element.skillIDList.Add(dis.readInt());
+			element.skillIDList.Add(dis.readInt());
+			element.skillIDList.Add(dis.readInt());
 		}
 	}
 
