@@ -319,12 +319,12 @@ public class OfficialPvData
 		// Returns the first tournament in file order that covers the date when several overlap.
 		OfficialPvElement result = null;
 		for ( int i = 0; i < element_count; i++ ) {
-			DateTime tempDateTime1 = elements[i].tournament_start_date;
+			DateTime startDate = elements[i].tournament_start_date;
 			// End dates carry no time, so adding one day lets the whole last day count; e.g. end
 			// 20240110 covers up to 00:00 on the 11th, inclusive.
-			DateTime tempDateTime2 = elements[i].tournament_end_date.AddDays ( 1 );
+			DateTime dayAfterEnd = elements[i].tournament_end_date.AddDays ( 1 );
 			// 指定日時が大会開始時間以上、大会終了時間(日付単位)の次の日より以下の大会を探す
-			if ( dateTime >= tempDateTime1 && dateTime <= tempDateTime2 ) {
+			if ( dateTime >= startDate && dateTime <= dayAfterEnd ) {
 				return elements [ i ];
 			}
 		}
