@@ -94,8 +94,6 @@ public class DefenseData : MasterData<DefenseElement>
             return null;
         }
 
-        System.Collections.Generic.List<DefenseElement> targetElements = new System.Collections.Generic.List<DefenseElement>();
-
         for (int i = 0, range = myElements.Length; i < range; ++i)
         {
             if (i >= myElements.Length)

@@ -60,8 +60,6 @@ public class DefenseMissionData : MasterData<DefenseMissionElement>
             return null;
         }
 
-        System.Collections.Generic.List<DefenseMissionElement> targetElements = new System.Collections.Generic.List<DefenseMissionElement>();
-
         for (int i = 0, range = myElements.Length; i < range; ++i)
         {
             if (i >= myElements.Length)
