@@ -28,8 +28,8 @@ public class LeaguePvRankingRewardData : MasterData<LeaguePvRankingRewardElement
 		}
 	}
 	/// <summary>
-	/// Unlike LeagueRankingRewardData.findArray, there is no null check, so an empty or unloaded
-	/// table throws here.
+	/// Unlike LeagueRankingRewardData.findArray, there is no null check, so an unloaded table
+	/// throws here.
 	/// </summary>
 	public LeaguePvRankingRewardElement[] findArray(byte mode) {
 		LeaguePvRankingRewardElement[] elementArray = this.elements;

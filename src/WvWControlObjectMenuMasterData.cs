@@ -38,8 +38,7 @@ public class WvWControlObjectMenuData
 		dis.readHeader( out ver );				//header確認
 
 		element_count = dis.readInt();
-		// With a count of zero or less the array stays null, so find and findMenuList would throw
-		// on an empty table.
+		// With a count of zero or less the array stays null; the lookups check for that.
 		if( element_count > 0 ) { elements = new WvWControlObjectMenuElement[element_count]; }
 
 		for (int j = 0; j < element_count; j++)

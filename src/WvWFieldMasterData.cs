@@ -30,7 +30,7 @@ public class WvWFieldData
 		dis.readHeader( out ver );				//header確認
 
 		element_count = dis.readInt();
-		// With no records the array stays null, so every lookup below would throw.
+		// With no records the array stays null; every lookup below checks for that.
 		if( element_count > 0 ) { elements = new WvWFieldElement[element_count]; }
 
 		for( int j = 0; j < element_count; j++ )
