@@ -16,7 +16,7 @@ public class CollectBookItemData : MasterData<CollectBookItemElement>
     protected override void Create(FileDataInputStream dis, short version, int element_count)
     {
         base.elements = new CollectBookItemElement[element_count];
-        CollectBookItemElement[] es = (CollectBookItemElement[])base.elements;
+        CollectBookItemElement[] es = base.elements;
 
         for (int i = 0; i < element_count; i++)
         {

@@ -81,7 +81,7 @@ public class FieldPortalData
 			ele.position.y = dis.readFloat();
 			ele.position.z = dis.readFloat();
 			ele.to_field_no = dis.readInt();
-			ele.to_spwan_no = (byte)dis.readByte();
+			ele.to_spwan_no = dis.readByte();
 			if ( version >= 1 )
 			{
 				ele.collided_dist = dis.readFloat();	// 衝突距離
@@ -126,7 +126,7 @@ public class FieldPortalData
 			}
 			if( version >= 8 )
 			{
-				ele.return_home = (byte)dis.readByte();									// ホームポイントに戻るかどうか
+				ele.return_home = dis.readByte();									// ホームポイントに戻るかどうか
 			}
 			if (version >= 9)
 			{
@@ -424,7 +424,7 @@ public class FieldSpecials
 			info.type_name = string.Empty;
 			info.type = (FieldSpecialInfo.FieldSpecialType)dis.readInt();
 			info.fieldId = dis.readInt();
-			info.entransId = (byte)dis.readByte();
+			info.entransId = dis.readByte();
 			info.hightMapPath = dis.readUtf8Len1();
 			info.pos =  new UnityEngine.Vector3(dis.readFloat(), dis.readFloat(), dis.readFloat());
 

@@ -37,10 +37,10 @@ public class GuideLineData : MasterData<GuideLineElement>
 			ele.showFieldsNo = intArray;
 			ele.targetType = (GuideLineElement.TargetType)dis.readByte();
 			ele.targetID = dis.readInt();
-			ele.npcType = (byte)dis.readByte();
+			ele.npcType = dis.readByte();
 			ele.targetPos = new Vector3(dis.readFloat(), dis.readFloat(), dis.readFloat());
 			// Alpha is always 255, because the file stores only RGB.
-			ele.lineColor = new Color32((byte)dis.readByte(), (byte)dis.readByte(), (byte)dis.readByte(), (byte)255);
+			ele.lineColor = new Color32(dis.readByte(), dis.readByte(), dis.readByte(), (byte)255);
 			ele.progressCondition = (GuideLineElement.ProgressCondition)dis.readByte();
 			ele.progressConditionID = dis.readInt();
 			ele.makerEffectName = dis.readUtf8Len1();
