@@ -29,13 +29,13 @@ public class CustomNPCData
 		Dispose();
 		FileDataInputStream fileDataInputStream = new FileDataInputStream(ist);
 		fileDataInputStream.readHeader(out var version);
-		int num = fileDataInputStream.readInt();
+		int count = fileDataInputStream.readInt();
 		// With a count of 0 or less the table stays empty, and Find returns null.
-		if (0 < num)
+		if (0 < count)
 		{
-			m_elements = new CustomNPCElement[num];
+			m_elements = new CustomNPCElement[count];
 		}
-		for (int i = 0; i < num; i++)
+		for (int i = 0; i < count; i++)
 		{
 			fileDataInputStream.seekElementAt(i);
 			CustomNPCElement customNPCElement = (m_elements[i] = new CustomNPCElement());
@@ -71,24 +71,24 @@ public class CustomNPCData
 			// fields are read from version 1; older rows keep sex 0 and both weapons sheathed.
 			if (1 <= version)
 			{
-				int num2 = fileDataInputStream.readByteAsInt();
-				if (2 <= num2)
+				int byteValue = fileDataInputStream.readByteAsInt();
+				if (2 <= byteValue)
 				{
-					num2 = m_elements[0].sex;
+					byteValue = m_elements[0].sex;
 				}
-				customNPCElement.sex = num2;
-				num2 = fileDataInputStream.readByteAsInt();
-				if (2 <= num2)
+				customNPCElement.sex = byteValue;
+				byteValue = fileDataInputStream.readByteAsInt();
+				if (2 <= byteValue)
 				{
-					num2 = (m_elements[0].is_sheathing_right_weapon ? 1 : 0);
+					byteValue = (m_elements[0].is_sheathing_right_weapon ? 1 : 0);
 				}
-				customNPCElement.is_sheathing_right_weapon = num2 == 1;
-				num2 = fileDataInputStream.readByteAsInt();
-				if (2 <= num2)
+				customNPCElement.is_sheathing_right_weapon = byteValue == 1;
+				byteValue = fileDataInputStream.readByteAsInt();
+				if (2 <= byteValue)
 				{
-					num2 = (m_elements[0].is_sheathing_left_weapon ? 1 : 0);
+					byteValue = (m_elements[0].is_sheathing_left_weapon ? 1 : 0);
 				}
-				customNPCElement.is_sheathing_left_weapon = num2 == 1;
+				customNPCElement.is_sheathing_left_weapon = byteValue == 1;
 			}
 			// Read from version 2; older rows keep pet 0 and scale 0.
 			if (2 <= version)
@@ -107,10 +107,10 @@ public class CustomNPCData
 
 	public CustomNPCElement Find(int id)
 	{
-		int num = Array.FindIndex(m_elements, (CustomNPCElement element) => element.id == id);
-		if (0 <= num)
+		int index = Array.FindIndex(m_elements, (CustomNPCElement element) => element.id == id);
+		if (0 <= index)
 		{
-			return m_elements[num];
+			return m_elements[index];
 		}
 		return null;
 	}

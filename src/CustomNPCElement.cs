@@ -68,10 +68,10 @@ public class CustomNPCElement
 	public Color GetSkinColor()
 	{
 		List<CharactorColorInfo> list = GlobalResources.GLOBAL_RESOURCES.charaSkinColorList;
-		int num = list.FindIndex((CharactorColorInfo info) => info.id == skin_color);
-		if (0 <= num)
+		int index = list.FindIndex((CharactorColorInfo info) => info.id == skin_color);
+		if (0 <= index)
 		{
-			return list[num].color;
+			return list[index].color;
 		}
 		return new Color32(byte.MaxValue, byte.MaxValue, byte.MaxValue, byte.MaxValue);
 	}
@@ -82,10 +82,10 @@ public class CustomNPCElement
 	public Color GetHairColor()
 	{
 		List<CharactorColorInfo> list = GlobalResources.GLOBAL_RESOURCES.charaHairColorList;
-		int num = list.FindIndex((CharactorColorInfo info) => info.id == hair_color);
-		if (0 <= num)
+		int index = list.FindIndex((CharactorColorInfo info) => info.id == hair_color);
+		if (0 <= index)
 		{
-			return list[num].color;
+			return list[index].color;
 		}
 		return new Color32(byte.MaxValue, byte.MaxValue, byte.MaxValue, byte.MaxValue);
 	}
@@ -121,30 +121,30 @@ public class CustomNPCElement
 		{
 			// 255 marks the weapon type as unknown. The dual type is resolved only when both
 			// weapons exist in the item table.
-			byte b = byte.MaxValue;
-			byte b2 = byte.MaxValue;
-			ItemElement itemElement = GlobalResources.GLOBAL_RESOURCES.itemData.find(right_weapon_item);
-			ItemElement itemElement2 = GlobalResources.GLOBAL_RESOURCES.itemData.find(left_weapon_item);
-			if (itemElement != null)
+			byte weaponType = byte.MaxValue;
+			byte dualType = byte.MaxValue;
+			ItemElement rightWeapon = GlobalResources.GLOBAL_RESOURCES.itemData.find(right_weapon_item);
+			ItemElement leftWeapon = GlobalResources.GLOBAL_RESOURCES.itemData.find(left_weapon_item);
+			if (rightWeapon != null)
 			{
-				b = itemElement.itemsubKind;
-				if (itemElement2 != null)
+				weaponType = rightWeapon.itemsubKind;
+				if (leftWeapon != null)
 				{
-					b2 = ItemUtil.GetDualType(right_weapon_item, left_weapon_item);
+					dualType = ItemUtil.GetDualType(right_weapon_item, left_weapon_item);
 				}
 			}
 			List<SysmotionElement> list = new List<SysmotionElement>();
 			// The base motion always comes first, followed by the extra motions in slot order,
 			// with empty slots skipped. A lookup that finds nothing adds whatever findElem
 			// returns.
-			list.Add(GlobalResources.GLOBAL_RESOURCES.sysMotionData.findElem((byte)sex, b, b2, base_animation));
+			list.Add(GlobalResources.GLOBAL_RESOURCES.sysMotionData.findElem((byte)sex, weaponType, dualType, base_animation));
 			int i = 0;
-			int num = add_animations.Length;
-			while (i < num)
+			int count = add_animations.Length;
+			while (i < count)
 			{
 				if (!string.IsNullOrEmpty(add_animations[i]))
 				{
-					list.Add(GlobalResources.GLOBAL_RESOURCES.sysMotionData.findElem((byte)sex, b, b2, add_animations[i]));
+					list.Add(GlobalResources.GLOBAL_RESOURCES.sysMotionData.findElem((byte)sex, weaponType, dualType, add_animations[i]));
 				}
 				i++;
 			}
