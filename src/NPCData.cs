@@ -34,7 +34,7 @@ public class NPCData
 	/// </summary>
 	public bool create(InputStream ist)
 	{
-		List<int> list = new List<int>();
+		List<int> shopNoList = new List<int>();
 		string[] separator = new string[1] { "," };
 		dispose();
 		FileDataInputStream fileDataInputStream = new FileDataInputStream(ist);
@@ -55,7 +55,7 @@ public class NPCData
 			nPCElement.position = new Vector3(fileDataInputStream.readFloat(), fileDataInputStream.readFloat(), fileDataInputStream.readFloat());
 			nPCElement.directionY = fileDataInputStream.readFloat();
 			// The fixed shop column always becomes shopNos[0], so shopNo stays valid.
-			list.Add(fileDataInputStream.readInt());
+			shopNoList.Add(fileDataInputStream.readInt());
 			nPCElement.eventNo = fileDataInputStream.readInt();
 			nPCElement.helpNo = fileDataInputStream.readInt();
 			nPCElement.tall = fileDataInputStream.readFloat();
@@ -120,34 +120,34 @@ public class NPCData
 				// applied only when the time string that follows is non-empty; otherwise the date
 				// stays at year 1, meaning no limit. "2020/4/" with time "9:" gives 2020-04-01
 				// 09:00. Non-numeric parts throw.
-				string text = fileDataInputStream.readUtf8Len1();
-				string[] array = text.Split('/');
-				int year = ((array.Length != 0 && string.Empty != array[0]) ? int.Parse(array[0]) : 1);
-				int month = ((array.Length > 1 && string.Empty != array[1]) ? int.Parse(array[1]) : 1);
-				int day = ((array.Length > 2 && string.Empty != array[2]) ? int.Parse(array[2]) : 1);
-				text = fileDataInputStream.readUtf8Len1();
+				string dateTimeText = fileDataInputStream.readUtf8Len1();
+				string[] dateTimeParts = dateTimeText.Split('/');
+				int year = ((dateTimeParts.Length != 0 && string.Empty != dateTimeParts[0]) ? int.Parse(dateTimeParts[0]) : 1);
+				int month = ((dateTimeParts.Length > 1 && string.Empty != dateTimeParts[1]) ? int.Parse(dateTimeParts[1]) : 1);
+				int day = ((dateTimeParts.Length > 2 && string.Empty != dateTimeParts[2]) ? int.Parse(dateTimeParts[2]) : 1);
+				dateTimeText = fileDataInputStream.readUtf8Len1();
 				int hour = 0;
 				int minute = 0;
-				if (text != string.Empty)
+				if (dateTimeText != string.Empty)
 				{
-					array = text.Split(':');
-					hour = ((array.Length != 0 && string.Empty != array[0]) ? int.Parse(array[0]) : 0);
-					minute = ((array.Length > 1 && string.Empty != array[1]) ? int.Parse(array[1]) : 0);
+					dateTimeParts = dateTimeText.Split(':');
+					hour = ((dateTimeParts.Length != 0 && string.Empty != dateTimeParts[0]) ? int.Parse(dateTimeParts[0]) : 0);
+					minute = ((dateTimeParts.Length > 1 && string.Empty != dateTimeParts[1]) ? int.Parse(dateTimeParts[1]) : 0);
 					nPCElement.dispStartDate = new DateTime(year, month, day, hour, minute, 0);
 				}
-				text = fileDataInputStream.readUtf8Len1();
-				array = text.Split('/');
-				year = ((array.Length != 0 && string.Empty != array[0]) ? int.Parse(array[0]) : 1);
-				month = ((array.Length > 1 && string.Empty != array[1]) ? int.Parse(array[1]) : 1);
-				day = ((array.Length > 2 && string.Empty != array[2]) ? int.Parse(array[2]) : 1);
-				text = fileDataInputStream.readUtf8Len1();
+				dateTimeText = fileDataInputStream.readUtf8Len1();
+				dateTimeParts = dateTimeText.Split('/');
+				year = ((dateTimeParts.Length != 0 && string.Empty != dateTimeParts[0]) ? int.Parse(dateTimeParts[0]) : 1);
+				month = ((dateTimeParts.Length > 1 && string.Empty != dateTimeParts[1]) ? int.Parse(dateTimeParts[1]) : 1);
+				day = ((dateTimeParts.Length > 2 && string.Empty != dateTimeParts[2]) ? int.Parse(dateTimeParts[2]) : 1);
+				dateTimeText = fileDataInputStream.readUtf8Len1();
 				hour = 0;
 				minute = 0;
-				if (text != string.Empty)
+				if (dateTimeText != string.Empty)
 				{
-					array = text.Split(':');
-					hour = ((array.Length != 0 && string.Empty != array[0]) ? int.Parse(array[0]) : 0);
-					minute = ((array.Length > 1 && string.Empty != array[1]) ? int.Parse(array[1]) : 0);
+					dateTimeParts = dateTimeText.Split(':');
+					hour = ((dateTimeParts.Length != 0 && string.Empty != dateTimeParts[0]) ? int.Parse(dateTimeParts[0]) : 0);
+					minute = ((dateTimeParts.Length > 1 && string.Empty != dateTimeParts[1]) ? int.Parse(dateTimeParts[1]) : 0);
 					nPCElement.dispEndDate = new DateTime(year, month, day, hour, minute, 0);
 				}
 			}
@@ -168,35 +168,35 @@ public class NPCData
 			// are dropped, and "3,,5" adds 3 and 5.
 			if (0 < fileDataInputStream.available())
 			{
-				string value = fileDataInputStream.readUtf8Len1();
-				string[] collection = value.Split(separator, StringSplitOptions.RemoveEmptyEntries);
-				list.AddRange(Array.ConvertAll(collection, (string item) => Convert.ToInt32(item)));
+				string shopNoCsv = fileDataInputStream.readUtf8Len1();
+				string[] shopNoTexts = shopNoCsv.Split(separator, StringSplitOptions.RemoveEmptyEntries);
+				shopNoList.AddRange(Array.ConvertAll(shopNoTexts, (string item) => Convert.ToInt32(item)));
 			}
-			nPCElement.shopNos = list.ToArray();
+			nPCElement.shopNos = shopNoList.ToArray();
 			// For languages other than 0, name and messages are replaced per npcNo when a key
 			// exists; otherwise the file text stays.
 			if (StringTable.languageType != 0)
 			{
-				if (StringTable.XlsDataDictionary.TryGetValue("NPCs" + nPCElement.npcNo + "_1", out var value2))
+				if (StringTable.XlsDataDictionary.TryGetValue("NPCs" + nPCElement.npcNo + "_1", out var localizedText))
 				{
-					nPCElement.name = value2;
+					nPCElement.name = localizedText;
 				}
-				if (StringTable.XlsDataDictionary.TryGetValue("NPCs" + nPCElement.npcNo + "_2", out value2))
+				if (StringTable.XlsDataDictionary.TryGetValue("NPCs" + nPCElement.npcNo + "_2", out localizedText))
 				{
-					nPCElement.message1 = value2;
+					nPCElement.message1 = localizedText;
 				}
-				if (StringTable.XlsDataDictionary.TryGetValue("NPCs" + nPCElement.npcNo + "_3", out value2))
+				if (StringTable.XlsDataDictionary.TryGetValue("NPCs" + nPCElement.npcNo + "_3", out localizedText))
 				{
-					nPCElement.message2 = value2;
+					nPCElement.message2 = localizedText;
 				}
-				if (StringTable.XlsDataDictionary.TryGetValue("NPCs" + nPCElement.npcNo + "_4", out value2))
+				if (StringTable.XlsDataDictionary.TryGetValue("NPCs" + nPCElement.npcNo + "_4", out localizedText))
 				{
-					nPCElement.message3 = value2;
+					nPCElement.message3 = localizedText;
 				}
 			}
-			list.Clear();
+			shopNoList.Clear();
 		}
-		list = null;
+		shopNoList = null;
 		separator = null;
 		return true;
 	}

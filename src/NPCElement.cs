@@ -81,10 +81,10 @@ public class NPCElement
 				return true;
 			}
 			string localeCode = CommonUtilBase.GetLocaleCode(StringTable.languageType);
-			string[] array = permitLangCSV.ToLower().Split(',');
-			for (int i = 0; i < array.Length; i++)
+			string[] permitLangs = permitLangCSV.ToLower().Split(',');
+			for (int i = 0; i < permitLangs.Length; i++)
 			{
-				if (array[i].Trim() == localeCode)
+				if (permitLangs[i].Trim() == localeCode)
 				{
 					return true;
 				}
