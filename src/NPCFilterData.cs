@@ -7,9 +7,8 @@ public class NPCFilterData : MasterData<NPCFilterElement>
 	/// </summary>
 	protected override void Create(FileDataInputStream dis, short version, int element_count)
 	{
-		NPCFilterElement[] elems;
-		NPCFilterElement[] array = (elems = new NPCFilterElement[element_count]);
-		elements = array;
+		NPCFilterElement[] elems = new NPCFilterElement[element_count];
+		elements = elems;
 		for (int i = 0; i < element_count; i++)
 		{
 			dis.seekElementAt(i);
@@ -29,22 +28,21 @@ public class NPCFilterData : MasterData<NPCFilterElement>
 	/// </summary>
 	public bool IsDisplay(int npc_id, int wvw_rank, int reincarnation, int level)
 	{
-		NPCFilterElement[] array = elements;
-		if (array == null)
+		NPCFilterElement[] rows = elements;
+		if (rows == null)
 		{
 			return true;
 		}
-		array = Array.FindAll(array, (NPCFilterElement element) => element.npc_id == npc_id);
-		if (array.Length == 0)
+		rows = Array.FindAll(rows, (NPCFilterElement element) => element.npc_id == npc_id);
+		if (rows.Length == 0)
 		{
 			return true;
 		}
-		bool flag = false;
-		NPCFilterElement[] array2 = array;
-		foreach (NPCFilterElement nPCFilterElement in array2)
+		bool isDisplay = false;
+		foreach (NPCFilterElement nPCFilterElement in rows)
 		{
-			flag |= nPCFilterElement.IsDisplay(wvw_rank, reincarnation, level);
+			isDisplay |= nPCFilterElement.IsDisplay(wvw_rank, reincarnation, level);
 		}
-		return flag;
+		return isDisplay;
 	}
 }
