@@ -9,9 +9,8 @@ public class MyRoomShopItemData : MasterData<MyRoomShopItemElement>
 	/// </summary>
 	protected override void Create(FileDataInputStream dis, short version, int element_count)
 	{
-		MyRoomShopItemElement[] elems;
-		MyRoomShopItemElement[] array = (elems = new MyRoomShopItemElement[element_count]);
-		elements = array;
+		MyRoomShopItemElement[] elems = new MyRoomShopItemElement[element_count];
+		elements = elems;
 		for (int i = 0; i < element_count; i++)
 		{
 			dis.seekElementAt(i);
@@ -36,10 +35,10 @@ public class MyRoomShopItemData : MasterData<MyRoomShopItemElement>
 		{
 			return null;
 		}
-		int num = Array.FindIndex(array, (MyRoomShopItemElement element) => element.id == id);
-		if (0 <= num)
+		int index = Array.FindIndex(array, (MyRoomShopItemElement element) => element.id == id);
+		if (0 <= index)
 		{
-			return array[num];
+			return array[index];
 		}
 		return null;
 	}
@@ -54,10 +53,10 @@ public class MyRoomShopItemData : MasterData<MyRoomShopItemElement>
 		{
 			return null;
 		}
-		int num = Array.FindIndex(array, (MyRoomShopItemElement element) => element.item_id == item_id && element.category == category_id);
-		if (0 <= num)
+		int index = Array.FindIndex(array, (MyRoomShopItemElement element) => element.item_id == item_id && element.category == category_id);
+		if (0 <= index)
 		{
-			return array[num];
+			return array[index];
 		}
 		return null;
 	}

@@ -8,9 +8,8 @@ public class MyRoomSizeData : MasterData<MyRoomSizeElement>
 	/// </summary>
 	protected override void Create(FileDataInputStream dis, short version, int element_count)
 	{
-		MyRoomSizeElement[] elems;
-		MyRoomSizeElement[] array = (elems = new MyRoomSizeElement[element_count]);
-		elements = array;
+		MyRoomSizeElement[] elems = new MyRoomSizeElement[element_count];
+		elements = elems;
 		for (int i = 0; i < element_count; i++)
 		{
 			dis.seekElementAt(i);
@@ -45,10 +44,10 @@ public class MyRoomSizeData : MasterData<MyRoomSizeElement>
 		{
 			return null;
 		}
-		int num = System.Array.FindIndex(array, (MyRoomSizeElement element) => element.id == id);
-		if (0 <= num)
+		int index = System.Array.FindIndex(array, (MyRoomSizeElement element) => element.id == id);
+		if (0 <= index)
 		{
-			return array[num];
+			return array[index];
 		}
 		return null;
 	}

@@ -18,9 +18,8 @@ public class MyRoomTypeData : MasterData<MyRoomTypeElement>
 	/// </summary>
 	protected override void Create(FileDataInputStream dis, short version, int element_count)
 	{
-		MyRoomTypeElement[] elems;
-		MyRoomTypeElement[] array = (elems = new MyRoomTypeElement[element_count]);
-		base.elements = array;
+		MyRoomTypeElement[] elems = new MyRoomTypeElement[element_count];
+		base.elements = elems;
 		for (int i = 0; i < element_count; i++)
 		{
 			dis.seekElementAt(i);
@@ -45,18 +44,18 @@ public class MyRoomTypeData : MasterData<MyRoomTypeElement>
 		}
 		for (int j = 0; j < element_count; j++)
 		{
-			MyRoomTypeElement myRoomTypeElement2 = elems[j];
+			MyRoomTypeElement myRoomTypeElement = elems[j];
 			string value;
 			// The nine-digit zero-padded key is tried first, then the unpadded key. For id 12 that
 			// is "MyRoomType000000012_1", then "MyRoomType12_1". When neither key exists, the file
 			// text is kept.
-			if (StringTable.XlsDataDictionary.TryGetValue("MyRoomType" + $"{myRoomTypeElement2.myroom_type_id:000000000}" + "_1", out value) || StringTable.XlsDataDictionary.TryGetValue("MyRoomType" + myRoomTypeElement2.myroom_type_id + "_1", out value))
+			if (StringTable.XlsDataDictionary.TryGetValue("MyRoomType" + $"{myRoomTypeElement.myroom_type_id:000000000}" + "_1", out value) || StringTable.XlsDataDictionary.TryGetValue("MyRoomType" + myRoomTypeElement.myroom_type_id + "_1", out value))
 			{
-				myRoomTypeElement2.type_name = value;
+				myRoomTypeElement.type_name = value;
 			}
-			if (StringTable.XlsDataDictionary.TryGetValue("MyRoomType" + $"{myRoomTypeElement2.myroom_type_id:000000000}" + "_2", out value) || StringTable.XlsDataDictionary.TryGetValue("MyRoomType" + myRoomTypeElement2.myroom_type_id + "_2", out value))
+			if (StringTable.XlsDataDictionary.TryGetValue("MyRoomType" + $"{myRoomTypeElement.myroom_type_id:000000000}" + "_2", out value) || StringTable.XlsDataDictionary.TryGetValue("MyRoomType" + myRoomTypeElement.myroom_type_id + "_2", out value))
 			{
-				myRoomTypeElement2.description = value;
+				myRoomTypeElement.description = value;
 			}
 		}
 	}
@@ -68,10 +67,10 @@ public class MyRoomTypeData : MasterData<MyRoomTypeElement>
 		{
 			return null;
 		}
-		int num = Array.FindIndex(array, (MyRoomTypeElement element) => element.myroom_type_id == id);
-		if (0 <= num)
+		int index = Array.FindIndex(array, (MyRoomTypeElement element) => element.myroom_type_id == id);
+		if (0 <= index)
 		{
-			return array[num];
+			return array[index];
 		}
 		return null;
 	}
