@@ -8,10 +8,10 @@ public class ItemUtil
         // Falls back to the first configured weapon category, so an unknown item number still
         // yields a category rather than zero.
         byte weaponCateNo = GlobalResources.GLOBAL_RESOURCES.weaponCategoryData.elements[0].weaponCategoryNo;
-        ItemElement category = GlobalResources.GLOBAL_RESOURCES.itemData.find(itemNo);
-        if (category != null)
+        ItemElement item = GlobalResources.GLOBAL_RESOURCES.itemData.find(itemNo);
+        if (item != null)
         {
-            weaponCateNo = category.itemsubKind;
+            weaponCateNo = item.itemsubKind;
         }
 
         return weaponCateNo;
@@ -21,13 +21,13 @@ public class ItemUtil
     {
         // Unlike GetWeaponCategory, an unknown item yields 0 here, so an empty left hand reads as
         // "no category".
-        ItemElement category = GlobalResources.GLOBAL_RESOURCES.itemData.find(itemNo);
-        if (category == null)
+        ItemElement item = GlobalResources.GLOBAL_RESOURCES.itemData.find(itemNo);
+        if (item == null)
         {
             return 0;
         }
 
-        return category.itemsubKind;
+        return item.itemsubKind;
     }
 
     /// <summary>
