@@ -118,9 +118,9 @@ public class ClientRecipesElement
 	/// Both ends are inclusive. The defaults cover every DateTime, so a recipe with no period is
 	/// always open.
 	/// </summary>
-	public bool isPeriod(DateTime dateStr)
+	public bool isPeriod(DateTime date)
 	{
-		return startPeriod <= dateStr && dateStr <= endPeriod;
+		return startPeriod <= date && date <= endPeriod;
 	}
 
 	/// <summary>
