@@ -108,36 +108,36 @@ public class ItemAvatarSetsData
 	/// </summary>
 	public ItemAvatarSetsElement[] FindFromItemNoArray(int item_no)
 	{
-		int num = 0;
+		int matchCount = 0;
 		for (int i = 0; i < this.element_count; i++)
 		{
 			for (int j = 0; j < this.elements[i].itemNo.Length; j++)
 			{
 				if (this.elements[i].itemNo[j] == item_no)
 				{
-					num++;
+					matchCount++;
 					break;
 				}
 			}
 		}
-		if (num <= 0)
+		if (matchCount <= 0)
 		{
 			return null;
 		}
-		ItemAvatarSetsElement[] array = new ItemAvatarSetsElement[num];
-		num = 0;
+		ItemAvatarSetsElement[] result = new ItemAvatarSetsElement[matchCount];
+		matchCount = 0;
 		for (int k = 0; k < this.element_count; k++)
 		{
 			for (int l = 0; l < this.elements[k].itemNo.Length; l++)
 			{
 				if (this.elements[k].itemNo[l] == item_no)
 				{
-					array[num++] = this.elements[k];
+					result[matchCount++] = this.elements[k];
 					break;
 				}
 			}
 		}
-		return array;
+		return result;
 	}
 
 	public int element_count;

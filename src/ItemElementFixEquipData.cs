@@ -30,10 +30,10 @@ public class ItemElementFixEquipData : MasterData<ItemElementFixEquipElement>
 		{
 			return null;
 		}
-		int num = Array.FindIndex(array,((ItemElementFixEquipElement element) => element.item_no == item_no));
-		if (num >= 0)
+		int index = Array.FindIndex(array,((ItemElementFixEquipElement element) => element.item_no == item_no));
+		if (index >= 0)
 		{
-			result = array[num];
+			result = array[index];
 		}
 		return result;
 	}
