@@ -416,8 +416,8 @@ public class FieldSpecials
 		short version;
 		dis.readHeader(out version);
 		
-		var num = dis.readInt();
-		for(int i=0;i<num;i++)
+		var count = dis.readInt();
+		for(int i=0;i<count;i++)
 		{
 			dis.seekElementAt(i);
 			var info = new FieldSpecialInfo();
