@@ -173,9 +173,9 @@ public class BarListManager : MonoBehaviour
 	/// </summary>
 	public void SetBarClickAction( Action<BarBase> dst)
 	{
-		ActionBarCommand tel_wnd_nemu_bar_command = new ActionBarCommand();
-		tel_wnd_nemu_bar_command.action = dst;
-		this.m_bar_command = tel_wnd_nemu_bar_command;
+		ActionBarCommand command = new ActionBarCommand();
+		command.action = dst;
+		this.m_bar_command = command;
 	}
 
 	public void FirstBarClick()
@@ -295,8 +295,8 @@ public class BarListManager : MonoBehaviour
 		int meta_data_index = Array.FindIndex(this.m_meta_datas, meta_data => meta_data == bar.MetaData);
 
 		// barを詰める
-		int last_index = this.m_bar_list.Length;
-		int new_last_index = last_index - 1;
+		int bar_count = this.m_bar_list.Length;
+		int new_last_index = bar_count - 1;
 
 		// Read before shifting, since the loop below overwrites the last bar's metadata.
 		object last_bar_meta_data = this.m_bar_list[new_last_index].MetaData;
@@ -435,9 +435,9 @@ public class BarListManager : MonoBehaviour
 	protected virtual void RecreateBar(int start_index)
 	{
 		// DestroyImmediate so the grid rearrangement below sees only the new bars.
-		foreach (BarBase bar_list in this.m_bar_list)
+		foreach (BarBase old_bar in this.m_bar_list)
 		{
-			GameObject.DestroyImmediate(bar_list.gameObject);
+			GameObject.DestroyImmediate(old_bar.gameObject);
 		}
 
 		// ★ 生成に伴う実参照も削除し、空とする
