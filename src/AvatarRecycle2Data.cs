@@ -25,11 +25,10 @@ public class AvatarRecycle2Data : MasterData<AvatarRecycle2Element> {
 	{
         AvatarRecycle2Element[] newElements = new AvatarRecycle2Element[ element_count ];
         base.elements = newElements;
-		AvatarRecycle2Element[] elements = newElements;
 		for( int i = 0; i < element_count; i++ ) {
 			dis.seekElementAt( i );
 
-            AvatarRecycle2Element element = elements[ i ] = new AvatarRecycle2Element();
+            AvatarRecycle2Element element = newElements[ i ] = new AvatarRecycle2Element();
 			{
 				element.id = dis.readInt();
 				element.base_item = dis.readInt();
