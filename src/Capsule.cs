@@ -48,13 +48,13 @@ public class Capsule {
 	/// <param name="sphere">Sphere to test.</param>
 	/// <returns>True in case both shapes are intersecting.</returns>
 	public bool Hit(Sphere3 sphere) {
-		Vector3 sphereMinusSpherePos = Position - sphere.Center;
-		Vector3 sphereMinusCapsuleEndPos = EndPosition - sphere.Center;
+		Vector3 capsuleMinusSpherePos = Position - sphere.Center;
+		Vector3 capsuleEndMinusSpherePos = EndPosition - sphere.Center;
 		float radiusSum = sphere.Radius + Radius;
 		// A zero-length direction makes the capsule a sphere at Position, and avoids dividing by
 		// zero in the projection below.
 		if (Direction.sqrMagnitude <= 0) {
-			return sphereMinusSpherePos.sqrMagnitude <= radiusSum * radiusSum;
+			return capsuleMinusSpherePos.sqrMagnitude <= radiusSum * radiusSum;
 		}
 		else {
 			// The signs of these two dot products tell whether the sphere center projects before
@@ -64,10 +64,10 @@ public class Capsule {
 
 			// Projects before the start, so the nearest point of the axis is Position.
 			if (!isBeyondStart && !isBeyondEnd) {
-				return sphereMinusSpherePos.sqrMagnitude <= radiusSum * radiusSum;
+				return capsuleMinusSpherePos.sqrMagnitude <= radiusSum * radiusSum;
 			}
 			else if (isBeyondStart && isBeyondEnd) {
-				return sphereMinusCapsuleEndPos.sqrMagnitude <= radiusSum * radiusSum;
+				return capsuleEndMinusSpherePos.sqrMagnitude <= radiusSum * radiusSum;
 			}
 			else {
 				// closest = pos + dot(dir, sphere - pos)/dot(dir,dir)*dir

@@ -99,13 +99,13 @@ public class HitCone : MonoBehaviour
 		}
 
 		// 座標をX軸回転90度して、表面から観測できるようにする
-		Matrix4x4 yRot180Matrix = Matrix4x4.identity;		// 初期化
+		Matrix4x4 xRot90Matrix = Matrix4x4.identity;		// 初期化
 		// Rotating 90 degrees about X turns the cone, built along +Y, to lie along the Z axis.
-		yRot180Matrix.SetTRS(new Vector3(0, 0, 0), Quaternion.Euler(new Vector3(90,0,0)), new Vector3(1, 1, 1));
+		xRot90Matrix.SetTRS(new Vector3(0, 0, 0), Quaternion.Euler(new Vector3(90,0,0)), new Vector3(1, 1, 1));
 		
 		for (int index = 0, indexMax = verticesList.Count; index < indexMax; ++index)
 		{
-			verticesList[index] = yRot180Matrix.MultiplyVector(verticesList[index]);
+			verticesList[index] = xRot90Matrix.MultiplyVector(verticesList[index]);
 		}
 		return verticesList;
     }
