@@ -460,7 +460,7 @@ public class BarListManager : MonoBehaviour
 			}
 
 			// ★スクロールバー下部（コンテンツ）Instantiate
-			BarBase bar = (BarBase)GameObject.Instantiate(m_bar_prefab);
+			BarBase bar = GameObject.Instantiate(m_bar_prefab);
 			// parentScroll lets the bar report clicks and removal back to this list.
 			bar.transform.parent = this.transform;
 			bar.parentScroll = this.gameObject;

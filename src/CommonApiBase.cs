@@ -142,7 +142,7 @@ public class CommonApiBase : CommonUtilBase
         GameObject initObj = multipleOk ? null : GameObject.Find(uiPrefab.name);
         if (initObj == null)
         {
-            initObj = UnityEngine.Object.Instantiate(uiPrefab) as GameObject;
+            initObj = UnityEngine.Object.Instantiate(uiPrefab);
             Vector3 orgLocalScale = initObj.transform.localScale;
             Vector3 orgLocalPosition = initObj.transform.localPosition;
             Vector3 orgLocalEuler = initObj.transform.localEulerAngles;
@@ -176,7 +176,7 @@ public class CommonApiBase : CommonUtilBase
     {
     // SetParent with worldPositionStays false keeps the prefab's local transform under the new
     // parent. No depth shift and no wording are applied.
-    GameObject ret = (GameObject)UnityEngine.Object.Instantiate(uiPre);
+    GameObject ret = UnityEngine.Object.Instantiate(uiPre);
     ret.transform.SetParent (in_parent, false);
 
     return ret;

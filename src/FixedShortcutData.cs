@@ -64,8 +64,8 @@ public class FixedShortcutData
 			dis.seekElementAt( i );
 			
 			// 要素分インスタンスをdisから取得
-			elements[i].index = (byte)dis.readByte();
-			elements[i].kind = (byte)dis.readByte();
+			elements[i].index = dis.readByte();
+			elements[i].kind = dis.readByte();
 			elements[i].id = dis.readInt();
 		}
 		

@@ -72,7 +72,7 @@ public class FixedShortcutSettingsData
 			for( int k = 0; k < 3; k++ )
 			{
 				var changeData = new FixedShortcutSettingsElement.ChangeData();
-				changeData.kind = (byte)dis.readByte();
+				changeData.kind = dis.readByte();
 				changeData.targetId = dis.readInt();
 				changeData.originalId = dis.readInt();
 				// Kind 0 marks an empty slot and is dropped.
