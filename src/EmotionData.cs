@@ -213,14 +213,14 @@ public class EmotionData
     /// </summary>
     public void IsReleaseCheck(int [] releaseId)
     {
-        int id = -1;
+        int foundIndex = -1;
 
         System.Array.Sort(releaseId);
 
         for (int i = 0; i < this.element_count; ++i)
         {
-            id = System.Array.BinarySearch(releaseId, elements[i].emotion_no_two);
-            elements[i].release = (id >= 0 || elements[i].itemNumber == 0) ? true : false;
+            foundIndex = System.Array.BinarySearch(releaseId, elements[i].emotion_no_two);
+            elements[i].release = (foundIndex >= 0 || elements[i].itemNumber == 0) ? true : false;
         }
     }
 
