@@ -320,8 +320,6 @@ public class AvatarDisplayUtil{
 	}
 
 
-	private static System.Collections.Generic.Dictionary<string, int> gy;
-
 	// 髪No表示モデル
 	public static string GetHairModelPath( int hairtypeNo ) {
         string hairModelPath = null;

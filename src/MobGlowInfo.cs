@@ -1,5 +1,5 @@
 /// <summary>
-/// Growth values for each mob stat; the spelling of the type name differs from its file name.
+/// Growth values for each mob stat.
 /// </summary>
 public class MobGlowInfo
 {
