@@ -47,55 +47,55 @@ public class NPCData
 		for (int i = 0; i < element_count; i++)
 		{
 			fileDataInputStream.seekElementAt(i);
-			NPCElement nPCElement = (elements[i] = new NPCElement());
-			nPCElement.npcNo = fileDataInputStream.readInt();
-			nPCElement.npcType = fileDataInputStream.readByte();
-			nPCElement.name = fileDataInputStream.readUtf8Len1();
-			nPCElement.fieldNo = fileDataInputStream.readInt();
-			nPCElement.position = new Vector3(fileDataInputStream.readFloat(), fileDataInputStream.readFloat(), fileDataInputStream.readFloat());
-			nPCElement.directionY = fileDataInputStream.readFloat();
+			NPCElement npcElement = (elements[i] = new NPCElement());
+			npcElement.npcNo = fileDataInputStream.readInt();
+			npcElement.npcType = fileDataInputStream.readByte();
+			npcElement.name = fileDataInputStream.readUtf8Len1();
+			npcElement.fieldNo = fileDataInputStream.readInt();
+			npcElement.position = new Vector3(fileDataInputStream.readFloat(), fileDataInputStream.readFloat(), fileDataInputStream.readFloat());
+			npcElement.directionY = fileDataInputStream.readFloat();
 			// The fixed shop column always becomes shopNos[0], so shopNo stays valid.
 			shopNoList.Add(fileDataInputStream.readInt());
-			nPCElement.eventNo = fileDataInputStream.readInt();
-			nPCElement.helpNo = fileDataInputStream.readInt();
-			nPCElement.tall = fileDataInputStream.readFloat();
-			nPCElement.message1 = fileDataInputStream.readUtf8Len2();
-			nPCElement.message2 = fileDataInputStream.readUtf8Len2();
-			nPCElement.message3 = fileDataInputStream.readUtf8Len2();
-			nPCElement.modelPath = fileDataInputStream.readUtf8Len1();
-			nPCElement.objType = fileDataInputStream.readByte();
+			npcElement.eventNo = fileDataInputStream.readInt();
+			npcElement.helpNo = fileDataInputStream.readInt();
+			npcElement.tall = fileDataInputStream.readFloat();
+			npcElement.message1 = fileDataInputStream.readUtf8Len2();
+			npcElement.message2 = fileDataInputStream.readUtf8Len2();
+			npcElement.message3 = fileDataInputStream.readUtf8Len2();
+			npcElement.modelPath = fileDataInputStream.readUtf8Len1();
+			npcElement.objType = fileDataInputStream.readByte();
 			if (2 <= version)
 			{
-				nPCElement.tap_start_motion_name = fileDataInputStream.readUtf8Len1();
-				nPCElement.event_end_motion_name = fileDataInputStream.readUtf8Len1();
-				nPCElement.resident_effect_id = fileDataInputStream.readUtf8Len1();
+				npcElement.tap_start_motion_name = fileDataInputStream.readUtf8Len1();
+				npcElement.event_end_motion_name = fileDataInputStream.readUtf8Len1();
+				npcElement.resident_effect_id = fileDataInputStream.readUtf8Len1();
 			}
 			if (3 <= version)
 			{
-				nPCElement.iconName = fileDataInputStream.readUtf8Len1();
+				npcElement.iconName = fileDataInputStream.readUtf8Len1();
 			}
 			if (4 <= version)
 			{
-				nPCElement.iconAdjust.x = fileDataInputStream.readFloat();
-				nPCElement.iconAdjust.y = fileDataInputStream.readFloat();
+				npcElement.iconAdjust.x = fileDataInputStream.readFloat();
+				npcElement.iconAdjust.y = fileDataInputStream.readFloat();
 			}
 			// Files before version 5 default to Normal text.
 			if (5 <= version)
 			{
-				nPCElement.textType = (NpcTextType)fileDataInputStream.readByte();
+				npcElement.textType = (NpcTextType)fileDataInputStream.readByte();
 			}
 			else
 			{
-				nPCElement.textType = NpcTextType.Normal;
+				npcElement.textType = NpcTextType.Normal;
 			}
 			if (6 <= version)
 			{
-				nPCElement.permitLangCSV = fileDataInputStream.readUtf8Len1();
+				npcElement.permitLangCSV = fileDataInputStream.readUtf8Len1();
 			}
 			if (7 <= version)
 			{
 				// Only byte value 1 counts as true.
-				nPCElement.receive_damage = fileDataInputStream.readByte() == 1;
+				npcElement.receive_damage = fileDataInputStream.readByte() == 1;
 			}
 			// Older rows with one quest id and a show/hide flag are mapped onto the version 10
 			// fields.
@@ -108,14 +108,14 @@ public class NPCData
 			}
 			if (9 <= version)
 			{
-				nPCElement.custom_id = fileDataInputStream.readInt();
+				npcElement.custom_id = fileDataInputStream.readInt();
 			}
 			if (10 <= version)
 			{
-				nPCElement.showQuestID = fileDataInputStream.readInt();
-				nPCElement.hideQuestID = fileDataInputStream.readInt();
-				nPCElement.showLevel = fileDataInputStream.readShort();
-				nPCElement.hideLevel = fileDataInputStream.readShort();
+				npcElement.showQuestID = fileDataInputStream.readInt();
+				npcElement.hideQuestID = fileDataInputStream.readInt();
+				npcElement.showLevel = fileDataInputStream.readShort();
+				npcElement.hideLevel = fileDataInputStream.readShort();
 				// The date is read as "y/m/d" with empty parts defaulting to 1. The date is
 				// applied only when the time string that follows is non-empty; otherwise the date
 				// stays at year 1, meaning no limit. "2020/4/" with time "9:" gives 2020-04-01
@@ -133,7 +133,7 @@ public class NPCData
 					dateTimeParts = dateTimeText.Split(':');
 					hour = ((dateTimeParts.Length != 0 && string.Empty != dateTimeParts[0]) ? int.Parse(dateTimeParts[0]) : 0);
 					minute = ((dateTimeParts.Length > 1 && string.Empty != dateTimeParts[1]) ? int.Parse(dateTimeParts[1]) : 0);
-					nPCElement.dispStartDate = new DateTime(year, month, day, hour, minute, 0);
+					npcElement.dispStartDate = new DateTime(year, month, day, hour, minute, 0);
 				}
 				dateTimeText = fileDataInputStream.readUtf8Len1();
 				dateTimeParts = dateTimeText.Split('/');
@@ -148,7 +148,7 @@ public class NPCData
 					dateTimeParts = dateTimeText.Split(':');
 					hour = ((dateTimeParts.Length != 0 && string.Empty != dateTimeParts[0]) ? int.Parse(dateTimeParts[0]) : 0);
 					minute = ((dateTimeParts.Length > 1 && string.Empty != dateTimeParts[1]) ? int.Parse(dateTimeParts[1]) : 0);
-					nPCElement.dispEndDate = new DateTime(year, month, day, hour, minute, 0);
+					npcElement.dispEndDate = new DateTime(year, month, day, hour, minute, 0);
 				}
 			}
 			// A positive quest id from the version 8 fields sets the show or hide id, over a
@@ -157,11 +157,11 @@ public class NPCData
 			{
 				if (is_quest_show)
 				{
-					nPCElement.showQuestID = quest_id;
+					npcElement.showQuestID = quest_id;
 				}
 				else
 				{
-					nPCElement.hideQuestID = quest_id;
+					npcElement.hideQuestID = quest_id;
 				}
 			}
 			// An optional trailing CSV adds extra shop numbers after the fixed one. Empty entries
@@ -172,26 +172,26 @@ public class NPCData
 				string[] shopNoTexts = shopNoCsv.Split(separator, StringSplitOptions.RemoveEmptyEntries);
 				shopNoList.AddRange(Array.ConvertAll(shopNoTexts, (string item) => Convert.ToInt32(item)));
 			}
-			nPCElement.shopNos = shopNoList.ToArray();
+			npcElement.shopNos = shopNoList.ToArray();
 			// For languages other than 0, name and messages are replaced per npcNo when a key
 			// exists; otherwise the file text stays.
 			if (StringTable.languageType != 0)
 			{
-				if (StringTable.XlsDataDictionary.TryGetValue("NPCs" + nPCElement.npcNo + "_1", out var localizedText))
+				if (StringTable.XlsDataDictionary.TryGetValue("NPCs" + npcElement.npcNo + "_1", out var localizedText))
 				{
-					nPCElement.name = localizedText;
+					npcElement.name = localizedText;
 				}
-				if (StringTable.XlsDataDictionary.TryGetValue("NPCs" + nPCElement.npcNo + "_2", out localizedText))
+				if (StringTable.XlsDataDictionary.TryGetValue("NPCs" + npcElement.npcNo + "_2", out localizedText))
 				{
-					nPCElement.message1 = localizedText;
+					npcElement.message1 = localizedText;
 				}
-				if (StringTable.XlsDataDictionary.TryGetValue("NPCs" + nPCElement.npcNo + "_3", out localizedText))
+				if (StringTable.XlsDataDictionary.TryGetValue("NPCs" + npcElement.npcNo + "_3", out localizedText))
 				{
-					nPCElement.message2 = localizedText;
+					npcElement.message2 = localizedText;
 				}
-				if (StringTable.XlsDataDictionary.TryGetValue("NPCs" + nPCElement.npcNo + "_4", out localizedText))
+				if (StringTable.XlsDataDictionary.TryGetValue("NPCs" + npcElement.npcNo + "_4", out localizedText))
 				{
-					nPCElement.message3 = localizedText;
+					npcElement.message3 = localizedText;
 				}
 			}
 			shopNoList.Clear();

@@ -12,14 +12,14 @@ public class NPCFilterData : MasterData<NPCFilterElement>
 		for (int i = 0; i < element_count; i++)
 		{
 			dis.seekElementAt(i);
-			NPCFilterElement nPCFilterElement = (elems[i] = new NPCFilterElement());
-			nPCFilterElement.npc_id = dis.readInt();
-			nPCFilterElement.wvw_rank.lower_limit = dis.readInt();
-			nPCFilterElement.wvw_rank.upper_limit = dis.readInt();
-			nPCFilterElement.reincarnation.lower_limit = dis.readInt();
-			nPCFilterElement.reincarnation.upper_limit = dis.readInt();
-			nPCFilterElement.level.lower_limit = dis.readInt();
-			nPCFilterElement.level.upper_limit = dis.readInt();
+			NPCFilterElement npcFilterElement = (elems[i] = new NPCFilterElement());
+			npcFilterElement.npc_id = dis.readInt();
+			npcFilterElement.wvw_rank.lower_limit = dis.readInt();
+			npcFilterElement.wvw_rank.upper_limit = dis.readInt();
+			npcFilterElement.reincarnation.lower_limit = dis.readInt();
+			npcFilterElement.reincarnation.upper_limit = dis.readInt();
+			npcFilterElement.level.lower_limit = dis.readInt();
+			npcFilterElement.level.upper_limit = dis.readInt();
 		}
 	}
 
@@ -39,9 +39,9 @@ public class NPCFilterData : MasterData<NPCFilterElement>
 			return true;
 		}
 		bool isDisplay = false;
-		foreach (NPCFilterElement nPCFilterElement in rows)
+		foreach (NPCFilterElement npcFilterElement in rows)
 		{
-			isDisplay |= nPCFilterElement.IsDisplay(wvw_rank, reincarnation, level);
+			isDisplay |= npcFilterElement.IsDisplay(wvw_rank, reincarnation, level);
 		}
 		return isDisplay;
 	}
