@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    // Prefabs and art are not part of the port, so every path gives a blank placeholder named after
+    // Prefabs and art are not part of this project, so every path gives a blank placeholder named after
     // the path's last part. The same path gives the same placeholder until EngineLoop.Reset, so a
     // host or test may add children and components to it before it is instantiated.
     public static class Resources
