@@ -21,7 +21,7 @@ public class GuildGuardianData : MasterData<GuildGuardianElement>
 			ele.id = dis.readInt();
 			ele.name = dis.readUtf8Len1();
 			// Any non-zero byte counts as rare.
-			ele.rare = 0 == (int)dis.readByte() ? false : true;
+			ele.rare = 0 == dis.readByte() ? false : true;
 			// The number of item slots read comes from the items array length, so changing that
 			// length changes the record layout.
 			for( int j = 0; j < ele.items.Length; ++j )
